@@ -1,0 +1,856 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.IO;
+using System.Threading;
+using ICSharpCode.SharpZipLib.Zip;
+using AndroidTool.Common;
+using System.Diagnostics;
+using System.ComponentModel;
+using LibUsbDotNet.DeviceNotify;
+using Microsoft.Win32.SafeHandles;
+using InfWizard;
+using System.Data.SQLite;
+using AndroidInterface;
+using AndroidTool.ClientBusiness.Package;
+using AndroidTool.ClientBusiness.Handle;
+using Newtonsoft.Json;
+using WinApiNet;
+
+namespace AndroidTool.ClientBusiness
+{
+    public class AndroidDeviceManager
+    {
+        Thread thr = null;
+        Thread thr2 = null;
+        bool stop = false;
+        public AndroidDeviceRoot DeviceList = null;
+        public AndroidDevice WaitDevice = null;
+        public bool IsPause = false;
+        public Dictionary<string, string> vids = new Dictionary<string, string>()
+        {
+            {"2207","Rockusb Device"},
+            {"2203","Mass Storage"},
+            {"05c6","Qualcomm, Incorporated"},
+             {"18D1","Google, Inc"},
+              {"0E8D","MediaTek Inc"},
+               {"1004","LG Electronics, Inc"},
+                {"2314","LG Electronics, Inc"},
+                 {"109B","Hisense"},
+                  {"0421","Nokia Corporation"},
+                  {"04E8","Samsung Electronics Co., Ltd,"},
+                 {"22B8","Motorola, Inc"},
+                {"1949","Lab126"},
+                {"04DD","Sharp Corporation"},
+                {"19D2","ZTE"},
+                 {"2B4C","ZTE"},
+                {"2019","LANGCHAO"},
+                 {"12D1","HUAWEI"},
+                {"0955","NVIDIA Corporation"},
+                {"0FCE","Sony Ericsson"},
+                {"0486","Acer, Inc"},
+             {"0482","Kyocera Corporation"},
+            {"0499","Yamaha Corporation"},
+             {"0B05","ASUSTek Computer, Inc"},
+
+            {"045E","Microsoft Corporation"},
+             {"0502","ACER, Inc"},
+              {"19E5","Huawei Tech"},
+             {"1780","Comtrue Group Co., Ltd"},
+              {"1782","Comtrue Group Co., Ltd"},
+                {"0BB4","HTC"},
+              {"2717","Xiaomi Inc."},
+                 {"045B","Hitachi, Ltd"},
+                {"0930","Toshiba Corporation"},
+                {"054C","Sony Corporation"},
+                {"04A5","Compal Communications, Inc"},
+                {"22D9","OPPO"},
+                 {"22BB","Motorola, Inc"},
+                      {"1019","Kyocera Corporation"},
+                     {"0411","Buffalo Inc"},
+                      {"0402","ALi Corp"},
+                         {"046D","Logitech, Inc"},
+                     {"0EE8","Borqs"},
+                       {"0957","Agilent Technologies, Inc"},
+                   {"1C9E","i- mate Mobile Internet Technology"},
+                       {"0430","NetChip Technology, Inc"},
+                          
+            };
+        string ROOT_DIR = AndroidInfomation.Instance().CurrentDir + @"\huohudownloader";
+        AndroidInfomation info = AndroidInfomation.Instance();
+        public List<InvalidateDevice> InvalidateDeviceList = new List<InvalidateDevice>();
+        string tmep_ROOT_DIR;
+        string tmep_ROOT_DIR_DOWNLOADFILE;
+        public AndroidDeviceManager()
+        {
+            string dir = AndroidInfomation.Instance().CurrentDir;
+            tmep_ROOT_DIR = dir + @"\driver";
+            tmep_ROOT_DIR_DOWNLOADFILE = tmep_ROOT_DIR + @"\downloadfile.zip";
+            device_notifier = DeviceNotifier.OpenDeviceNotifier();
+            device_notifier.OnDeviceNotify += this.OnDeviceNotifyEvent;
+        }
+
+        public event DeviceInstallEvent OnDeviceInstall = null;
+        public event DeviceDownloadEvent OnDeviceDownload = null;
+        public event DeviceFoundEvent OnDeviceFound = null;
+        public event DeviceNotifyEvent OnDeviceNotify = null;
+        AndroidDevice WaitInstallDevice = null;
+        InvalidateDevice WaitInstallDevice2 = null;
+        IDeviceNotifier device_notifier = null;
+
+        public void setDevice(AndroidDevice device)
+        {
+            waitDevice = device;
+        }
+
+        public AndroidDevice getDevice()
+        {
+            ReloadDevices();
+            return waitDevice;
+        }
+
+        private void OnDeviceNotifyEvent(object sender, DeviceNotifyEventArgs e)
+        {
+            // A Device was plugged in or removed
+            if (e.DeviceType == DeviceType.DeviceInterface)
+            {
+                MobileMonitor.Instance().SetWaiting();
+
+                if (e.EventType == EventType.DeviceArrival)
+                {
+                    Thread.Sleep(3000);
+                    IsPause = false;
+                    return;
+                }else if (e.EventType == EventType.DeviceRemoveComplete)
+                {
+                    Init(false);
+                }
+            }
+        }
+        /// <summary>
+        /// ////////////////////////////关键函数但愿不要出问题////////////////////////////////////////////
+        /// </summary>
+        /// <returns></returns>
+        public static AndroidDeviceManager Instance()
+        {
+            if (instance == null)
+            {
+                instance = new AndroidDeviceManager();
+            }
+            return instance;
+        }
+
+        private static AndroidDeviceManager instance = null;
+        /// <summary>
+        /// ///////////////////开始监听设备//////////////////////////////////////////////////////
+        /// </summary>
+        IntPtr hWnd;
+        public bool Start(IntPtr hdl)
+        {
+            hWnd = hdl;
+            if (thr == null)
+            {
+                thr = new Thread(Do);
+            }
+            stop = false;
+            thr.Start();
+            return true;
+        }
+
+
+
+        public void ReloadDevices()
+        {
+                /////////////////////////////////////////////////////////
+                WizardClassHelpers.DEIFlags flags = WizardClassHelpers.DEIFlags.DICFG_AllClasses;
+                flags |= WizardClassHelpers.DEIFlags.DICFG_Present;
+                WizardClassHelpers.DeviceEnumeratorInfo deviceEnumerationInfo = new WizardClassHelpers.DeviceEnumeratorInfo(flags, hWnd);
+                List<WizardClassHelpers.DeviceItem> devices = deviceEnumerationInfo.DeviceList;
+
+                WizardClassHelpers.DeviceSelectionHelper.EnumerateDevices(deviceEnumerationInfo);
+
+                List<WizardClassHelpers.DeviceItem> teampUsbDevices = new List<WizardClassHelpers.DeviceItem>();
+                List<WizardClassHelpers.DeviceItem> DriverlessUsbDevices = new List<WizardClassHelpers.DeviceItem>();
+
+
+
+                foreach (WizardClassHelpers.DeviceItem comparedeiter in devices)
+                {
+                    bool finded = false;
+                    foreach (WizardClassHelpers.DeviceItem deiter in teampUsbDevices)
+                    {
+
+                        if (deiter.ProductID == comparedeiter.ProductID && deiter.VendorID == comparedeiter.VendorID)
+                        {
+                            if (comparedeiter.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
+                            {
+                                deiter.ineedinstall = true;
+                            }
+                            finded = true;
+                            break;
+                        }
+
+                    }
+                    if (!finded)
+                    {
+                        string vid = comparedeiter.VendorID.Replace("VID_", "");
+                        if (vids.ContainsKey(vid))
+                        {
+                            teampUsbDevices.Add(comparedeiter);
+                        }
+                    }
+                }
+                if (teampUsbDevices.Count == 1)
+                {
+                    AndroidDevice device = new AndroidDevice();
+                    device.DeviceType = EDeviceType.INI;
+                    device.VID = teampUsbDevices[0].VendorID.Replace("VID_", "");
+                    device.PID = teampUsbDevices[0].ProductID.Replace("PID_", "");
+                    device.MI = teampUsbDevices[0].MI;
+                    device.PREV = teampUsbDevices[0].DriverVersion;
+                    waitDevice = device;
+
+                }
+        }
+        public void Init()
+        {
+            Init(true);
+        }
+        public void Init(bool isrefresh)
+        {
+            AndroidInfomation info = AndroidInfomation.Instance();
+            info.IsFirst = true;
+            info.mobileMode = null;
+            info.OtherType = 0;
+            info.MachineInfo = null;
+            WaitInstallDevice2 = null;
+            /////////////////////////////////////////////////////////
+            WizardClassHelpers.DEIFlags flags = WizardClassHelpers.DEIFlags.DICFG_AllClasses;
+            flags |= WizardClassHelpers.DEIFlags.DICFG_Present;
+            WizardClassHelpers.DeviceEnumeratorInfo deviceEnumerationInfo = new WizardClassHelpers.DeviceEnumeratorInfo(flags, hWnd);
+            List<WizardClassHelpers.DeviceItem> devices = deviceEnumerationInfo.DeviceList;
+
+            WizardClassHelpers.DeviceSelectionHelper.EnumerateDevices(deviceEnumerationInfo);
+            List<WizardClassHelpers.DeviceItem> teampUsbDevices = new List<WizardClassHelpers.DeviceItem>();
+            List<WizardClassHelpers.DeviceItem> DriverlessUsbDevices = new List<WizardClassHelpers.DeviceItem>();
+
+
+
+            foreach (WizardClassHelpers.DeviceItem comparedeiter in devices)
+            {
+                bool finded = false;
+                foreach (WizardClassHelpers.DeviceItem deiter in teampUsbDevices)
+                {
+
+                    if (deiter.ProductID == comparedeiter.ProductID && deiter.VendorID == comparedeiter.VendorID)
+                    {
+                        if (deiter.IsDriverless)
+                        {
+                            deiter.ineedinstall = true;
+                        }
+                        finded = true;
+                        break;
+                    }
+
+                }
+                if (!finded)
+                {
+                    string vid = comparedeiter.VendorID.Replace("VID_", "");
+                    if (vids.ContainsKey(vid))
+                    {
+                        teampUsbDevices.Add(comparedeiter);
+                    }
+                }
+            }
+
+            if (teampUsbDevices.Count > 1)
+            {
+                OnDeviceFound(this, false, "");
+            }
+            else
+            {
+                if (teampUsbDevices.Count == 1)
+                {
+                    string result00 = AdbManager.Run("shell svc power stayon usb", Convert.ToInt32(10));
+                    if (result00.IndexOf("no devices") > 0 || result00.IndexOf("daemon not") > 0)
+                    {
+                        return;
+                    }
+                    int cr = SetupApi.CMP_WaitNoPendingInstallEvents(10);
+                    if (cr > 0)
+                    {
+                        return;
+                    }
+                    if (isrefresh)
+                    {
+                        AndroidDevice device = new AndroidDevice();
+                        device.DeviceType = EDeviceType.INI;
+                        device.VID = teampUsbDevices[0].VendorID.Replace("VID_", "");
+                        device.PID = teampUsbDevices[0].ProductID.Replace("PID_", "");
+                        device.MI = teampUsbDevices[0].MI;
+                        device.PREV = teampUsbDevices[0].DriverVersion;
+                        waitDevice = device;
+                    }
+
+                    string vid = teampUsbDevices[0].VendorID.Replace("VID_", "");
+                    if (teampUsbDevices[0].IsDriverless)
+                    {
+                        if (vids.ContainsKey(vid))
+                        {
+                            OnDeviceInstall(this, EDeviceInstallStatus.FOUND, vids[vid]);
+                        }
+                    }
+                    else
+                    {
+                        try
+                        {
+                           
+                            OnDeviceInstall(this, EDeviceInstallStatus.SUCCESS, vids[vid]);
+                        }
+                        catch
+                        {
+
+                        }
+                    }
+                }
+                else
+                {
+                    try
+                    {
+                        OnDeviceNotify(this, EDeviceComeType.DeviceRemoveComplete,"");
+                    }catch
+                    {
+                    }
+                }
+            }
+            
+        }
+        private void Do()
+        {
+            Init();
+            while (!stop)
+            {
+                if (!IsPause)
+                {
+                    try
+                    {
+                        AndroidDevice device = SearchDevice();
+                        if (device != null)
+                        {
+                            if (device.IsFastboot)//如果是fastboot，先返回
+                            {
+                                bool reFastFlag = false;
+                                int reFTimes = 0;
+                                while (!reFastFlag && reFTimes < 11)
+                                {
+                                    string restr = AdbManager.Run("devices", 3);
+                                    if (restr.IndexOf("no perim") > 0)
+                                    {
+                                        reFastFlag = true;
+                                        Thread.Sleep(2000);
+                                        break;
+                                    }
+                                    reFTimes++;
+                                    Thread.Sleep(2000);
+                                }
+                                if (reFastFlag)
+                                {
+                                    Thread.Sleep(4000);
+                                    continue;
+                                }
+                            }
+                            WaitDevice = device;
+
+                        }
+                        if (device != null)
+                        {
+                            OnDeviceInstall(this, EDeviceInstallStatus.FOUND, vids[device.VID]);
+                        }
+
+                    }
+                    catch
+                    {
+                    }
+                }
+                Thread.Sleep(1000);
+            }
+        }
+
+        public bool Stop()
+        {
+            stop = true;
+            return true;
+        }
+
+        public void AddAndroidDevice(AndroidDevice device)
+        {
+            if (DeviceList != null)
+            {
+                DeviceList.DeviceList.Add(device);
+            }
+        }
+
+        /// <summary>
+        /// ///////////////////////////////查找设备/////////////////////////////////////////////
+        /// </summary>
+        /// <returns></returns>
+
+        public AndroidDevice SearchDevice()
+        {
+            AndroidInfomation info = AndroidInfomation.Instance();
+            string result00 = AdbManager.Run("shell svc power stayon usb", Convert.ToInt32(10));
+            if (result00.IndexOf("no devices") > 0 || result00.IndexOf("daemon not") > 0 || result00.IndexOf("device not") > 0)
+            {
+                return null;
+            }
+            result00 = AdbManager.Run("devices", Convert.ToInt32(10));
+            if (result00.IndexOf("no perim") > 0)
+            {
+                return null;
+            }
+            int cr = SetupApi.CMP_WaitNoPendingInstallEvents(10);
+            if (cr > 0)
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.WAITING, "");
+                return null;
+            }
+            OnDeviceInstall(this, EDeviceInstallStatus.WAITINGEND, "");
+            /////////////////////////////////////////////////////////
+            WizardClassHelpers.DEIFlags flags = WizardClassHelpers.DEIFlags.DICFG_AllClasses;
+            flags |= WizardClassHelpers.DEIFlags.DICFG_Present;
+            WizardClassHelpers.DeviceEnumeratorInfo deviceEnumerationInfo = new WizardClassHelpers.DeviceEnumeratorInfo(flags, hWnd);
+            List<WizardClassHelpers.DeviceItem> devices = deviceEnumerationInfo.DeviceList;
+
+            WizardClassHelpers.DeviceSelectionHelper.EnumerateDevices(deviceEnumerationInfo);
+
+            List<InvalidateDevice> ivdList = new List<InvalidateDevice>();
+            {
+
+                foreach (WizardClassHelpers.DeviceItem comparedevice in devices)
+                {
+                    string VID = comparedevice.VendorID.Replace("VID_", "");
+                    string PID = comparedevice.ProductID.Replace("PID_", "");
+                    if (vids.ContainsKey(VID))
+                    {
+                        {
+                            if (comparedevice.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
+                            {
+                                InvalidateDevice ivd = new InvalidateDevice();
+                                ivd.PID = comparedevice.ProductID.Substring(2);
+                                ivd.VID = comparedevice.VendorID.Substring(2);
+                                ivd.Name = comparedevice.BuildInfHardwareID();
+                                ivdList.Add(ivd);
+                            }
+                            else
+                            {
+                                if (DeviceData.CheckData(VID, PID))
+                                {
+                                    bool hasSrt = true;
+                                    if (comparedevice.DeviceDescription.ToLower().IndexOf("adb") >= 0)
+                                    {
+                                        if (comparedevice.DeviceDescription.ToLower().IndexOf("composite") >= 0)
+                                        {
+                                            bool Flag = false;
+                                            foreach (WizardClassHelpers.DeviceItem deiter in devices)
+                                            {
+                                                if (deiter.ProductID.ToLower() == comparedevice.ProductID.ToLower() && deiter.VendorID.ToLower() == comparedevice.VendorID.ToLower())
+                                                {
+                                                    if (deiter.DeviceDescription.ToLower().IndexOf("interface") >= 0 && deiter.DeviceDescription.ToLower().IndexOf("adb") >= 0)
+                                                    {
+                                                        Flag = true;
+                                                        break;
+                                                    }
+                                                }
+                                            }
+                                            hasSrt = Flag;
+                                        }
+                                    }
+                                    if (!hasSrt)
+                                    {
+                                        InvalidateDevice ivd = new InvalidateDevice();
+                                        ivd.PID = comparedevice.ProductID.Substring(2);
+                                        ivd.VID = comparedevice.VendorID.Substring(2);
+                                        ivd.Name = comparedevice.BuildInfHardwareID();
+                                        ivdList.Add(ivd);
+                                    }
+                                    
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            AndroidDevice device = null;
+            List<AndroidDevice> devs = new List<AndroidDevice>();
+            if (ivdList.Count > 0)
+            {
+                devs = checkinvalidateDeviceList(ivdList);
+            }
+            if (devs.Count > 0)
+            {
+                device = devs[0];
+            }
+            return device;
+        }
+
+        public void InstallAnroidDevice()
+        {
+            AndroidInfomation info = AndroidInfomation.Instance();
+            info.IsInstallDevice = true;
+            thr2 = new Thread(ia);
+            thr2.Start();
+        }
+        AndroidDevice waitDevice;
+        private void ia()
+        {
+            AndroidInfomation info = AndroidInfomation.Instance();
+            if (WaitDevice != null)
+            {
+                WaitInstallDevice = WaitDevice;
+            }
+            else
+            {
+                info.IsInstallDevice = false;
+                OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "安装错误，请重来试试");
+                return;
+            }
+            OnDeviceInstall(this, EDeviceInstallStatus.BEGIN, "开始安装驱动");
+            try
+            {
+                if (Directory.Exists(tmep_ROOT_DIR))
+                {
+                    Directory.Delete(tmep_ROOT_DIR, true);
+                    Thread.Sleep(2000);
+                }
+                Directory.CreateDirectory(tmep_ROOT_DIR);
+            }
+            catch
+            {
+
+            }
+            ServicePointManager.DefaultConnectionLimit = int.MaxValue;
+            OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "发现驱动版本，并开始下载");
+
+            OnDeviceInstall(this, EDeviceInstallStatus.BEGINDOWNLOAD, "请确保您的网络通畅...");
+            System.Net.WebClient wc = new System.Net.WebClient();
+            Uri uri = new Uri(WaitInstallDevice.Url);
+            wc.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wc_DownloadFileCompleted);
+            wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
+            wc.DownloadFileAsync(uri, tmep_ROOT_DIR_DOWNLOADFILE);
+        }
+
+        void wc_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            OnDeviceDownload(this, e.ProgressPercentage,0, "");
+
+        }
+        void wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            OnDeviceInstall(this, EDeviceInstallStatus.ENDDOWNLOAD, "下载驱动完成...");
+            if (e.Error != null)
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "安装错误，请重来试试");
+                AndroidInfomation info = AndroidInfomation.Instance();
+                info.IsInstallDevice = false;
+                return;
+            }
+            string md5 = Common.MD5.MD5Hash(tmep_ROOT_DIR_DOWNLOADFILE);
+            if (md5.ToLower() != WaitInstallDevice.MD5.ToLower())
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "MD5校验失败，请重来试试");
+                AndroidInfomation info = AndroidInfomation.Instance();
+                info.IsInstallDevice = false;
+                return;
+            }
+            if (!ZipEntriesInDriverDir(tmep_ROOT_DIR_DOWNLOADFILE))
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "安装错误，请重来试试");
+                AndroidInfomation info = AndroidInfomation.Instance();
+                info.IsInstallDevice = false;
+                return;
+            }
+            FastZip fz = new FastZip();
+            fz.ExtractZip(tmep_ROOT_DIR_DOWNLOADFILE, tmep_ROOT_DIR, "");
+            File.Delete(tmep_ROOT_DIR_DOWNLOADFILE);
+            if (WaitInstallDevice.DeviceType == EDeviceType.INF)
+            {
+                is_inf();
+            }
+            if (WaitInstallDevice.DeviceType == EDeviceType.EXE)
+            {
+                is_exe();
+            }
+        }
+
+        private string GetPathInDriverDir(string relativePath)
+        {
+            string root = Path.GetFullPath(tmep_ROOT_DIR).TrimEnd('\\') + @"\";
+            string full = Path.GetFullPath(tmep_ROOT_DIR + @"\" + relativePath);
+            if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+            {
+                throw new InvalidOperationException(relativePath);
+            }
+            return full;
+        }
+
+        private bool ZipEntriesInDriverDir(string zipFile)
+        {
+            using (ZipFile zf = new ZipFile(zipFile))
+            {
+                foreach (ZipEntry entry in zf)
+                {
+                    try
+                    {
+                        GetPathInDriverDir(entry.Name);
+                    }
+                    catch
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        public void UploadAllDevice()
+        {
+            int devinstNode = 0;
+            SetupApi.CR cr = SetupApi.CM_Locate_DevNode(ref devinstNode, null, 0);
+            if (cr == SetupApi.CR.SUCCESS)
+            {
+                cr = SetupApi.CM_Reenumerate_DevNode(devinstNode, SetupApi.CM.REENUMERATE_NORMAL);
+            }
+        }
+
+        private void is_inf()
+        {
+            OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "下载完成，开始安装...");
+            AndroidInfomation info = AndroidInfomation.Instance();
+            Thread.Sleep(2000);
+            OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "开始安装...");
+            bool IsSuucess = false;
+            try
+            {
+                string dpinst = "";
+                if (info.Is64)
+                {
+                    dpinst = @"driver\huohucom.exe";
+                }
+                else
+                {
+                    dpinst = @"driver\huohucom_x86.exe";
+                }
+                string arg = GetPathInDriverDir(this.WaitInstallDevice.StartFile);
+                Process p = new Process();
+                p.StartInfo.FileName = tmep_ROOT_DIR + @"\" + dpinst;
+                p.StartInfo.Arguments = "/K /CI /F " + "\"" + arg + "\"";
+                p.StartInfo.CreateNoWindow = false;
+                if (info.IsWin7)
+                {
+                    p.StartInfo.Verb = "runas";
+                }
+                p.Start();
+                Thread.Sleep(5000);
+                Process p2 = new Process();
+                p2.StartInfo.FileName = tmep_ROOT_DIR + @"\" + dpinst;
+                p2.StartInfo.Arguments = " /Q ";
+                p2.StartInfo.CreateNoWindow = false;
+                if (info.IsWin7)
+                {
+                    p2.StartInfo.Verb = "runas";
+                }
+                p2.Start();
+                p2.WaitForExit(120000);
+                IsSuucess = true;
+            }
+            catch (Exception err)
+            {
+                string aa = err.Message;
+                IsSuucess = false;
+            }
+            ToolManager.closeProc("adb.exe");
+            ToolManager.closeProc("adb.exe");
+            Thread.Sleep(2000);
+            AdbManager.Run("kill-server", 10);
+
+            
+            AdbManager.Run("kill-server", 10);
+            
+            AdbManager.Run("kill-server", 10);
+            
+            AdbManager.Run("start-server", 10);
+            Thread.Sleep(2000);
+            Wdi.UpdateDriver(WaitInstallDevice.ShortName);
+            this.UploadAllDevice();
+            Thread.Sleep(8000);
+            if (IsSuucess)
+            {
+                this.WaitDevice = null;
+            }
+            info.IsInstallDevice = false;
+            if (IsSuucess)
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.END, "---安装完成---");
+            }
+            else
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "安装错误，请重来试试");
+            }
+        }
+
+
+        private void is_exe()
+        {
+            ////////////////////////执行////////////////////////////////////
+            OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "下载完成，开始安装...");
+            AndroidInfomation info = AndroidInfomation.Instance();
+            ////////////////////////执行////////////////////////////////////
+            Thread.Sleep(2000);
+            OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "开始安装...");
+            bool issuccess = false;
+            try
+            {
+                string bat = GetPathInDriverDir(this.WaitInstallDevice.StartFile);
+
+                FileInfo fi = new FileInfo(bat);
+                if (fi.Extension.IndexOf("exe") >= 0)
+                {
+
+                    Process p = new Process();
+                    p.StartInfo.FileName = "cmd";
+                    p.StartInfo.Arguments = string.Format("/c \"{0}\"", bat.Replace("\"", ""));
+                    p.StartInfo.CreateNoWindow = true;
+                    if (info.IsWin7)
+                    {
+                        p.StartInfo.Verb = "runas";
+                    }
+                    string path1 = AndroidInfomation.Instance().CurrentDir;
+                    p.StartInfo.WorkingDirectory = path1;
+                    p.Start();
+                    p.WaitForExit(120000);
+                    issuccess = true;
+                    ToolManager.closeProc("adb.exe");
+                    ToolManager.closeProc("adb.exe");
+                }
+                else
+                {
+                    Process p = new Process();
+                    p.StartInfo.FileName = bat;
+                    p.StartInfo.Arguments = "";
+                    p.StartInfo.CreateNoWindow = true;
+                    if (info.IsWin7)
+                    {
+                        p.StartInfo.Verb = "runas";
+                    }
+                    string path1 = AndroidInfomation.Instance().CurrentDir;
+                    p.StartInfo.WorkingDirectory = path1;
+                    p.Start();
+                    p.WaitForExit(120000);
+                    issuccess = true;
+                    ToolManager.closeProc("adb.exe");
+                    ToolManager.closeProc("adb.exe");
+                }
+
+            }
+            catch (Exception err)
+            {
+                string aa = err.Message;
+                issuccess = false;
+            }
+
+            ////////////////////////result////////////////////////////////
+            Thread.Sleep(2000);
+            AdbManager.Run("kill-server", 10);
+            
+            AdbManager.Run("kill-server", 10);
+            
+            AdbManager.Run("kill-server", 10);
+         
+            AdbManager.Run("start-server", 10);
+            Thread.Sleep(2000);
+            Wdi.UpdateDriver(WaitInstallDevice.ShortName);
+            this.UploadAllDevice();
+            Thread.Sleep(8000);
+            if (issuccess)
+            {
+                this.WaitDevice = null;
+            }
+            info.IsInstallDevice = false;
+            if (issuccess)
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.END, "---安装完成---");
+            }
+            else
+            {
+                OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "安装错误，请重来试试");
+            }
+        }
+
+        private List<AndroidDevice> checkinvalidateDeviceList(List<InvalidateDevice> devs)
+        {
+            /////////////判断////////////////////
+            List<AndroidDevice> ADList = new List<AndroidDevice>();
+
+            Instance();
+            foreach (InvalidateDevice InvalidateDevice in devs)
+            {
+                
+
+                bool bFlag = false;
+                if (!bFlag)
+                {
+                    AndroidDevice ad = new AndroidDevice();
+                    PackageService service = new PackageService();
+                    DeviceRequest dr = new DeviceRequest();
+                    dr.PID = InvalidateDevice.PID;
+                    dr.VID = InvalidateDevice.VID;
+                    if(AndroidInfomation.Instance().Is64)
+                    {
+                        dr.MachineType = EMachineType.AMD64;
+                    }else
+                    {
+                        dr.MachineType = EMachineType.X86;
+                    }
+                    try
+                    {
+                        DeviceResponse dResult = service.GetDevice(dr);
+                        if (dResult.IsSuccess)
+                        {
+
+                            ad.DeviceType = dResult.DeviceType;
+                            ad.MD5 = dResult.MD5;
+                            ad.Url = dResult.Url;
+                            ad.MachineName = dResult.MachineName;
+                            ad.ImageUrl = dResult.ImageUrl;
+                            ad.StartFile = dResult.StartFile;
+                            ad.VID = InvalidateDevice.VID;
+                            ad.PID = InvalidateDevice.PID;
+                            ad.ShortName = InvalidateDevice.Name;
+                            ad.IsFastboot = dResult.IsFastboot;
+                            ADList.Add(ad);
+                            OnDeviceInstall(this, EDeviceInstallStatus.SERVICEFOUND, "");
+                        }
+                        else
+                        {
+                            OnDeviceInstall(this, EDeviceInstallStatus.SERVICENOT, "");
+                        }
+                    }
+                    catch
+                    {
+
+                    }
+
+                }
+            }
+            return ADList;
+        }
+    }
+    public class AndroidDeviceRoot
+    {
+        public AndroidDeviceRoot()
+        {
+
+        }
+        public List<AndroidDevice> DeviceList = new List<AndroidDevice>();
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using LibUsbDotNet;
+using LibUsbDotNet.DeviceNotify;
+
+namespace AndroidTool.ClientBusiness
+{
+    public class DeviceNotifyManager
+    {
+        private IDeviceNotifier notifier;
+        private AndroidDevice device;
+        private DeviceNotifyEvent eventNotify;
+        private DeviceFoundEvent eventFound;
+        private static DeviceNotifyManager instance;
+
+        public DeviceNotifyManager()
+        {
+        }
+
+        public event DeviceNotifyEvent OnDeviceNotify
+        {
+            add
+            {
+                DeviceNotifyEvent handler = eventNotify;
+                DeviceNotifyEvent eventCheck;
+                do
+                {
+                    eventCheck = handler;
+                    DeviceNotifyEvent handlerCheck = (DeviceNotifyEvent)Delegate.Combine(eventCheck, value);
+                    handler = Interlocked.CompareExchange(ref eventNotify, handlerCheck, eventCheck);
+                }
+                while (handler != eventCheck);
+            }
+            remove
+            {
+                DeviceNotifyEvent handler = eventNotify;
+                DeviceNotifyEvent eventCheck;
+                do
+                {
+                    eventCheck = handler;
+                    DeviceNotifyEvent handlerCheck = (DeviceNotifyEvent)Delegate.Remove(eventCheck, value);
+                    handler = Interlocked.CompareExchange(ref eventNotify, handlerCheck, eventCheck);
+                }
+                while (handler != eventCheck);
+            }
+        }
+
+        public event DeviceFoundEvent OnDeviceFound
+        {
+            add
+            {
+                DeviceFoundEvent handler = eventFound;
+                DeviceFoundEvent eventCheck;
+                do
+                {
+                    eventCheck = handler;
+                    DeviceFoundEvent handlerCheck = (DeviceFoundEvent)Delegate.Combine(eventCheck, value);
+                    handler = Interlocked.CompareExchange(ref eventFound, handlerCheck, eventCheck);
+                }
+                while (handler != eventCheck);
+            }
+            remove
+            {
+                DeviceFoundEvent handler = eventFound;
+                DeviceFoundEvent eventCheck;
+                do
+                {
+                    eventCheck = handler;
+                    DeviceFoundEvent handlerCheck = (DeviceFoundEvent)Delegate.Remove(eventCheck, value);
+                    handler = Interlocked.CompareExchange(ref eventFound, handlerCheck, eventCheck);
+                }
+                while (handler != eventCheck);
+            }
+        }
+
+        public static DeviceNotifyManager Instance()
+        {
+            if (instance == null)
+            {
+                instance = new DeviceNotifyManager();
+            }
+
+            return instance;
+        }
+
+        public void setDevice(AndroidDevice device)
+        {
+            this.device = device;
+        }
+
+        public AndroidDevice getDevice()
+        {
+            return device;
+        }
+
+        /// <summary>
+        /// 开启设备插拔检测
+        /// </summary>
+        public void Start()
+        {
+            notifier = DeviceNotifier.OpenDeviceNotifier();
+
+            notifier.OnDeviceNotify += new EventHandler<DeviceNotifyEventArgs>(notifier_OnDeviceNotify);
+        }
+
+        void notifier_OnDeviceNotify(object sender, DeviceNotifyEventArgs e)
+        {
+            if (e.DeviceType != DeviceType.DeviceInterface)
+            {
+                return;
+            }
+
+            if (e.EventType == EventType.DeviceArrival)
+            {
+                DoInsert(e.Device.IdProduct, e.Device.IdVendor);
+            }
+            else if (e.EventType == EventType.DeviceRemoveComplete)
+            {
+                DoRemove(e.Device.IdProduct, e.Device.IdVendor);
+            }
+        }
+
+        private void DoInsert(int idProduct, int idVendor)
+        {
+        }
+
+        private void DoRemove(int idProduct, int idVendor)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DynamicProps 
+{
+    using System.Drawing.Design;
+
+
+	public class DynProp {
+	}
+}

@@ -1,0 +1,530 @@
+namespace AndroidTool.ClientBusiness
+{
+    using AndroidTool.AndroidInterface;
+    using AndroidTool.ClientBusiness.Package;
+    using AndroidTool.Common;
+    using ICSharpCode.SharpZipLib.Zip;
+    using System;
+    using System.ComponentModel;
+    using System.IO;
+    using System.Net;
+    using System.Runtime.CompilerServices;
+    using System.Security.Policy;
+    using System.Threading;
+
+    public class NormalBackupManager : MarshalByRefObject
+    {
+        private AndroidBackup currentBackup;
+        private Thread workThread;
+        private BackupStatusEvent backupStatusHandler;
+        private BackupDownloadEvent backupDownloadHandler;
+        private bool isBackup;
+        private string mobileModel;
+        private string backupRoot;
+        private string backupPath;
+        private string tempPath;
+        private string processDir;
+        private string processExe;
+        private string processName;
+        private string processZip;
+        private DateTime downloadStartTime;
+
+        public event BackupDownloadEvent OnBackupDownload
+        {
+            add
+            {
+                BackupDownloadEvent previous;
+                BackupDownloadEvent current = this.backupDownloadHandler;
+                do
+                {
+                    previous = current;
+                    BackupDownloadEvent handler = (BackupDownloadEvent) Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange<BackupDownloadEvent>(ref this.backupDownloadHandler, handler, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                BackupDownloadEvent previous;
+                BackupDownloadEvent current = this.backupDownloadHandler;
+                do
+                {
+                    previous = current;
+                    BackupDownloadEvent handler = (BackupDownloadEvent) Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange<BackupDownloadEvent>(ref this.backupDownloadHandler, handler, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        public event BackupStatusEvent OnBackup
+        {
+            add
+            {
+                BackupStatusEvent previous;
+                BackupStatusEvent current = this.backupStatusHandler;
+                do
+                {
+                    previous = current;
+                    BackupStatusEvent handler = (BackupStatusEvent) Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange<BackupStatusEvent>(ref this.backupStatusHandler, handler, previous);
+                }
+                while (current != previous);
+            }
+            remove
+            {
+                BackupStatusEvent previous;
+                BackupStatusEvent current = this.backupStatusHandler;
+                do
+                {
+                    previous = current;
+                    BackupStatusEvent handler = (BackupStatusEvent) Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange<BackupStatusEvent>(ref this.backupStatusHandler, handler, previous);
+                }
+                while (current != previous);
+            }
+        }
+
+        private void RunBackupProcess()
+        {
+            this.backupDownloadHandler(this, 10, 0, string.Empty);
+            AdbManager.Run("root");
+            AdbManager.Run("remount");
+            string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.processExe);
+            AppDomainSetup info = new AppDomainSetup {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ShadowCopyFiles = "true"
+            };
+            AppDomain domain = AppDomain.CreateDomain("newDomain", null, info);
+            AppDomain.Unload(domain);
+            domain = AppDomain.CreateDomain("newDomain", null, info);
+            IRefreshProcess process = (IRefreshProcess) domain.CreateInstanceFromAndUnwrap(this.processExe, "BACKUP_PROCESS_TYPE");
+            process.OnMobileManager += new MobileManagerEvent(this.HandleProcessEvent);
+            process.OnMobileRefresh += new MobileRefreshEvent(this.HandleProcessEvent);
+            process.GetProcess();
+            Thread.Sleep(0x7d0);
+            process.Start(this.backupPath);
+        }
+
+        private void WriteProcessVersion(int version)
+        {
+            try
+            {
+                string path = this.processDir + @"\backup.md5";
+                StreamWriter writer = new StreamWriter(path);
+                writer.Write(version.ToString());
+                writer.Close();
+            }
+            catch
+            {
+            }
+        }
+
+        private void Client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            DateTime now = DateTime.Now;
+            double totalMilliseconds = (int) now.Subtract(this.downloadStartTime).TotalMilliseconds;
+            int speed = 0;
+            if (totalMilliseconds > 0.0)
+            {
+                speed = (int) (((e.BytesReceived / 0x400L) / totalMilliseconds) * 1000.0);
+            }
+            this.backupDownloadHandler(this, e.ProgressPercentage, speed, "预计剩余时间");
+        }
+
+        private void HandleProcessEvent(object sender, EMobileStatus status, string message)
+        {
+            AndroidInfomation instance = AndroidInfomation.Instance();
+            switch (status)
+            {
+                case EMobileStatus.Success:
+                    if (this.isBackup)
+                    {
+                        this.backupStatusHandler(this, EBackupStatus.SUCCESS, "恢复备份完成");
+                    }
+                    else
+                    {
+                        this.backupStatusHandler(this, EBackupStatus.SUCCESS, "择备份完成");
+                    }
+                    this.backupDownloadHandler(this, 100, 0, string.Empty);
+                    instance.IsRuning = false;
+                    break;
+
+                case EMobileStatus.Fail:
+                    this.backupStatusHandler(this, EBackupStatus.FAIL, message);
+                    instance.IsRuning = false;
+                    break;
+
+                case EMobileStatus.Information:
+                    this.backupStatusHandler(this, EBackupStatus.INFOMATION, message);
+                    break;
+            }
+        }
+
+        private void PrepareProcess()
+        {
+            MachineProcess process = AndroidInfomation.Instance().MachineInfo.Process;
+            bool flag = false;
+            if (File.Exists(this.processExe))
+            {
+                int num = this.ReadProcessVersion();
+                if (process.Version > num)
+                {
+                    flag = false;
+                }
+                else
+                {
+                    flag = true;
+                }
+            }
+            else
+            {
+                flag = false;
+            }
+            if (flag)
+            {
+                if (this.isBackup)
+                {
+                    this.RunBackupProcess();
+                }
+                else
+                {
+                    this.RunRestoreProcess();
+                }
+            }
+            else
+            {
+                this.backupStatusHandler(this, EBackupStatus.STARTDOWNLOAD, "开始更新备份模块");
+                WebClient client = new WebClient();
+                client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.Client_DownloadProgressChanged);
+                client.DownloadFileCompleted += new AsyncCompletedEventHandler(this.Client_DownloadFileCompleted);
+                Uri address = new Uri(process.DownloadUrl);
+                try
+                {
+                    if (Directory.Exists(this.processDir))
+                    {
+                        Directory.Delete(this.processDir, true);
+                    }
+                }
+                catch
+                {
+                }
+                Thread.Sleep(0x1388);
+                try
+                {
+                    Directory.CreateDirectory(this.processDir);
+                }
+                catch
+                {
+                }
+                this.downloadStartTime = DateTime.Now;
+                client.DownloadFileAsync(address, this.processZip);
+            }
+        }
+
+        private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                this.backupStatusHandler(this, EBackupStatus.FAIL, "下载备份模块失败");
+                AndroidInfomation.Instance().IsRuning = false;
+            }
+            else
+            {
+                MachineProcess process = AndroidInfomation.Instance().MachineInfo.Process;
+                string str = MD5.MD5Hash(this.processZip);
+                if (str.ToLower() != process.MD5.ToLower())
+                {
+                    this.backupStatusHandler(this, EBackupStatus.FAIL, "备份模块下载验证失败");
+                    AndroidInfomation.Instance().IsRuning = false;
+                }
+                else
+                {
+                    this.backupStatusHandler(this, EBackupStatus.ENDDOWNLOAD, "备份模块下载完成");
+                    this.backupStatusHandler(this, EBackupStatus.INFOMATION, "解压备份模块");
+                    if (!this.IsZipInsideFolder(this.processZip, this.processDir))
+                    {
+                        this.backupStatusHandler(this, EBackupStatus.FAIL, "备份模块解压失败");
+                        AndroidInfomation.Instance().IsRuning = false;
+                        return;
+                    }
+                    FastZip zip = new FastZip();
+                    zip.ExtractZip(this.processZip, this.processDir, string.Empty);
+                    File.Delete(this.processZip);
+                    this.WriteProcessVersion(process.Version);
+                    Thread.Sleep(0x3e8);
+                    if (this.isBackup)
+                    {
+                        this.RunBackupProcess();
+                    }
+                    else
+                    {
+                        this.RunRestoreProcess();
+                    }
+                }
+            }
+        }
+
+        private bool IsZipInsideFolder(string zipPath, string targetDir)
+        {
+            string separator = Path.DirectorySeparatorChar.ToString();
+            string baseDir = Path.GetFullPath(targetDir).TrimEnd(Path.DirectorySeparatorChar) + separator;
+            ZipFile zipFile = new ZipFile(zipPath);
+            try
+            {
+                foreach (ZipEntry entry in zipFile)
+                {
+                    string target = Path.GetFullPath(Path.Combine(baseDir, entry.Name)).TrimEnd(Path.DirectorySeparatorChar) + separator;
+                    if (!target.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return false;
+                    }
+                }
+            }
+            finally
+            {
+                zipFile.Close();
+            }
+            return true;
+        }
+
+        private void HandleProcessEvent(object sender, int progress, int speed, string message)
+        {
+            this.backupDownloadHandler(this, progress, speed, message);
+        }
+
+        private void RunRestoreProcess()
+        {
+            this.backupDownloadHandler(this, 10, 0, string.Empty);
+            AdbManager.Run("root");
+            AdbManager.Run("remount");
+            string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.processExe);
+            AppDomainSetup info = new AppDomainSetup {
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ShadowCopyFiles = "true"
+            };
+            AppDomain domain = AppDomain.CreateDomain("newDomain", null, info);
+            AppDomain.Unload(domain);
+            domain = AppDomain.CreateDomain("newDomain", null, info);
+            IRefreshProcess process = (IRefreshProcess) domain.CreateInstanceFromAndUnwrap(this.processExe, "AndroidTool.RefreshProcess.Program");
+            process.OnMobileManager += new MobileManagerEvent(this.HandleProcessEvent);
+            process.OnMobileRefresh += new MobileRefreshEvent(this.HandleProcessEvent);
+            process.GetProcess();
+            Thread.Sleep(0x7d0);
+            process.Start(this.backupPath);
+        }
+
+        public static long GenerateUniqueID()
+        {
+            long num7;
+            Random random = new Random();
+            object obj2 = random;
+            Monitor.Enter(obj2);
+            try
+            {
+                DateTime now = DateTime.Now;
+                DateTime time2 = new DateTime(now.Year, 1, 1, 0, 0, 0);
+                long num = 0x1ffffffffL;
+                int num2 = random.Next(0x7fff);
+                int num3 = random.Next(0x7fff);
+                num7 = ((((long) DateTime.Now.Subtract(time2).TotalSeconds) & num) << 30) | (num2 << 15) | num3;
+            }
+            finally
+            {
+                Monitor.Exit(obj2);
+            }
+            return num7;
+        }
+
+        private int ReadProcessVersion()
+        {
+            try
+            {
+                string path = this.processDir + @"\backup.md5";
+                StreamReader reader = new StreamReader(path);
+                string s = reader.ReadToEnd();
+                reader.Close();
+                return int.Parse(s);
+            }
+            catch
+            {
+                return -1;
+            }
+        }
+
+        public bool Backup(AndroidBackup backup)
+        {
+            this.isBackup = true;
+            this.backupStatusHandler(this, EBackupStatus.BEGIN, "开始备份");
+            this.currentBackup = backup;
+            AndroidInfomation instance = AndroidInfomation.Instance();
+            if (instance.IsRuning)
+            {
+                return false;
+            }
+            if (instance.MachineInfo == null)
+            {
+                this.backupStatusHandler(this, EBackupStatus.FAIL, "找不到当前手机");
+                return false;
+            }
+            if (instance.MachineInfo.Process == null)
+            {
+                this.backupStatusHandler(this, EBackupStatus.FAIL, "找不到备份模块");
+                return false;
+            }
+            this.mobileModel = instance.mobileMode.Model;
+            instance.IsRuning = true;
+            string currentDir = AndroidInfomation.Instance().CurrentDir;
+            this.backupRoot = currentDir + @"\Buckup\" + instance.MachineInfo.MachineID;
+            this.backupPath = this.backupRoot + @"\" + this.currentBackup.BackupName;
+            this.processDir = currentDir + @"\Process\" + instance.MachineInfo.Process.ProcessID;
+            this.processExe = this.processDir + @"\backup.exe";
+            this.processZip = this.processDir + @"\backup.zip";
+            this.workThread = new Thread(new ThreadStart(this.PrepareProcess));
+            this.workThread.Start();
+            return true;
+        }
+
+        public static AndroidBackupRoot GetBackFile(long machineId)
+        {
+            AndroidInfomation instance = AndroidInfomation.Instance();
+            AndroidBackupRoot root = new AndroidBackupRoot();
+            string str = string.Empty;
+            bool flag = false;
+            string str2 = AdbManager.Run("shell ls -l /sdcard/DCIM/");
+            string[] strArray = str2.Split("\r\n".ToCharArray());
+            for (int i = 0; i < strArray.Length; i++)
+            {
+                if (strArray[i].IndexOf("NoteBooks") == 0)
+                {
+                    str = "NoteBooks";
+                    flag = true;
+                    break;
+                }
+                if (strArray[i].IndexOf("Camera") == 0)
+                {
+                    str = "Camera";
+                    flag = true;
+                    break;
+                }
+                if ((((strArray[i].IndexOf("100MEDIA") == 0) || (strArray[i].IndexOf("100ANDRO") == 0)) || (strArray[i].IndexOf("100KODAK") == 0)) || (strArray[i].IndexOf("100HTCIM") == 0))
+                {
+                    str = "Camera";
+                    flag = true;
+                    break;
+                }
+            }
+            if (!flag)
+            {
+                str = "系统默认";
+            }
+            string str3 = AdbManager.Run("shell ls -l " + instance.DataLocalPath + @"/" + str);
+            if (((str3.IndexOf(str + " 目录无此文件") < 0) && (str3.IndexOf("没有那个文件或目录") < 0)) && ((str3.IndexOf("Permission denied") < 0) && (str3.IndexOf("No such file or directory") < 0)))
+            {
+                string[] strArray2 = str3.Split("\r\n".ToCharArray());
+                foreach (string str4 in strArray2)
+                {
+                    if (!string.IsNullOrEmpty(str4.Trim()) && (str4.IndexOf("total") < 0))
+                    {
+                        AndroidBackup backup = new AndroidBackup {
+                            BackupID = 0L,
+                            CreateDate = DateTime.MinValue
+                        };
+                        string[] strArray4 = str4.Split("--".ToCharArray());
+                        if (strArray4.Length == 2)
+                        {
+                            try
+                            {
+                                string[] strArray5 = strArray4[1].Split("/: ".ToCharArray());
+                                backup.CreateDate = new DateTime(int.Parse(strArray5[0]), int.Parse(strArray5[1]), int.Parse(strArray5[2]), int.Parse(strArray5[3]), int.Parse(strArray5[4]), int.Parse(strArray5[5]));
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        backup.BackupName = str4;
+                        root.BackupList.Add(backup);
+                    }
+                }
+            }
+            return root;
+        }
+
+        public static bool DeleteBackup(AndroidBackup backup)
+        {
+            try
+            {
+                AndroidInfomation.Instance();
+                string str = string.Empty;
+                bool flag = false;
+                string quotedName = "'" + (backup.BackupName ?? string.Empty).Replace("'", @"'\''") + "'";
+                foreach (string str2 in AdbManager.Run("shell ls -l /sdcard/DCIM/").Split("\r\n".ToCharArray()))
+                {
+                    if (str2.IndexOf("NoteBooks") == 0)
+                    {
+                        str = "DCIM/NoteBooks/" + quotedName;
+                        flag = true;
+                        break;
+                    }
+                }
+                if (!flag)
+                {
+                    str = "DCIM/系统默认/" + quotedName;
+                }
+                string cmd = "shell rm -r -f " + AndroidInfomation.Instance().DataLocalPath + @"/" + str;
+                AdbManager.Run(cmd);
+            }
+            catch
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public bool Restore(AndroidBackup backup)
+        {
+            this.isBackup = false;
+            this.backupStatusHandler(this, EBackupStatus.BEGIN, "开始恢复备份");
+            this.currentBackup = backup;
+            AndroidInfomation instance = AndroidInfomation.Instance();
+            if (instance.IsRuning)
+            {
+                return false;
+            }
+            if (instance.MachineInfo == null)
+            {
+                this.backupStatusHandler(this, EBackupStatus.FAIL, "找不到当前手机");
+                return false;
+            }
+            if (instance.MachineInfo.Process == null)
+            {
+                this.backupStatusHandler(this, EBackupStatus.FAIL, "找不到备份模块");
+                return false;
+            }
+            this.mobileModel = instance.mobileMode.Model;
+            instance.IsRuning = true;
+            string currentDir = AndroidInfomation.Instance().CurrentDir;
+            this.backupRoot = currentDir + @"\Buckup\" + instance.MachineInfo.MachineID;
+            if (this.currentBackup.CreateDate != DateTime.MinValue)
+            {
+                AndroidBackup selected = this.currentBackup;
+                selected.BackupName = selected.BackupName + "--" + this.currentBackup.CreateDate.ToString("yyyy/MM/dd/ HH:mm:ss");
+            }
+            this.backupPath = instance.MachineInfo.MachineID + @"\" + this.currentBackup.BackupName;
+            this.processDir = currentDir + @"\Process\" + instance.MachineInfo.Process.ProcessID;
+            this.processExe = this.processDir + @"\backup.exe";
+            this.processZip = this.processDir + @"\backup.zip";
+            this.workThread = new Thread(new ThreadStart(this.PrepareProcess));
+            this.workThread.Start();
+            return true;
+        }
+
+        public void Stop()
+        {
+            if (this.workThread != null)
+            {
+                this.workThread.Abort();
+            }
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System.Threading;
+using System.Diagnostics;
+using System.Text;
+	namespace AndroidTool.ClientBusiness
+{
+	public class ReadErrorThread
+	{
+		private Thread readThread;
+
+		private Process process;
+
+		private string error;
+
+		private bool hasExisted = false;
+
+		private object syncRoot = new object();
+
+		public string Error
+		{
+			get
+			{
+				return error;
+			}
+		}
+
+		public bool HasExisted
+		{
+			get
+			{
+				bool result;
+				lock (syncRoot)
+				{
+					result = hasExisted;
+				}
+				return result;
+			}
+			set
+			{
+				lock (syncRoot)
+				{
+					hasExisted = value;
+				}
+			}
+		}
+
+		public ReadErrorThread(Process p)
+		{
+			HasExisted = false;
+			error = string.Empty;
+			process = p;
+			readThread = new Thread(ReadError);
+			readThread.Start();
+		}
+
+		private void ReadError()
+		{
+			StringBuilder stringBuilder = new StringBuilder();
+			while (!process.HasExited)
+			{
+				stringBuilder.Append(process.StandardError.ReadLine());
+			}
+			stringBuilder.Append(process.StandardError.ReadToEnd());
+			error = stringBuilder.ToString();
+			HasExisted = true;
+		}
+	}
+}
