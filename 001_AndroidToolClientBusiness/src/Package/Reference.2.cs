@@ -17,10 +17,10 @@ namespace AndroidTool.ClientBusiness.Package {
             this.results = results;
         }
 
-        public AndroidTool.ClientBusiness.GetPackageListResponse Result {
+        public AndroidTool.ClientBusiness.Package.GetPackageListResponse Result {
             get {
                 base.RaiseExceptionIfNecessary();
-                return ((AndroidTool.ClientBusiness.GetPackageListResponse)(this.results[0]));
+                return ((AndroidTool.ClientBusiness.Package.GetPackageListResponse)(this.results[0]));
             }
         }
     }
@@ -96,7 +96,7 @@ namespace AndroidTool.ClientBusiness.Package {
                 base(binding, remoteAddress) {
         }
         
-        public AndroidTool.ClientBusiness.GetPackageListResponse GetPackageList(long packageTypeID) {
+        public AndroidTool.ClientBusiness.Package.GetPackageListResponse GetPackageList(long packageTypeID) {
             return base.Channel.GetPackageList(packageTypeID);
         }
         
@@ -106,7 +106,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public AndroidTool.ClientBusiness.GetPackageListResponse EndGetPackageList(System.IAsyncResult result) {
+        public AndroidTool.ClientBusiness.Package.GetPackageListResponse EndGetPackageList(System.IAsyncResult result) {
             return base.Channel.EndGetPackageList(result);
         }
         
@@ -116,7 +116,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         private object[] OnEndGetPackageList(System.IAsyncResult result) {
-            AndroidTool.ClientBusiness.GetPackageListResponse retVal = this.EndGetPackageList(result);
+            AndroidTool.ClientBusiness.Package.GetPackageListResponse retVal = this.EndGetPackageList(result);
             return new object[] {
                     retVal};
         }
@@ -146,7 +146,7 @@ namespace AndroidTool.ClientBusiness.Package {
                         packageTypeID}, this.onEndGetPackageListDelegate, this.onGetPackageListCompletedDelegate, userState);
         }
         
-        public AndroidTool.ClientBusiness.GetPackageListResponse GetPackageListByMachineID(long machineID) {
+        public AndroidTool.ClientBusiness.Package.GetPackageListResponse GetPackageListByMachineID(long machineID) {
             return base.Channel.GetPackageListByMachineID(machineID);
         }
         
@@ -156,7 +156,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public AndroidTool.ClientBusiness.GetPackageListResponse EndGetPackageListByMachineID(System.IAsyncResult result) {
+        public AndroidTool.ClientBusiness.Package.GetPackageListResponse EndGetPackageListByMachineID(System.IAsyncResult result) {
             return base.Channel.EndGetPackageListByMachineID(result);
         }
         
@@ -166,7 +166,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         private object[] OnEndGetPackageListByMachineID(System.IAsyncResult result) {
-            AndroidTool.ClientBusiness.GetPackageListResponse retVal = this.EndGetPackageListByMachineID(result);
+            AndroidTool.ClientBusiness.Package.GetPackageListResponse retVal = this.EndGetPackageListByMachineID(result);
             return new object[] {
                     retVal};
         }
@@ -196,27 +196,27 @@ namespace AndroidTool.ClientBusiness.Package {
                         machineID}, this.onEndGetPackageListByMachineIDDelegate, this.onGetPackageListByMachineIDCompletedDelegate, userState);
         }
         
-        public AndroidTool.ClientBusiness.GetMachineInfoResponse GetMachineInfo(AndroidTool.ClientBusiness.GetMachineInfoRequest request) {
+        public AndroidTool.ClientBusiness.Package.GetMachineInfoResponse GetMachineInfo(AndroidTool.ClientBusiness.Package.GetMachineInfoRequest request) {
             return base.Channel.GetMachineInfo(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetMachineInfo(AndroidTool.ClientBusiness.GetMachineInfoRequest request, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetMachineInfo(AndroidTool.ClientBusiness.Package.GetMachineInfoRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetMachineInfo(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public AndroidTool.ClientBusiness.GetMachineInfoResponse EndGetMachineInfo(System.IAsyncResult result) {
+        public AndroidTool.ClientBusiness.Package.GetMachineInfoResponse EndGetMachineInfo(System.IAsyncResult result) {
             return base.Channel.EndGetMachineInfo(result);
         }
         
         private System.IAsyncResult OnBeginGetMachineInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            AndroidTool.ClientBusiness.GetMachineInfoRequest request = ((AndroidTool.ClientBusiness.GetMachineInfoRequest)(inValues[0]));
+            AndroidTool.ClientBusiness.Package.GetMachineInfoRequest request = ((AndroidTool.ClientBusiness.Package.GetMachineInfoRequest)(inValues[0]));
             return this.BeginGetMachineInfo(request, callback, asyncState);
         }
         
         private object[] OnEndGetMachineInfo(System.IAsyncResult result) {
-            AndroidTool.ClientBusiness.GetMachineInfoResponse retVal = this.EndGetMachineInfo(result);
+            AndroidTool.ClientBusiness.Package.GetMachineInfoResponse retVal = this.EndGetMachineInfo(result);
             return new object[] {
                     retVal};
         }
@@ -228,11 +228,11 @@ namespace AndroidTool.ClientBusiness.Package {
             }
         }
         
-        public void GetMachineInfoAsync(AndroidTool.ClientBusiness.GetMachineInfoRequest request) {
+        public void GetMachineInfoAsync(AndroidTool.ClientBusiness.Package.GetMachineInfoRequest request) {
             this.GetMachineInfoAsync(request, null);
         }
         
-        public void GetMachineInfoAsync(AndroidTool.ClientBusiness.GetMachineInfoRequest request, object userState) {
+        public void GetMachineInfoAsync(AndroidTool.ClientBusiness.Package.GetMachineInfoRequest request, object userState) {
             if ((this.onBeginGetMachineInfoDelegate == null)) {
                 this.onBeginGetMachineInfoDelegate = new BeginOperationDelegate(this.OnBeginGetMachineInfo);
             }
@@ -246,12 +246,12 @@ namespace AndroidTool.ClientBusiness.Package {
                         request}, this.onEndGetMachineInfoDelegate, this.onGetMachineInfoCompletedDelegate, userState);
         }
         
-        public void SaveRefreshLog(AndroidTool.ClientBusiness.RefreshLog request) {
+        public void SaveRefreshLog(AndroidTool.ClientBusiness.Package.RefreshLog request) {
             base.Channel.SaveRefreshLog(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSaveRefreshLog(AndroidTool.ClientBusiness.RefreshLog request, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginSaveRefreshLog(AndroidTool.ClientBusiness.Package.RefreshLog request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSaveRefreshLog(request, callback, asyncState);
         }
         
@@ -261,7 +261,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         private System.IAsyncResult OnBeginSaveRefreshLog(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            AndroidTool.ClientBusiness.RefreshLog request = ((AndroidTool.ClientBusiness.RefreshLog)(inValues[0]));
+            AndroidTool.ClientBusiness.Package.RefreshLog request = ((AndroidTool.ClientBusiness.Package.RefreshLog)(inValues[0]));
             return this.BeginSaveRefreshLog(request, callback, asyncState);
         }
         
@@ -277,11 +277,11 @@ namespace AndroidTool.ClientBusiness.Package {
             }
         }
         
-        public void SaveRefreshLogAsync(AndroidTool.ClientBusiness.RefreshLog request) {
+        public void SaveRefreshLogAsync(AndroidTool.ClientBusiness.Package.RefreshLog request) {
             this.SaveRefreshLogAsync(request, null);
         }
         
-        public void SaveRefreshLogAsync(AndroidTool.ClientBusiness.RefreshLog request, object userState) {
+        public void SaveRefreshLogAsync(AndroidTool.ClientBusiness.Package.RefreshLog request, object userState) {
             if ((this.onBeginSaveRefreshLogDelegate == null)) {
                 this.onBeginSaveRefreshLogDelegate = new BeginOperationDelegate(this.OnBeginSaveRefreshLog);
             }
@@ -295,27 +295,27 @@ namespace AndroidTool.ClientBusiness.Package {
                         request}, this.onEndSaveRefreshLogDelegate, this.onSaveRefreshLogCompletedDelegate, userState);
         }
         
-        public AndroidTool.ClientBusiness.DeviceResponse GetDevice(AndroidTool.ClientBusiness.DeviceRequest request) {
+        public AndroidTool.ClientBusiness.Package.DeviceResponse GetDevice(AndroidTool.ClientBusiness.Package.DeviceRequest request) {
             return base.Channel.GetDevice(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetDevice(AndroidTool.ClientBusiness.DeviceRequest request, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetDevice(AndroidTool.ClientBusiness.Package.DeviceRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetDevice(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public AndroidTool.ClientBusiness.DeviceResponse EndGetDevice(System.IAsyncResult result) {
+        public AndroidTool.ClientBusiness.Package.DeviceResponse EndGetDevice(System.IAsyncResult result) {
             return base.Channel.EndGetDevice(result);
         }
         
         private System.IAsyncResult OnBeginGetDevice(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            AndroidTool.ClientBusiness.DeviceRequest request = ((AndroidTool.ClientBusiness.DeviceRequest)(inValues[0]));
+            AndroidTool.ClientBusiness.Package.DeviceRequest request = ((AndroidTool.ClientBusiness.Package.DeviceRequest)(inValues[0]));
             return this.BeginGetDevice(request, callback, asyncState);
         }
         
         private object[] OnEndGetDevice(System.IAsyncResult result) {
-            AndroidTool.ClientBusiness.DeviceResponse retVal = this.EndGetDevice(result);
+            AndroidTool.ClientBusiness.Package.DeviceResponse retVal = this.EndGetDevice(result);
             return new object[] {
                     retVal};
         }
@@ -327,11 +327,11 @@ namespace AndroidTool.ClientBusiness.Package {
             }
         }
         
-        public void GetDeviceAsync(AndroidTool.ClientBusiness.DeviceRequest request) {
+        public void GetDeviceAsync(AndroidTool.ClientBusiness.Package.DeviceRequest request) {
             this.GetDeviceAsync(request, null);
         }
         
-        public void GetDeviceAsync(AndroidTool.ClientBusiness.DeviceRequest request, object userState) {
+        public void GetDeviceAsync(AndroidTool.ClientBusiness.Package.DeviceRequest request, object userState) {
             if ((this.onBeginGetDeviceDelegate == null)) {
                 this.onBeginGetDeviceDelegate = new BeginOperationDelegate(this.OnBeginGetDevice);
             }
@@ -345,7 +345,7 @@ namespace AndroidTool.ClientBusiness.Package {
                         request}, this.onEndGetDeviceDelegate, this.onGetDeviceCompletedDelegate, userState);
         }
         
-        public AndroidTool.ClientBusiness.GetContentListRespones GetContentList(long machineID) {
+        public AndroidTool.ClientBusiness.Package.GetContentListRespones GetContentList(long machineID) {
             return base.Channel.GetContentList(machineID);
         }
         
@@ -355,7 +355,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public AndroidTool.ClientBusiness.GetContentListRespones EndGetContentList(System.IAsyncResult result) {
+        public AndroidTool.ClientBusiness.Package.GetContentListRespones EndGetContentList(System.IAsyncResult result) {
             return base.Channel.EndGetContentList(result);
         }
         
@@ -365,7 +365,7 @@ namespace AndroidTool.ClientBusiness.Package {
         }
         
         private object[] OnEndGetContentList(System.IAsyncResult result) {
-            AndroidTool.ClientBusiness.GetContentListRespones retVal = this.EndGetContentList(result);
+            AndroidTool.ClientBusiness.Package.GetContentListRespones retVal = this.EndGetContentList(result);
             return new object[] {
                     retVal};
         }

@@ -1,0 +1,32 @@
+namespace AndroidTool.Common.Store
+{
+    /// <summary>
+    /// adb commands and the patterns that MobileMonitor looks for in their output.
+    /// </summary>
+    public class Resource
+    {
+        public const string DEVICES = "adb devices";
+        public const string KILL_SERVER = "adb kill-server";
+        public const string START_SERVER = "adb start-server";
+        public const string DEVICE_PROC = "adb";
+        /// <summary>a phone whose adb connection is up</summary>
+        public const string DEVICE_NOT_PERMISSIONS_LINUX = "\tdevice";
+        /// <summary>a phone in recovery</summary>
+        public const string DEVICE_NOT_PERMISSIONS_WIN = "\trecovery";
+        public const string DEVICE_NOT_FOUND = "List of devices attached";
+        /// <summary>a phone that adb sees but may not use (unauthorized or offline)</summary>
+        public const string RECOVERY = "\tunauthorized";
+        public const string GET_BUILD_PROP = "adb shell cat /system/build.prop";
+        public const string GET_MODEL = "adb shell getprop";
+        public const string SPECIALLY_GET_CPU = "adb shell cat /proc/cpuinfo";
+        public const string CPU_BOGOMIPS = "BogoMIPS";
+        public const string CPU = "ARM";
+        public const string GET_MEMORY = "adb shell df ";
+        public const string TAIL_BIN_LOGS = " /data /sdcard";
+        public const string AVAIL = "/data ";
+        public const string SDCARD = "sdcard";
+        public const string REPLACE_PATTERN = "\\s+";
+        public const string SPLIT_STR = " ";
+        public const string UNKNOW_INFO = "";
+    }
+}
