@@ -10,6 +10,14 @@ out="$root/tests/bin/Release/net48"
 arch=$(uname -m); case "$arch" in aarch64|arm64) rid=linux-arm64;; *) rid=linux-x64;; esac
 cp ~/.nuget/packages/sqlitepclraw.lib.e_sqlite3/2.1.11/runtimes/$rid/native/libe_sqlite3.so "$out/" 2>/dev/null
 export MONO_IOMAP=all
+# the stand-in server on 127.0.0.1 (STUB_PORT and the next port), with a copy of its data
+export STUB_PORT=${STUB_PORT:-2741}
+sed -i "s/127.0.0.1:2741/127.0.0.1:$STUB_PORT/; s/127.0.0.1:2742/127.0.0.1:$((STUB_PORT + 1))/g" "$out/Tests.dll.config"
+export STUB_DATA=$(mktemp -d)
+cp -r "$root/stubs/Server/bin/Release/net48/data/." "$STUB_DATA/"
+mono "$root/stubs/Server/bin/Release/net48/StubServer.exe" "$STUB_DATA" > "$STUB_DATA/server.log" 2>&1 &
+server=$!
+for i in $(seq 50); do grep -q "ready" "$STUB_DATA/server.log" && break; sleep 0.2; done
 log=$(mktemp)
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe "$out/Tests.dll" -parallel none 2>&1 | tee "$log"
 line=$(grep -E "Total: [0-9]+" "$log" | tail -1)
@@ -19,4 +27,5 @@ total=${total:-0}; errors=${errors:-1}; failed=${failed:-0}; skipped=${skipped:-
 bad=$((failed + errors))
 echo "$((total - failed - skipped)) passed, $bad failed"
 rm -f "$log"
+kill $server 2>/dev/null; rm -rf "$STUB_DATA"
 [ "$bad" = 0 ] && [ "$total" -gt 0 ]

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the web services that the program calls, which can't be had here. One process on
- * 127.0.0.1: the WCF services (IPackage, IVersionUpgrade) on port 2741, and on port 2742 the ASMX
+ * 127.0.0.1: the WCF services (IPackage, IVersionUpgrade) on port 2741 (STUB_PORT), and on the next port the ASMX
  * PackageService (SOAP 1.1, one handler per SOAPAction) and the files that packages, tools and
  * drivers point at (GET /files/PATH, read from the data folder). Its data is the folder given as the
  * first argument (default: data/ beside the exe); what clients send is kept under its received/.
@@ -20,6 +20,8 @@ namespace StubServer
     {
         public static string DataDir;
         public const string Host = "127.0.0.1";
+        /// <summary>WCF port (STUB_PORT, default 2741); the ASMX and file port is the next one.</summary>
+        public static readonly int Port = int.Parse(Environment.GetEnvironmentVariable("STUB_PORT") ?? "2741");
 
         /// <summary>ASMX operations by name: each takes the request's wrapper element and returns the result (or null).</summary>
         public static readonly Dictionary<string, Func<XmlElement, object>> SoapOperations = new Dictionary<string, Func<XmlElement, object>>();
@@ -35,13 +37,13 @@ namespace StubServer
             foreach (var service in WcfServices)
             {
                 ServiceHost host = new ServiceHost(service.Key);
-                host.AddServiceEndpoint(service.Value.Key, new BasicHttpBinding(), new Uri("http://" + Host + ":2741/" + service.Value.Value));
+                host.AddServiceEndpoint(service.Value.Key, new BasicHttpBinding(), new Uri("http://" + Host + ":" + Port + "/" + service.Value.Value));
                 host.Open();
             }
             HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://" + Host + ":2742/");
+            listener.Prefixes.Add("http://" + Host + ":" + (Port + 1) + "/");
             listener.Start();
-            Console.WriteLine("stub server ready on " + Host + ":2741 and :2742, data " + DataDir);
+            Console.WriteLine("stub server ready on " + Host + ":" + Port + " and :" + (Port + 1) + ", data " + DataDir);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
