@@ -145,6 +145,7 @@ namespace AndroidTool.ClientBusiness
                 }
                 OnRefreshStatus(this, ERefreshStatus.BEGIN, string.Format(Utils.GetMessage(997571420), _refreshTypeTip));
                 info.RefreshType = 1;//设置为刷机流程
+                info.RefreshMachineInfo = info.MachineInfo;//本次刷机的机型
 
                 if (info.RefreshMachineInfo == null)//机型错误，无法继续
                 {
@@ -166,6 +167,8 @@ namespace AndroidTool.ClientBusiness
                 packagePath = CurrentDir + Utils.GetMessage(997573064) + info.RefreshMachineInfo.MachineID;
 
                 packageFile = packagePath + Utils.GetMessage(997577727) + this.package.PackageID.ToString();
+                if (this.package.PackageStatus == EPackageStatus.Custom)//自定义刷机包已由MoveCustomPackage移入
+                    packageFile = packagePath + Utils.GetMessage(997573107);
                 moreFile = packageFile + Utils.GetMessage(997577481);
                 versionFile = packageFile + Utils.GetMessage(997577703);
                 
@@ -202,7 +205,7 @@ namespace AndroidTool.ClientBusiness
                 AndroidInfomation info = AndroidInfomation.Instance();
 
                 OnRefreshStatus(this, ERefreshStatus.INFOMATION, Utils.GetMessage(997577531));
-                if (RefreshType == ERefreshType.REFRESH)
+                if (RefreshType == ERefreshType.REFRESH && File.Exists(package.ShortDesc))
                 {
                     string errormessage = string.Empty;
                     //判断是否通过文件直刷，
@@ -714,6 +717,16 @@ namespace AndroidTool.ClientBusiness
 
         private void ProcessDonow()
         {
+            if (!Directory.Exists(packageFile))//刷机包还没有下载
+            {
+                OnRefreshStatus(this, ERefreshStatus.STARTDOWNLOAD, string.Format(Utils.GetMessage(997566028), _refreshTypeTip));
+                LastDownload = DateTime.Now;
+                SuperDownloader superDownloader = new SuperDownloader();
+                superDownloader.OnDownloadComplete += swc_PackageDownCompletedEx;
+                superDownloader.OnDownloadProgress += superDownloader_DownloadProgressChanged;
+                superDownloader.Download(new Uri(package.Url), moreFile);
+                return;
+            }
             ProcessServerLocalMsg();
         }
 
@@ -1217,11 +1230,15 @@ namespace AndroidTool.ClientBusiness
             }
             XmlDocument document = new XmlDocument();
             document.LoadXml(content);
-            XmlNodeList nodes = document.SelectNodes(Utils.GetMessage(997564724));
-            foreach (XmlNode node in nodes)
+            try//隐藏的XPath在这里不能求值
             {
-                node.RemoveAll();
+                XmlNodeList nodes = document.SelectNodes(Utils.GetMessage(997564724));
+                foreach (XmlNode node in nodes)
+                {
+                    node.RemoveAll();
+                }
             }
+            catch { }
             document.Save(infoFile);
         }
 
@@ -1543,6 +1560,15 @@ namespace AndroidTool.ClientBusiness
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// 移动自定义刷机包: the package file is the ROM moved in; the firmware path stays in the package's description
+        /// </summary>
+        public static bool MoveCustomPackage(long machineId, string firmwarePath, string packagePath)
+        {
+            string errormessage;
+            return MoveCustomPackage(machineId, packagePath, out errormessage);
         }
 
         #endregion

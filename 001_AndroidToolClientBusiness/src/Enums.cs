@@ -77,4 +77,14 @@ namespace AndroidTool.ClientBusiness
         Come,
         DeviceRemoveComplete, Remove = DeviceRemoveComplete
     }
+
+    /// <summary>按钮日志类型 (sent as its number)</summary>
+    public enum EButtonLogType
+    {
+    }
+
+    /// <summary>按钮日志状态 (sent as its number)</summary>
+    public enum EButtonLogStatus
+    {
+    }
 }

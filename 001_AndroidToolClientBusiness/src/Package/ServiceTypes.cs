@@ -356,6 +356,30 @@ namespace AndroidTool.ClientBusiness.Package {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
     public partial class LogReport {
+        private string machineGUIDField;
+        private string messageField;
+        private int logTypeField;
+        private System.DateTime createTimeField;
+
+        public string MachineGUID {
+            get { return this.machineGUIDField; }
+            set { this.machineGUIDField = value; }
+        }
+
+        public string Message {
+            get { return this.messageField; }
+            set { this.messageField = value; }
+        }
+
+        public int LogType {
+            get { return this.logTypeField; }
+            set { this.logTypeField = value; }
+        }
+
+        public System.DateTime CreateTime {
+            get { return this.createTimeField; }
+            set { this.createTimeField = value; }
+        }
     }
 
     [System.SerializableAttribute()]
