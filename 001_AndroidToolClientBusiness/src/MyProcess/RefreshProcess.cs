@@ -9,15 +9,16 @@ using AndroidTool.Common;
 namespace AndroidTool.ClientBusiness.MyProcess
 {
     /// <summary>
-    /// 刷机处理: the steps every handler runs. Fastboot handlers reboot the phone to the bootloader and
-    /// flash each image with fastboot; the others push the images and flash them on the phone
-    /// (flash_image). adb.exe/fastboot.exe come from the tool folder (SetDllPath) when it holds them,
-    /// else from PATH. Each step raises STARTPROCESS; a failed one ENDPROCESS and FAIL; the end REFRESHFINISH.
+    /// 刷机处理: the steps every handler runs. Fastboot handlers reboot the phone to its bootloader, wipe
+    /// data when asked, flash each file to the partition of its name and reboot; the others push the files
+    /// to the SD card and reboot into recovery, which installs them. adb.exe/fastboot.exe come from the
+    /// tool folder (SetDllPath) when it holds them, else from PATH. Each step raises STARTPROCESS, a failed
+    /// one ENDPROCESS and FAIL, the end REFRESHFINISH.
     /// </summary>
     public class RefreshProcess : MarshalByRefObject, IRefreshProcess
     {
         public const string CHECK = "检查手机连接", BOOTLOADER = "进入刷机模式", PUSH = "上传刷机文件",
-            WIPE = "清除数据", FLASH = "刷入刷机文件", REBOOT = "重启手机";
+            WIPE = "清除数据", FLASH = "刷入刷机文件", REBOOT = "重启手机", RECOVERY = "重启到恢复模式";
 
         public event MobileManagerEvent OnMobileManager;
         public event MobileRefreshEvent OnMobileRefresh;
@@ -47,7 +48,13 @@ namespace AndroidTool.ClientBusiness.MyProcess
         {
             List<string> steps = new List<string>();
             steps.Add(CHECK);
-            steps.Add(fastboot ? BOOTLOADER : PUSH);
+            if (!fastboot)
+            {
+                steps.Add(PUSH);
+                steps.Add(RECOVERY);
+                return string.Join(";", steps.ToArray());
+            }
+            steps.Add(BOOTLOADER);
             string wipe;
             if (attributes.TryGetValue(Utils.GetMessage(997575424), out wipe) && wipe == Utils.GetMessage(997575891))
                 steps.Add(WIPE);
@@ -116,31 +123,29 @@ namespace AndroidTool.ClientBusiness.MyProcess
             switch (step)
             {
                 case CHECK:
-                    if (Tool("adb.exe", "get-state").Trim() != "device")
+                    if (Tool("adb.exe", "get-state").Trim() != "device" && !(fastboot && Tool("fastboot.exe", "devices").Trim().Length > 0))
                         throw new Exception("no phone");
                     break;
                 case BOOTLOADER:
-                    Tool("adb.exe", "reboot bootloader");
+                    if (Tool("adb.exe", "get-state").Trim() == "device")//已在刷机模式就不用重启
+                        Tool("adb.exe", "reboot bootloader");
                     break;
                 case PUSH:
                     foreach (string file in files)
                         Tool("adb.exe", "push \"" + file + "\" /sdcard/" + Path.GetFileName(file));
                     break;
                 case WIPE:
-                    Tool(fastboot ? "fastboot.exe" : "adb.exe", fastboot ? "-w" : "shell wipe data");
+                    Tool("fastboot.exe", "erase userdata");
                     break;
                 case FLASH:
                     foreach (string file in files)
-                    {
-                        string partition = Path.GetFileNameWithoutExtension(file);
-                        if (fastboot)
-                            Tool("fastboot.exe", "flash " + partition + " \"" + file + "\"");
-                        else
-                            Tool("adb.exe", "shell flash_image " + partition + " /sdcard/" + Path.GetFileName(file));
-                    }
+                        Tool("fastboot.exe", "flash " + Path.GetFileNameWithoutExtension(file) + " \"" + file + "\"");
                     break;
                 case REBOOT:
-                    Tool(fastboot ? "fastboot.exe" : "adb.exe", "reboot");
+                    Tool("fastboot.exe", "reboot");
+                    break;
+                case RECOVERY:
+                    Tool("adb.exe", "reboot recovery");
                     break;
             }
         }
@@ -174,13 +179,13 @@ namespace AndroidTool.ClientBusiness.MyProcess
         }
     }
 
-    /// <summary>刷入镜像 on the phone (flash_image).</summary>
+    /// <summary>刷入镜像 from recovery.</summary>
     public class FlashImageProcess : RefreshProcess
     {
         public FlashImageProcess() : base(false) { }
     }
 
-    /// <summary>Motorola Defy: locked bootloader, flashed on the phone.</summary>
+    /// <summary>Motorola Defy: locked bootloader, flashed from recovery.</summary>
     public class DefyProcess : RefreshProcess
     {
         public DefyProcess() : base(false) { }
@@ -214,13 +219,13 @@ namespace AndroidTool.ClientBusiness.MyProcess
         public HisenseU8() : base(true) { }
     }
 
-    /// <summary>Samsung S5830: no fastboot, flashed on the phone.</summary>
+    /// <summary>Samsung S5830: no fastboot, flashed from recovery.</summary>
     public class S5830Process : RefreshProcess
     {
         public S5830Process() : base(false) { }
     }
 
-    /// <summary>U9 with the Simcom M518 modem, flashed on the phone.</summary>
+    /// <summary>U9 with the Simcom M518 modem, flashed from recovery.</summary>
     public class U9M518 : RefreshProcess
     {
         public U9M518() : base(false) { }
