@@ -18,6 +18,10 @@ cp -r "$root/stubs/Server/bin/Release/net48/data/." "$STUB_DATA/"
 mono "$root/stubs/Server/bin/Release/net48/StubServer.exe" "$STUB_DATA" > "$STUB_DATA/server.log" 2>&1 &
 server=$!
 for i in $(seq 50); do grep -q "ready" "$STUB_DATA/server.log" && break; sleep 0.2; done
+# the phone stand-in (adb.exe, fastboot.exe, cmd.exe) first on PATH, its phone's state in a copy
+export PATH="$root/stubs/Phone:$PATH"
+export PHONE_DIR=$(mktemp -d)
+cp -r "$root/stubs/Phone/phone/." "$PHONE_DIR/"
 log=$(mktemp)
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe "$out/Tests.dll" -parallel none 2>&1 | tee "$log"
 line=$(grep -E "Total: [0-9]+" "$log" | tail -1)
@@ -27,5 +31,5 @@ total=${total:-0}; errors=${errors:-1}; failed=${failed:-0}; skipped=${skipped:-
 bad=$((failed + errors))
 echo "$((total - failed - skipped)) passed, $bad failed"
 rm -f "$log"
-kill $server 2>/dev/null; rm -rf "$STUB_DATA"
+kill $server 2>/dev/null; rm -rf "$STUB_DATA" "$PHONE_DIR"
 [ "$bad" = 0 ] && [ "$total" -gt 0 ]
