@@ -80,7 +80,7 @@ namespace AndroidTool.ClientBusiness
             string strGet = string.Empty;
             try
             {
-                strGet = result.Split(':')[1].Trim();
+                strGet = result.Split('=')[1].Trim();
             }
             catch
             {
@@ -94,7 +94,7 @@ namespace AndroidTool.ClientBusiness
             string strGet = string.Empty;
             try
             {
-               strGet = result.Split(": [".ToCharArray())[1].Replace("\t", String.Empty).Replace(@"]", String.Empty).Trim();
+               strGet = result.Split(new string[] { ": [" }, StringSplitOptions.None)[1].Replace("\t", String.Empty).Replace(@"]", String.Empty).Trim();
             }
             catch
             {

@@ -21,11 +21,13 @@ namespace AndroidTool.Common.Store
         public const string SPECIALLY_GET_CPU = "adb shell cat /proc/cpuinfo";
         public const string CPU_BOGOMIPS = "BogoMIPS";
         public const string CPU = "ARM";
-        public const string GET_MEMORY = "adb shell df ";
+        /// <summary>df in 1M blocks; a line ends with its mount point (its last 6 chars: AVAIL or SDCARD)</summary>
+        public const string GET_MEMORY = "adb shell df -m ";
         public const string TAIL_BIN_LOGS = " /data /sdcard";
-        public const string AVAIL = "/data ";
+        public const string AVAIL = " /data";
         public const string SDCARD = "sdcard";
-        public const string REPLACE_PATTERN = "\\s+";
+        /// <summary>blanks and the Use% column, so that a df line splits into device, size, used, available, mount</summary>
+        public const string REPLACE_PATTERN = "\\s+\\d+%\\s+|\\s+";
         public const string SPLIT_STR = " ";
         public const string UNKNOW_INFO = "";
     }
