@@ -12,7 +12,7 @@ cp ~/.nuget/packages/sqlitepclraw.lib.e_sqlite3/2.1.11/runtimes/$rid/native/libe
 export MONO_IOMAP=all
 # the stand-in server on 127.0.0.1 (STUB_PORT and the next port), with a copy of its data
 export STUB_PORT=${STUB_PORT:-2741}
-sed -i "s/127.0.0.1:2741/127.0.0.1:$STUB_PORT/; s/127.0.0.1:2742/127.0.0.1:$((STUB_PORT + 1))/g" "$out/Tests.dll.config"
+sed "s/127.0.0.1:2741/127.0.0.1:$STUB_PORT/g; s/127.0.0.1:2742/127.0.0.1:$((STUB_PORT + 1))/g" tests/App.config > "$out/Tests.dll.config"
 export STUB_DATA=$(mktemp -d)
 cp -r "$root/stubs/Server/bin/Release/net48/data/." "$STUB_DATA/"
 mono "$root/stubs/Server/bin/Release/net48/StubServer.exe" "$STUB_DATA" > "$STUB_DATA/server.log" 2>&1 &

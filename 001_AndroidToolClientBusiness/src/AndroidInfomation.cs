@@ -409,7 +409,8 @@ namespace AndroidTool.ClientBusiness
             }
             catch { }
     CurrentDir+="\\";
-            string Flag = Detect3264();
+            string Flag = null;
+            try { Flag = Detect3264(); } catch (NotImplementedException) { } // Mono has no WMI
             if (Flag == "32 ")
             {
                 Is64 = true;

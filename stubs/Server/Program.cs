@@ -37,7 +37,7 @@ namespace StubServer
             foreach (var service in WcfServices)
             {
                 ServiceHost host = new ServiceHost(service.Key);
-                host.AddServiceEndpoint(service.Value.Key, new BasicHttpBinding(), new Uri("http://" + Host + ":" + Port + "/" + service.Value.Value));
+                host.AddServiceEndpoint(service.Value.Key, new BasicHttpBinding { HostNameComparisonMode = HostNameComparisonMode.Exact }, new Uri("http://" + Host + ":" + Port + "/" + service.Value.Value));
                 host.Open();
             }
             HttpListener listener = new HttpListener();

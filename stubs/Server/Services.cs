@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace StubServer
 {
     /// <summary>
@@ -7,6 +10,7 @@ namespace StubServer
     {
         public static void Register()
         {
+            Program.WcfServices.Add(new KeyValuePair<Type, KeyValuePair<Type, string>>(typeof(UpgradeService), new KeyValuePair<Type, string>(typeof(AndroidTool.ClientBusiness.VersionUpgrade.IVersionUpgrade), "VersionUpgrade.svc")));
         }
     }
 }

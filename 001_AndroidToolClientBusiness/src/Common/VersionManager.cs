@@ -13,7 +13,7 @@ namespace AndroidTool.Common
         }
 
         /// <summary>
-        /// The version as one number: 1.0.2.746 gives 10002746.
+        /// The version as one number: 1.0.2.746 gives 100020746.
         /// </summary>
         public int getCurrentVersion()
         {
