@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace AndroidTool.ClientBusiness
 {
