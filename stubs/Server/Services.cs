@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace StubServer
 {
     /// <summary>
@@ -7,6 +10,8 @@ namespace StubServer
     {
         public static void Register()
         {
+            Program.WcfServices.Add(new KeyValuePair<Type, KeyValuePair<Type, string>>(typeof(PackageService), new KeyValuePair<Type, string>(typeof(AndroidTool.ClientBusiness.Package.IPackage), "Package.svc")));
+            PackageService.BuildProcessZips();
         }
     }
 }
