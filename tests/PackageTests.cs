@@ -81,6 +81,13 @@ namespace Tests
         }
 
         [Fact]
+        public void NoCachedMachineGivesNoneWhenTheServiceIsDown()
+        {
+            MobileMode mode = Phone("Box A");
+            Assert.Null(AndroidXml.getMachineXML(AndroidXml.GetRomXMLMachineID(mode)));
+        }
+
+        [Fact]
         public void DownloadedPackageIsListedAndDeleted()
         {
             Phone("Box A");
