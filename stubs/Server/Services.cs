@@ -13,6 +13,7 @@ namespace StubServer
             Program.WcfServices.Add(new KeyValuePair<Type, KeyValuePair<Type, string>>(typeof(UpgradeService), new KeyValuePair<Type, string>(typeof(AndroidTool.ClientBusiness.VersionUpgrade.IVersionUpgrade), "VersionUpgrade.svc")));
             Program.WcfServices.Add(new KeyValuePair<Type, KeyValuePair<Type, string>>(typeof(PackageService), new KeyValuePair<Type, string>(typeof(AndroidTool.ClientBusiness.Package.IPackage), "Package.svc")));
             PackageService.BuildProcessZips();
+            LogService.Register();
         }
     }
 }
