@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml.Serialization;
+using AndroidTool.ClientBusiness;
+using AndroidTool.ClientBusiness.Package;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// J6, J7: AndroidRefresher.Start flashes a package onto the phone stand-in, the way MainWindow starts it
+    /// and reads its statuses (AndroidRefresher_OnRefreshStatus2).
+    /// </summary>
+    public class FlashTests : IDisposable
+    {
+        private readonly List<KeyValuePair<ERefreshStatus, string>> statuses = new List<KeyValuePair<ERefreshStatus, string>>();
+        private readonly AndroidRefresher refresher;
+        private readonly AndroidInfomation info = AndroidInfomation.Instance();
+
+        public FlashTests()
+        {
+            Phone.Reset("device");
+            info.CurrentDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName + Path.DirectorySeparatorChar;
+            info.IsRuning = false;
+            info.mobileMode = new MobileMode();
+            info.mobileMode.Model = "Box A";
+            info.mobileMode.SerialNo = Phone.Prop("ro.serialno");
+            // DoAutoMode2
+            GetMachineInfoRequest request = new GetMachineInfoRequest();
+            request.Model = "Box A";
+            info.MachineInfo = new PackageClient().GetMachineInfo(request);
+            refresher = AndroidRefresher.Instance();
+            refresher.OnRefreshStatus += Refresher_OnRefreshStatus;
+            refresher.OnDownload += Refresher_OnDownload;
+        }
+
+        public void Dispose()
+        {
+            refresher.OnRefreshStatus -= Refresher_OnRefreshStatus;
+            refresher.OnDownload -= Refresher_OnDownload;
+        }
+
+        private void Refresher_OnRefreshStatus(object sender, ERefreshStatus status, string message)
+        {
+            lock (statuses)
+                statuses.Add(new KeyValuePair<ERefreshStatus, string>(status, message));
+        }
+
+        private void Refresher_OnDownload(object sender, int size, int downloadSize, string speed)
+        {
+        }
+
+        /// <summary>The statuses up to the end of the run: IpNo (success) or All (failure).</summary>
+        private List<ERefreshStatus> WaitForEnd()
+        {
+            DateTime until = DateTime.Now.AddSeconds(120);
+            while (DateTime.Now < until)
+            {
+                lock (statuses)
+                    if (statuses.Any(s => s.Key == ERefreshStatus.IpNo || s.Key == ERefreshStatus.All))
+                        return statuses.Select(s => s.Key).ToList();
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("the flash did not end");
+        }
+
+        /// <summary>Begin first, the step list, then each listed step in its order, and IpNo last.</summary>
+        private void AssertFlashedInOrder(List<ERefreshStatus> order)
+        {
+            Assert.Equal(ERefreshStatus.Begin, order.First(s => s != ERefreshStatus.Web));
+            Assert.Equal(ERefreshStatus.IpNo, order.Last());
+            Assert.DoesNotContain(ERefreshStatus.All, order);
+            int list = order.IndexOf(ERefreshStatus.DownloadList);
+            Assert.True(order.IndexOf(ERefreshStatus.LineNo) < list);
+            string[] steps = statuses[list].Value.Split(';');
+            List<string> marked = statuses.Skip(list).Where(s => s.Key == ERefreshStatus.Step).Select(s => s.Value).ToList();
+            Assert.Equal(steps, marked);
+        }
+
+        private static byte[] Partition(string name)
+        {
+            return File.ReadAllBytes(Path.Combine(Phone.Dir, "partitions", name + ".img"));
+        }
+
+        [Fact]
+        public void PackageFromTheServerIsFlashedAndTheLogSent()
+        {
+            // Restory
+            PackageData package = info.MachineInfo.UpgradePackage;
+            refresher.Start(package);
+            AssertFlashedInOrder(WaitForEnd());
+
+            byte[] rom;
+            using (ZipFile zip = new ZipFile(Path.Combine(Environment.GetEnvironmentVariable("STUB_DATA"), "files", "rom-" + package.PackageID + ".zip")))
+            using (MemoryStream image = new MemoryStream())
+            {
+                zip.GetInputStream(zip.GetEntry("system.img")).CopyTo(image);
+                rom = image.ToArray();
+            }
+            Assert.Equal(rom, Partition("system"));
+            Assert.Equal("device", File.ReadAllText(Path.Combine(Phone.Dir, "mode")).Trim());
+
+            // MainWindow's SaveRefreshLog(1) on IpNo
+            RefreshLog log = new RefreshLog();
+            log.Model = info.mobileMode.SerialNo;
+            log.Status = 1;
+            log.PackageID = package.PackageID;
+            log.MachineInformation = statuses.Last(s => s.Key == ERefreshStatus.LineNo).Value;
+            new PackageClient().SaveRefreshLog(log);
+            string received = Path.Combine(Environment.GetEnvironmentVariable("STUB_DATA"), "received");
+            string stored = Directory.GetFiles(received, "RefreshLog-*.xml").OrderBy(f => f).Last();
+            using (StreamReader reader = new StreamReader(stored))
+                log = (RefreshLog)new XmlSerializer(typeof(RefreshLog)).Deserialize(reader);
+            Assert.Equal(package.PackageID, log.PackageID);
+            Assert.Equal(1, log.Status);
+            Assert.Equal(info.mobileMode.SerialNo, log.Model);
+        }
+
+        [Fact]
+        public void PackageWithAWrongMd5EndsInFailureAndFlashesNothing()
+        {
+            PackageData package = info.MachineInfo.UpgradePackage;
+            package.MD5 = new string('0', 32);
+            refresher.Start(package);
+            List<ERefreshStatus> order = WaitForEnd();
+            Assert.Equal(ERefreshStatus.All, order.Last());
+            Assert.DoesNotContain(ERefreshStatus.DownloadList, order);
+            Assert.Empty(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions"), "*.img"));
+        }
+
+        [Fact]
+        public void CustomFirmwareIsMovedInAndFlashed()
+        {
+            string firmwarePath = info.CurrentDir + "Firmware" + Path.DirectorySeparatorChar;
+            string packagePath = info.CurrentDir + "custom.zip";
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(packagePath)))
+            {
+                zip.PutNextEntry(new ZipEntry("boot.img"));
+                zip.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            }
+            // InstallCustom_Click
+            Assert.True(AndroidRefresher.MoveCustomPackage(info.MachineInfo.MachineID, firmwarePath, packagePath));
+            PackageData data = new PackageData();
+            data.PackageID = 0;
+            data.ShortDesc = firmwarePath + " + " + packagePath;
+            data.PackageStatus = EPackageStatus.Custom;
+            refresher.Start(data);
+            AssertFlashedInOrder(WaitForEnd());
+
+            // without the entry the move looks for (a hidden name), the package is moved in whole and
+            // flashed as the package's file
+            byte[] custom = File.ReadAllBytes(packagePath);
+            Assert.Contains(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions")), f => File.ReadAllBytes(f).SequenceEqual(custom));
+        }
+    }
+}
