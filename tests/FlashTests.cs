@@ -24,6 +24,7 @@ namespace Tests
         public FlashTests()
         {
             Phone.Reset("device");
+            info.Init();
             info.CurrentDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName + Path.DirectorySeparatorChar;
             info.IsRuning = false;
             info.mobileMode = new MobileMode();
