@@ -30,7 +30,7 @@ namespace AndroidTool.ClientBusiness
                 string str2 = string.Empty;
                 if (command.IndexOf("adb shell") >= 0)
                 {
-                    str2 = command.Replace("adb shell","");
+                    str2 = command.Replace("adb shell","shell");
                     p.StartInfo.Arguments = str2;
                     p.StartInfo.FileName = "adb.exe";
                 }

@@ -88,8 +88,8 @@ namespace AndroidTool.ClientBusiness
         private void RunBackupProcess()
         {
             this.backupDownloadHandler(this, 10, 0, string.Empty);
-            AdbManager.Run("root");
-            AdbManager.Run("remount");
+            AdbManager.Run("adb root");
+            AdbManager.Run("adb remount");
             string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.processExe);
             AppDomainSetup info = new AppDomainSetup {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
@@ -296,8 +296,8 @@ namespace AndroidTool.ClientBusiness
         private void RunRestoreProcess()
         {
             this.backupDownloadHandler(this, 10, 0, string.Empty);
-            AdbManager.Run("root");
-            AdbManager.Run("remount");
+            AdbManager.Run("adb root");
+            AdbManager.Run("adb remount");
             string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.processExe);
             AppDomainSetup info = new AppDomainSetup {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
@@ -391,7 +391,7 @@ namespace AndroidTool.ClientBusiness
             AndroidBackupRoot root = new AndroidBackupRoot();
             string str = string.Empty;
             bool flag = false;
-            string str2 = AdbManager.Run("shell ls -l /sdcard/DCIM/");
+            string str2 = AdbManager.Run("adb shell ls -l /sdcard/DCIM/");
             string[] strArray = str2.Split("\r\n".ToCharArray());
             for (int i = 0; i < strArray.Length; i++)
             {
@@ -418,7 +418,7 @@ namespace AndroidTool.ClientBusiness
             {
                 str = "系统默认";
             }
-            string str3 = AdbManager.Run("shell ls -l " + instance.DataLocalPath + @"/" + str);
+            string str3 = AdbManager.Run("adb shell ls -l " + instance.DataLocalPath + @"/DCIM/" + str);
             if (((str3.IndexOf(str + " 目录无此文件") < 0) && (str3.IndexOf("没有那个文件或目录") < 0)) && ((str3.IndexOf("Permission denied") < 0) && (str3.IndexOf("No such file or directory") < 0)))
             {
                 string[] strArray2 = str3.Split("\r\n".ToCharArray());
@@ -442,7 +442,7 @@ namespace AndroidTool.ClientBusiness
                             {
                             }
                         }
-                        backup.BackupName = str4;
+                        backup.BackupName = str4.Substring(str4.LastIndexOf(' ') + 1);
                         root.BackupList.Add(backup);
                     }
                 }
@@ -458,7 +458,7 @@ namespace AndroidTool.ClientBusiness
                 string str = string.Empty;
                 bool flag = false;
                 string quotedName = "'" + (backup.BackupName ?? string.Empty).Replace("'", @"'\''") + "'";
-                foreach (string str2 in AdbManager.Run("shell ls -l /sdcard/DCIM/").Split("\r\n".ToCharArray()))
+                foreach (string str2 in AdbManager.Run("adb shell ls -l /sdcard/DCIM/").Split("\r\n".ToCharArray()))
                 {
                     if (str2.IndexOf("NoteBooks") == 0)
                     {
@@ -471,7 +471,7 @@ namespace AndroidTool.ClientBusiness
                 {
                     str = "DCIM/系统默认/" + quotedName;
                 }
-                string cmd = "shell rm -r -f " + AndroidInfomation.Instance().DataLocalPath + @"/" + str;
+                string cmd = "adb shell rm -r -f " + AndroidInfomation.Instance().DataLocalPath + @"/" + str;
                 AdbManager.Run(cmd);
             }
             catch
