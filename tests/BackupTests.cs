@@ -11,11 +11,10 @@ using Xunit;
 namespace Tests
 {
     // J8-J10: MainWindow.CreateBackup -> BackupForm, RestoreClick -> RestoreForm, btn_delete_Click,
-    // against the stand-in server (backup process) and the phone stand-in (PHONE_DIR)
+    // against the stand-in server (backup process) and the phone stand-in
     public class BackupTests
     {
-        private static readonly string PhoneDir = Environment.GetEnvironmentVariable("PHONE_DIR");
-        private static readonly string Notes = Path.Combine(PhoneDir, "fs/data/data/com.box.notes/notes.txt");
+        private static readonly string Notes = Path.Combine(Phone.Dir, "fs/data/data/com.box.notes/notes.txt");
         // one PC folder for the backups, so that the process is downloaded once
         private static readonly string Dir = NewDir();
 
@@ -27,7 +26,7 @@ namespace Tests
         // the phone connected and its machine from the service, as DoAutoMode2 leaves them
         private static AndroidInfomation Connect(string currentDir)
         {
-            File.WriteAllText(Path.Combine(PhoneDir, "mode"), "device\n");
+            Phone.Reset("device");
             AndroidInfomation info = AndroidInfomation.Instance();
             info.CurrentDir = currentDir;
             info.IsRuning = false;
