@@ -134,6 +134,18 @@ namespace Tests
         }
 
         [Fact]
+        public void NoPhoneFailsTheFirstStep()
+        {
+            Phone.Reset("none");
+            refresher.Start(info.MachineInfo.UpgradePackage);
+            List<ERefreshStatus> order = WaitForEnd();
+            Assert.Equal(ERefreshStatus.All, order.Last());
+            string first = statuses[order.IndexOf(ERefreshStatus.DownloadList)].Value.Split(';')[0];
+            Assert.Equal(first, statuses[order.LastIndexOf(ERefreshStatus.StepFail)].Value);
+            Assert.Empty(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions"), "*.img"));
+        }
+
+        [Fact]
         public void CustomFirmwareIsMovedInAndFlashed()
         {
             string firmwarePath = info.CurrentDir + "Firmware" + Path.DirectorySeparatorChar;
