@@ -5,6 +5,7 @@ using System.IO;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
 using AndroidTool.Common;
+using AndroidTool.Common.Store;
 using System.Diagnostics;
 using System.ComponentModel;
 using LibUsbDotNet.DeviceNotify;
@@ -436,8 +437,8 @@ namespace AndroidTool.ClientBusiness
                             if (comparedevice.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
                             {
                                 InvalidateDevice ivd = new InvalidateDevice();
-                                ivd.PID = comparedevice.ProductID.Substring(2);
-                                ivd.VID = comparedevice.VendorID.Substring(2);
+                                ivd.PID = PID;
+                                ivd.VID = VID;
                                 ivd.Name = comparedevice.BuildInfHardwareID();
                                 ivdList.Add(ivd);
                             }
@@ -468,8 +469,8 @@ namespace AndroidTool.ClientBusiness
                                     if (!hasSrt)
                                     {
                                         InvalidateDevice ivd = new InvalidateDevice();
-                                        ivd.PID = comparedevice.ProductID.Substring(2);
-                                        ivd.VID = comparedevice.VendorID.Substring(2);
+                                        ivd.PID = PID;
+                                        ivd.VID = VID;
                                         ivd.Name = comparedevice.BuildInfHardwareID();
                                         ivdList.Add(ivd);
                                     }

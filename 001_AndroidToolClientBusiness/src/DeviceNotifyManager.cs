@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using LibUsbDotNet;
 using LibUsbDotNet.DeviceNotify;
+using AndroidTool.ClientBusiness.Package;
 
 namespace AndroidTool.ClientBusiness
 {
@@ -121,12 +122,41 @@ namespace AndroidTool.ClientBusiness
             }
         }
 
+        /// <summary>
+        /// 设备插入: Come, with the machine name that the service gives for its VID/PID
+        /// </summary>
         private void DoInsert(int idProduct, int idVendor)
         {
+            string machineName = string.Empty;
+            try
+            {
+                DeviceRequest request = new DeviceRequest();
+                request.VID = idVendor.ToString("X4");
+                request.PID = idProduct.ToString("X4");
+                DeviceResponse response = new PackageService().GetDevice(request);
+                if (response.IsSuccess)
+                {
+                    machineName = response.MachineName;
+                }
+            }
+            catch
+            {
+            }
+            if (eventNotify != null)
+            {
+                eventNotify(this, EDeviceComeType.Come, machineName);
+            }
         }
 
+        /// <summary>
+        /// 设备移除
+        /// </summary>
         private void DoRemove(int idProduct, int idVendor)
         {
+            if (eventNotify != null)
+            {
+                eventNotify(this, EDeviceComeType.DeviceRemoveComplete, string.Empty);
+            }
         }
     }
 }

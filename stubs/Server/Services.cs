@@ -7,6 +7,7 @@ namespace StubServer
     {
         public static void Register()
         {
+            DeviceService.Register();
         }
     }
 }

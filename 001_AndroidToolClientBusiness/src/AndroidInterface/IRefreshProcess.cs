@@ -31,3 +31,8 @@ namespace AndroidTool.AndroidInterface
         void Start(string path);
     }
 }
+
+// AndroidDeviceManager's "using AndroidInterface;" names this namespace; it calls nothing in it.
+namespace AndroidInterface
+{
+}
