@@ -585,7 +585,7 @@ namespace AndroidTool.ClientBusiness
 
         private string GetPathInDriverDir(string relativePath)
         {
-            string root = Path.GetFullPath(tmep_ROOT_DIR).TrimEnd('\\') + @"\";
+            string root = Path.GetFullPath(tmep_ROOT_DIR).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(tmep_ROOT_DIR + @"\" + relativePath);
             if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {
