@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using AndroidTool.ClientBusiness;
 using Xunit;
@@ -11,28 +12,72 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// J3, J4, J13 on the emulated USB bus (USB_BUS) and the stand-in server's GetDevice, joined as MainWindow joins them.
+    /// As MainWindow() starts the device manager (Instance, OnDeviceInstall/OnDeviceDownload, Start with the window
+    /// handle) and Window_Closed stops it; the phones are on the emulated USB bus in USB_BUS.
     /// </summary>
-    public class UsbTests
+    public class UsbBench : IDisposable
     {
-        static readonly string Dir = Path.Combine(Path.GetTempPath(), "usbtests-" + Guid.NewGuid().ToString("N"));
-        static readonly string BusFile = Path.Combine(Dir, "bus.txt");
-        static readonly List<KeyValuePair<EDeviceInstallStatus, string>> Statuses = new List<KeyValuePair<EDeviceInstallStatus, string>>();
-        static int downloads;
-        static AndroidDeviceManager manager;
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "usbtests-" + Guid.NewGuid().ToString("N"));
+        public readonly List<KeyValuePair<EDeviceInstallStatus, string>> Statuses = new List<KeyValuePair<EDeviceInstallStatus, string>>();
+        public int Downloads;
+        public AndroidDeviceManager Manager;
 
-        static UsbTests()
+        public UsbBench()
         {
+            // Under Mono, the first ASMX client made in xunit's AppDomain swaps the configuration system for
+            // System.Web's, which reads neither Tests.dll.config's settings nor its endpoints: make one now and
+            // put the client configuration system back.
+            new AndroidTool.ClientBusiness.Package.PackageService().Dispose();
+            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null,
+                new object[] { Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true) });
             Directory.CreateDirectory(Dir);
-            Environment.SetEnvironmentVariable("USB_BUS", BusFile);
+            Environment.SetEnvironmentVariable("USB_BUS", Path.Combine(Dir, "bus.txt"));
+            File.WriteAllText(Path.Combine(Dir, "bus.txt"), "");
+            UsbTests.Settings(Dir);
+            Manager = AndroidDeviceManager.Instance();
+            Manager.OnDeviceInstall += (s, status, message) => { lock (Statuses) Statuses.Add(new KeyValuePair<EDeviceInstallStatus, string>(status, message)); };
+            Manager.OnDeviceDownload += (s, all, download, speed) => Downloads++;
+            Manager.Start(IntPtr.Zero);
+        }
+
+        public void Dispose()
+        {
+            Manager.Stop();
+            Directory.Delete(Dir, true);
+        }
+    }
+
+    /// <summary>
+    /// J3, J4, J13 on the emulated USB bus and the stand-in server's GetDevice, joined as MainWindow joins them.
+    /// </summary>
+    public class UsbTests : IClassFixture<UsbBench>
+    {
+        readonly UsbBench bench;
+        readonly string BusFile;
+        readonly List<KeyValuePair<EDeviceInstallStatus, string>> Statuses;
+        readonly AndroidDeviceManager manager;
+
+        public UsbTests(UsbBench bench)
+        {
+            this.bench = bench;
+            BusFile = Path.Combine(bench.Dir, "bus.txt");
+            Statuses = bench.Statuses;
+            manager = bench.Manager;
+            Settings(bench.Dir);
+            lock (Statuses) Statuses.Clear();
+        }
+
+        // what Init sets (other tests' Init runs may have put the user's folder in)
+        public static void Settings(string dir)
+        {
             AndroidInfomation info = AndroidInfomation.Instance();
-            info.CurrentDir = Dir;
+            info.CurrentDir = dir;
             info.ServiceUrl = ConfigurationManager.AppSettings["ServiceUrl"];
-            // as Init: beside the program (xunit's BaseDirectory has no trailing separator)
+            // beside the program (xunit's BaseDirectory has no trailing separator)
             info.DeviceConnString = "data source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AndroidTool.db");
         }
 
-        static void Bus(string devices)
+        void Bus(string devices)
         {
             File.WriteAllText(BusFile, devices);
         }
@@ -49,28 +94,10 @@ namespace Tests
             return true;
         }
 
-        // MainWindow(): Instance, OnDeviceInstall/OnDeviceDownload, then Start with the window handle
-        static AndroidDeviceManager Manager()
-        {
-            lock (Statuses)
-            {
-                if (manager == null)
-                {
-                    manager = AndroidDeviceManager.Instance();
-                    manager.OnDeviceInstall += (s, status, message) => { lock (Statuses) Statuses.Add(new KeyValuePair<EDeviceInstallStatus, string>(status, message)); };
-                    manager.OnDeviceDownload += (s, all, download, speed) => downloads++;
-                    manager.Start(IntPtr.Zero);
-                }
-                Statuses.Clear();
-                return manager;
-            }
-        }
-
         // StartInstall shows the waiting device; its click (InstallDevice_MouseDown) installs it. Returns the
         // install's statuses once it ends.
-        static List<KeyValuePair<EDeviceInstallStatus, string>> Install(string md5)
+        List<KeyValuePair<EDeviceInstallStatus, string>> Install(string md5)
         {
-            AndroidDeviceManager manager = Manager();
             bool clicked = false;
             DeviceInstallEvent click = (s, status, message) =>
             {
@@ -108,7 +135,7 @@ namespace Tests
             Assert.Equal(new[] { "开始安装驱动", "发现驱动版本，并开始下载", "请确保您的网络通畅...", "下载驱动完成...", "下载完成，开始安装...", "开始安装...", "---安装完成---" },
                 statuses.Select(p => p.Value).ToArray());
             Assert.Equal(EDeviceInstallStatus.InstallApkEnd, statuses.Last().Key);
-            Assert.True(downloads > 0);
+            Assert.True(bench.Downloads > 0);
             Assert.Contains("18D1 4EE2 installed", File.ReadAllText(BusFile));
             Assert.Null(manager.WaitDevice);
         }
@@ -128,7 +155,7 @@ namespace Tests
         {
             // a driver is there, but the device database knows the phone and no ADB interface shows
             Bus("18D1 4EE2 installed Android ADB Composite Device\n");
-            AndroidDevice device = Manager().SearchDevice();
+            AndroidDevice device = manager.SearchDevice();
             Assert.NotNull(device);
             Assert.Equal("Nexus 4", device.MachineName);
         }
@@ -148,7 +175,7 @@ namespace Tests
             Assert.Equal(new[] { "Come Nexus 4", "Remove" }, notices);
         }
 
-        static string DeviceInstaller(string args)
+        string DeviceInstaller(string args)
         {
             ProcessStartInfo start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceInstaller.exe"), args);
             start.UseShellExecute = false;
@@ -165,7 +192,7 @@ namespace Tests
         public void DeviceInstallerPrintsSuccessOrFail()
         {
             Bus("18D1 4EE2 none Nexus 4\n");
-            string source = Path.Combine(Dir, "inf");
+            string source = Path.Combine(bench.Dir, "inf");
             Directory.CreateDirectory(source);
             File.WriteAllText(Path.Combine(source, "android.inf"), "[Google.NTx86]\n%Adb% = USB_Install, USB\\VID_18D1&PID_4EE2\n");
             Assert.Equal("success", DeviceInstaller("android.inf \"" + source + "\""));
