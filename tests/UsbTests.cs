@@ -24,16 +24,16 @@ namespace Tests
 
         public UsbBench()
         {
+            Directory.CreateDirectory(Dir);
+            Environment.SetEnvironmentVariable("USB_BUS", Path.Combine(Dir, "bus.txt"));
+            File.WriteAllText(Path.Combine(Dir, "bus.txt"), "");
+            UsbTests.Settings(Dir);
             // Under Mono, the first ASMX client made in xunit's AppDomain swaps the configuration system for
             // System.Web's, which reads neither Tests.dll.config's settings nor its endpoints: make one now and
             // put the client configuration system back.
             new AndroidTool.ClientBusiness.Package.PackageService().Dispose();
             typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null,
                 new object[] { Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true) });
-            Directory.CreateDirectory(Dir);
-            Environment.SetEnvironmentVariable("USB_BUS", Path.Combine(Dir, "bus.txt"));
-            File.WriteAllText(Path.Combine(Dir, "bus.txt"), "");
-            UsbTests.Settings(Dir);
             Manager = AndroidDeviceManager.Instance();
             Manager.OnDeviceInstall += (s, status, message) => { lock (Statuses) Statuses.Add(new KeyValuePair<EDeviceInstallStatus, string>(status, message)); };
             Manager.OnDeviceDownload += (s, all, download, speed) => Downloads++;
