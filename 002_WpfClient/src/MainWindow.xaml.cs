@@ -142,9 +142,11 @@ namespace WpfClient
             // The device manager receives this window's Win32 handle through WindowInteropHelper.
             AndroidDevice.Start(new WindowInteropHelper(this).Handle);
 
-            autoMachine = new MobileMonitor();
+            // The shared instance, which AndroidDeviceManager also tells when a USB device comes or goes.
+            autoMachine = MobileMonitor.Instance();
             autoMachine.OnMonitor += new MonitorEvent(autoMachine_OnAutoMachine);
             autoMachine.OnMobileMode += new MobileModeEvent(autoMachine_OnMobileMode);
+            autoMachine.OnMobileUpdate += new MobileModeEvent(autoMachine_OnMobileUpdate);
             autoMachine.Start();
 
             AndroidRefresher refresher = AndroidRefresher.Instance();
@@ -590,6 +592,24 @@ namespace WpfClient
             }
             else
             {
+                FillCanvasInfo();
+            }
+        }
+
+        //手机内存和SD卡信息
+        void autoMachine_OnMobileUpdate(object sender, MobileMode mode)
+        {
+            Dispatcher.Invoke(new MobileModeEvent(autoMachine_OnMobileUpdate2), sender, mode);
+        }
+
+        //手机内存和SD卡信息: the monitor reads them after the mode, and they join the stored mode.
+        void autoMachine_OnMobileUpdate2(object sender, MobileMode mode)
+        {
+            AndroidInfomation info = AndroidInfomation.Instance();
+            if (info.mobileMode != null)
+            {
+                info.mobileMode.Memory = mode.Memory;
+                info.mobileMode.SDCard = mode.SDCard;
                 FillCanvasInfo();
             }
         }
