@@ -7,8 +7,6 @@ cd "$root"
 dotnet build AndroidTool.slnx -c Release -nologo -v q 2>&1 | grep -E "error|Warn|Error" | grep -v " 0 Error" ; build=${PIPESTATUS[0]}
 if [ "$build" != 0 ]; then echo "build failed"; echo "0 passed, 1 failed"; exit 1; fi
 out="$root/tests/bin/Release/net48"
-arch=$(uname -m); case "$arch" in aarch64|arm64) rid=linux-arm64;; *) rid=linux-x64;; esac
-cp ~/.nuget/packages/sqlitepclraw.lib.e_sqlite3/2.1.11/runtimes/$rid/native/libe_sqlite3.so "$out/" 2>/dev/null
 export MONO_IOMAP=all
 # the stand-in server on 127.0.0.1 (STUB_PORT and the next port), with a copy of its data
 export STUB_PORT=${STUB_PORT:-2741}
