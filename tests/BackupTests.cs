@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AndroidTool.ClientBusiness;
 using AndroidTool.ClientBusiness.Package;
 using AndroidTool.Common;
@@ -52,13 +51,9 @@ namespace Tests
             manager.OnBackup += delegate(object sender, EBackupStatus status, string message) { lock (statuses) statuses.Add(status); };
             manager.OnBackupDownload += delegate(object sender, int progress, int speed, string message) { };
             start(manager);
-            for (DateTime end = DateTime.Now.AddSeconds(90); DateTime.Now < end; Thread.Sleep(100))
-            {
-                lock (statuses)
-                    if (statuses.Contains(EBackupStatus.BACKUPFINISH) || statuses.Contains(EBackupStatus.BACKUPFAIL))
-                        return new List<EBackupStatus>(statuses);
-            }
-            return statuses;
+            Wait.For(delegate { lock (statuses) return statuses.Contains(EBackupStatus.BACKUPFINISH) || statuses.Contains(EBackupStatus.BACKUPFAIL); }, 90);
+            lock (statuses)
+                return new List<EBackupStatus>(statuses);
         }
 
         // CreateBackup's AndroidBackup with the name BackupForm.StartBackup gives it

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Xml.Serialization;
 using AndroidTool.ClientBusiness;
 using AndroidTool.ClientBusiness.Package;
@@ -58,15 +57,10 @@ namespace Tests
         /// <summary>The statuses up to the end of the run: IpNo (success) or All (failure).</summary>
         private List<ERefreshStatus> WaitForEnd()
         {
-            DateTime until = DateTime.Now.AddSeconds(120);
-            while (DateTime.Now < until)
-            {
-                lock (statuses)
-                    if (statuses.Any(s => s.Key == ERefreshStatus.IpNo || s.Key == ERefreshStatus.All))
-                        return statuses.Select(s => s.Key).ToList();
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException("the flash did not end");
+            if (!Wait.For(delegate { lock (statuses) return statuses.Any(s => s.Key == ERefreshStatus.IpNo || s.Key == ERefreshStatus.All); }, 120))
+                throw new TimeoutException("the flash did not end");
+            lock (statuses)
+                return statuses.Select(s => s.Key).ToList();
         }
 
         /// <summary>Begin first, the step list, then each listed step in its order, and IpNo last.</summary>

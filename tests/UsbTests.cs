@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using AndroidTool.ClientBusiness;
 using Xunit;
 
@@ -82,17 +81,6 @@ namespace Tests
             File.WriteAllText(BusFile, devices);
         }
 
-        static bool WaitFor(Func<bool> condition, int seconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.Elapsed.TotalSeconds > seconds)
-                    return false;
-                Thread.Sleep(100);
-            }
-            return true;
-        }
 
         // StartInstall shows the waiting device; its click (InstallDevice_MouseDown) installs it. Returns the
         // install's statuses once it ends.
@@ -117,7 +105,7 @@ namespace Tests
             {
                 EDeviceInstallStatus[] install = { EDeviceInstallStatus.InstallApkText, EDeviceInstallStatus.InstallApkError, EDeviceInstallStatus.InstallApkEnd };
                 Func<List<KeyValuePair<EDeviceInstallStatus, string>>> seen = () => { lock (Statuses) return Statuses.Where(p => install.Contains(p.Key)).ToList(); };
-                Assert.True(WaitFor(() => seen().Any(p => p.Key != EDeviceInstallStatus.InstallApkText), 90), "install did not end");
+                Assert.True(Wait.For(() => seen().Any(p => p.Key != EDeviceInstallStatus.InstallApkText), 90), "install did not end");
                 return seen();
             }
             finally
@@ -169,9 +157,9 @@ namespace Tests
             notify.OnDeviceNotify += (s, type, name) => { lock (notices) notices.Add(type == EDeviceComeType.Come ? "Come " + name : type == EDeviceComeType.Remove ? "Remove" : type.ToString()); };
             notify.Start();
             Bus("18D1 4EE2 none Nexus 4\n");
-            Assert.True(WaitFor(() => notices.Count >= 1, 10));
+            Assert.True(Wait.For(() => notices.Count >= 1, 10));
             Bus("");
-            Assert.True(WaitFor(() => notices.Count >= 2, 10));
+            Assert.True(Wait.For(() => notices.Count >= 2, 10));
             Assert.Equal(new[] { "Come Nexus 4", "Remove" }, notices);
         }
 
