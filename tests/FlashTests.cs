@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using AndroidTool.ClientBusiness;
 using AndroidTool.ClientBusiness.Package;
+using AndroidTool.Common;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
@@ -139,17 +140,15 @@ namespace Tests
             Assert.Empty(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions"), "*.img"));
         }
 
-        [Fact]
-        public void CustomFirmwareIsMovedInAndFlashed()
+        /// <summary>InstallCustom_Click: the package (one entry) and the firmware moved in, then flashed.</summary>
+        private byte[] FlashCustom(string firmwarePath, string entry)
         {
-            string firmwarePath = info.CurrentDir + "Firmware" + Path.DirectorySeparatorChar;
             string packagePath = info.CurrentDir + "custom.zip";
             using (ZipOutputStream zip = new ZipOutputStream(File.Create(packagePath)))
             {
-                zip.PutNextEntry(new ZipEntry("boot.img"));
+                zip.PutNextEntry(new ZipEntry(entry));
                 zip.Write(new byte[] { 1, 2, 3 }, 0, 3);
             }
-            // InstallCustom_Click
             Assert.True(AndroidRefresher.MoveCustomPackage(info.MachineInfo.MachineID, firmwarePath, packagePath));
             PackageData data = new PackageData();
             data.PackageID = 0;
@@ -157,11 +156,34 @@ namespace Tests
             data.PackageStatus = EPackageStatus.Custom;
             refresher.Start(data);
             AssertFlashedInOrder(WaitForEnd());
+            return File.ReadAllBytes(packagePath);
+        }
 
+        private static bool Flashed(byte[] content)
+        {
+            return Directory.GetFiles(Path.Combine(Phone.Dir, "partitions")).Any(f => File.ReadAllBytes(f).SequenceEqual(content));
+        }
+
+        [Fact]
+        public void CustomFirmwareIsMovedInAndFlashed()
+        {
+            string firmwarePath = info.CurrentDir + "radio.img";
+            File.WriteAllBytes(firmwarePath, new byte[] { 7, 8, 9 });
             // without the entry the move looks for (a hidden name), the package is moved in whole and
-            // flashed as the package's file
-            byte[] custom = File.ReadAllBytes(packagePath);
-            Assert.Contains(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions")), f => File.ReadAllBytes(f).SequenceEqual(custom));
+            // flashed as the package's file; the firmware file with it
+            byte[] first = FlashCustom(firmwarePath, "boot.img");
+            Assert.True(Flashed(first));
+            Assert.Equal(new byte[] { 7, 8, 9 }, Partition("radio"));
+
+            // a second custom flash, of an unzipped package and a firmware folder, leaves the first one's ROM out
+            lock (statuses)
+                statuses.Clear();
+            Phone.Reset("device");
+            string folder = Directory.CreateDirectory(info.CurrentDir + "Firmware" + Path.DirectorySeparatorChar + "1").FullName;
+            File.WriteAllBytes(Path.Combine(folder, "modem.img"), new byte[] { 4, 5, 6 });
+            FlashCustom(folder, Utils.GetMessage(997578219));
+            Assert.False(Flashed(first));
+            Assert.Equal(new byte[] { 4, 5, 6 }, Partition("modem"));
         }
     }
 }

@@ -1563,12 +1563,28 @@ namespace AndroidTool.ClientBusiness
         }
 
         /// <summary>
-        /// 移动自定义刷机包: the package file is the ROM moved in; the firmware path stays in the package's description
+        /// 移动自定义刷机包: the package is moved in without the earlier whole-file copy, then the firmware (a file,
+        /// or each file of a folder; none when the path does not exist) joins it in the custom package folder
         /// </summary>
         public static bool MoveCustomPackage(long machineId, string firmwarePath, string packagePath)
         {
             string errormessage;
-            return MoveCustomPackage(machineId, packagePath, out errormessage);
+            string desPath = AndroidInfomation.Instance().CurrentDir + Utils.GetMessage(997573064) + machineId + Utils.GetMessage(997573107);
+            try
+            {
+                if (File.Exists(desPath + Utils.GetMessage(997577703)))
+                    File.Delete(desPath + Utils.GetMessage(997577703));
+                if (!MoveCustomPackage(machineId, packagePath, out errormessage))
+                    return false;
+                string[] firmware = File.Exists(firmwarePath) ? new string[] { firmwarePath } : Directory.Exists(firmwarePath) ? Directory.GetFiles(firmwarePath) : new string[0];
+                foreach (string file in firmware)
+                    File.Copy(file, Path.Combine(desPath, Path.GetFileName(file)), true);
+            }
+            catch
+            {
+                return false;
+            }
+            return true;
         }
 
         #endregion
