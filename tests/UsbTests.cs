@@ -118,13 +118,14 @@ namespace Tests
         [Fact]
         public void DriverlessPhoneGetsItsDriverDownloadedAndInstalled()
         {
-            Bus("8087 0024 installed Generic USB Hub\n18D1 4EE2 none Nexus 4\n");
+            // a Qualcomm phone (vendor 05C6 in the device manager's vendor table)
+            Bus("8087 0024 installed Generic USB Hub\n05C6 9025 none Qualcomm HS-USB Android\n");
             List<KeyValuePair<EDeviceInstallStatus, string>> statuses = Install(null);
             Assert.Equal(new[] { "开始安装驱动", "发现驱动版本，并开始下载", "请确保您的网络通畅...", "下载驱动完成...", "下载完成，开始安装...", "开始安装...", "---安装完成---" },
                 statuses.Select(p => p.Value).ToArray());
             Assert.Equal(EDeviceInstallStatus.InstallApkEnd, statuses.Last().Key);
             Assert.True(bench.Downloads > 0);
-            Assert.Contains("18D1 4EE2 installed", File.ReadAllText(BusFile));
+            Assert.Contains("05C6 9025 installed", File.ReadAllText(BusFile));
             Assert.Null(manager.WaitDevice);
         }
 

@@ -32,7 +32,7 @@ namespace AndroidTool.ClientBusiness
         {
             {"2207","Rockusb Device"},
             {"2203","Mass Storage"},
-            {"05c6","Qualcomm, Incorporated"},
+            {"05C6","Qualcomm, Incorporated"},
              {"18D1","Google, Inc"},
               {"0E8D","MediaTek Inc"},
                {"1004","LG Electronics, Inc"},

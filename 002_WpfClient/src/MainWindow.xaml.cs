@@ -138,6 +138,7 @@ namespace WpfClient
             // this window.
             AndroidDevice.OnDeviceInstall += new DeviceInstallEvent(AndroidDeviceManager_OnDeviceInstall);
             AndroidDevice.OnDeviceDownload += new DeviceDownloadEvent(AndroidDeviceManager_OnDeviceDownload);
+            AndroidDevice.OnDeviceFound += new DeviceFoundEvent(AndroidDeviceManager_OnDeviceFound);
 
             // The device manager receives this window's Win32 handle through WindowInteropHelper.
             AndroidDevice.Start(new WindowInteropHelper(this).Handle);
@@ -470,6 +471,18 @@ namespace WpfClient
         void AndroidDeviceManager_OnDeviceDownload2(object sender, int all, int download, string speed)
         {
 
+        }
+
+        void AndroidDeviceManager_OnDeviceFound(object sender, bool found, string message)
+        {
+            Dispatcher.Invoke(new DeviceFoundEvent(AndroidDeviceManager_OnDeviceFound2), sender, found, message);
+        }
+
+        void AndroidDeviceManager_OnDeviceFound2(object sender, bool found, string message)
+        {
+            // More than one Android USB device is plugged in: no single device is followed, shown as a lost one.
+            if (!found)
+                notifyManager_OnDeviceNotify2(sender, EDeviceComeType.Remove, message);
         }
 
         //安装进度
