@@ -84,10 +84,11 @@ namespace Tests
         public void BackupLandsInTheBackupFolderAndIsListed()
         {
             AndroidInfomation info = Connect(Dir);
-            Assert.False(AdbManager.Run(CMDBuffer.CMD_SHELL).IndexOf(CMDBuffer.FLAG_STRING) > 0);
+            Assert.False(AdbManager.Run(CMDBuffer.CMD_SHELL).IndexOf(CMDBuffer.FLAG_STRING) >= 0);
             WriteNotes("original");
             AndroidBackup backup = NewBackup(info);
-            List<EBackupStatus> statuses = Run(m => m.Backup(backup));
+            // a restore asked for while the backup runs is refused and leaves the backup running
+            List<EBackupStatus> statuses = Run(delegate(NormalBackupManager m) { m.Backup(backup); Assert.False(m.Restore(backup)); return true; });
             Assert.Equal(EBackupStatus.BACKUPSTARTED, statuses.First());
             Assert.Equal(EBackupStatus.BACKUPFINISH, statuses.Last());
             Assert.False(info.IsRuning);

@@ -29,7 +29,6 @@ namespace Tests
             info.IsRuning = false;
             info.mobileMode = new MobileMode();
             info.mobileMode.Model = "Box A";
-            info.mobileMode.SerialNo = Phone.Prop("ro.serialno");
             // DoAutoMode2
             GetMachineInfoRequest request = new GetMachineInfoRequest();
             request.Model = "Box A";
@@ -102,7 +101,7 @@ namespace Tests
 
             // MainWindow's SaveRefreshLog(1) on IpNo
             RefreshLog log = new RefreshLog();
-            log.Model = info.mobileMode.SerialNo;
+            log.Model = info.mobileMode.Model;
             log.Status = 1;
             log.PackageID = package.PackageID;
             log.MachineInformation = statuses.Last(s => s.Key == ERefreshStatus.LineNo).Value;
@@ -113,7 +112,7 @@ namespace Tests
                 log = (RefreshLog)new XmlSerializer(typeof(RefreshLog)).Deserialize(reader);
             Assert.Equal(package.PackageID, log.PackageID);
             Assert.Equal(1, log.Status);
-            Assert.Equal(info.mobileMode.SerialNo, log.Model);
+            Assert.Equal(info.mobileMode.Model, log.Model);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using AndroidTool.ClientBusiness;
@@ -93,6 +94,16 @@ namespace Tests
                 Stop(monitor);
             }
             Assert.Empty(updates);
+        }
+
+        // the monitor's adb calls end after their timeout: the command is stopped, not left running
+        [Fact]
+        public void TimedOutCommandIsStopped()
+        {
+            string done = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Assert.Equal("TIMEOUT", AdbManager.Run("sleep 4 && echo done > " + done, 1));
+            Thread.Sleep(6000);
+            Assert.False(File.Exists(done));
         }
     }
 }

@@ -25,7 +25,9 @@ namespace AndroidTool.ClientBusiness
             {
                 GCHandle handle = GCHandle.Alloc(cache, GCHandleType.Pinned);
                 IntPtr addr = handle.AddrOfPinnedObject();
-                Bitmap b = new Bitmap(fbHeader.width, fbHeader.height, fbHeader.stride, format, addr);
+                Bitmap view = new Bitmap(fbHeader.width, fbHeader.height, fbHeader.stride, format, addr);
+                Bitmap b = new Bitmap(view);
+                view.Dispose();
                 handle.Free();
                 return b;
             }

@@ -71,6 +71,7 @@ namespace AndroidTool.ClientBusiness
                         {
                             try
                             {
+                                p.Kill();
                                 p.Close();
                                 p.Dispose();
                             }
@@ -90,6 +91,7 @@ namespace AndroidTool.ClientBusiness
                         Thread.Sleep(1000);
                     }
                 }
+                p.WaitForExit();
                 p.Close();
                 p.Dispose();
             }
@@ -120,7 +122,7 @@ namespace AndroidTool.ClientBusiness
             try
             {
                 Process p = new Process();
-                p.StartInfo.Arguments = "/C adb shell";
+                p.StartInfo.Arguments = "shell";
                 p.StartInfo.FileName = "adb.exe";
                 p.StartInfo.RedirectStandardInput = true;
                 p.StartInfo.RedirectStandardOutput = true;
@@ -159,6 +161,7 @@ namespace AndroidTool.ClientBusiness
                         {
                             try
                             {
+                                p.Kill();
                                 p.Close();
                                 p.Dispose();
                             }
@@ -178,6 +181,7 @@ namespace AndroidTool.ClientBusiness
                         Thread.Sleep(1000);
                     }
                 }
+                p.WaitForExit();
                 p.Close();
                 p.Dispose();
             }
@@ -251,6 +255,8 @@ namespace AndroidTool.ClientBusiness
                     if (process.Start())//开始进程
                     {
                         process.StandardInput.WriteLine("exit");
+                        System.Threading.Tasks.Task<string> read = process.StandardOutput.ReadToEndAsync();
+                        System.Threading.Tasks.Task<string> errors = process.StandardError.ReadToEndAsync();
                         if (outtime == 0)
                         {
                             process.WaitForExit();//这里无限等待进程结束
@@ -259,8 +265,8 @@ namespace AndroidTool.ClientBusiness
                         {
                             process.WaitForExit(outtime);
                         }
-                        output = process.StandardOutput.ReadToEnd();
-                        process.StandardError.ReadToEnd();
+                        output = read.Result;
+                        errors.Wait();
                     }
                 }
                 catch (System.Exception e)

@@ -71,6 +71,7 @@ namespace AndroidTool.ClientBusiness
             if (thread == null)
             {
                 thread = new Thread(ButtonEventMonitor);
+                thread.IsBackground = true;
             }
             this.versioned = false;
             thread.Start();

@@ -43,7 +43,7 @@ namespace AndroidTool.ClientBusiness
             checkStatus(this, ECheckStatus.AndroidBEIN, "开始读取手机...");
             Thread.Sleep(2000);
             string rs = AdbManager.Run("adb devices");
-            if (rs.IndexOf("device") > 0)
+            if (rs.IndexOf("\tdevice") > 0)
             {
                 checkStatus(this, ECheckStatus.AndroidSUCCESS, "正常");
             }
@@ -57,7 +57,7 @@ namespace AndroidTool.ClientBusiness
             while (!flag)
             {
                 rs = AdbManager.Run("adb devices");
-                if (rs.IndexOf("device") > 0)
+                if (rs.IndexOf("\tdevice") > 0)
                 {
                     checkStatus(this, ECheckStatus.AndroidSUCCESS, "正常");
                     Thread.Sleep(3000);

@@ -62,7 +62,8 @@ namespace AndroidTool.ClientBusiness
                 }
 
                 ZipFile zipFile = new ZipFile(this.filename);
-                List<String> listSha1 = getAllSha1(this.filename);
+                zipFile.Close();
+                List<String> listSha1 = getAllMd5(this.filename);
                 string data = GetJsonData(listSha1);
 
                 ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
@@ -173,7 +174,8 @@ namespace AndroidTool.ClientBusiness
                 return;
             }
             ZipFile zipFile = new ZipFile(this.filename);
-            List<String> listSha1 = getAllSha1(this.filename);
+            zipFile.Close();
+            List<String> listSha1 = getAllMd5(this.filename);
             string data = GetJsonData(listSha1);
 
             ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
@@ -287,6 +289,7 @@ namespace AndroidTool.ClientBusiness
                     result.Add(resResult);
                 }
             }
+            zipFile.Close();
             return result;
         }
 
@@ -327,6 +330,7 @@ namespace AndroidTool.ClientBusiness
                     }
                 }
             }
+            zipFile.Close();
             return result;
         }
 

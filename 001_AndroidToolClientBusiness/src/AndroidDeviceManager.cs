@@ -149,7 +149,7 @@ namespace AndroidTool.ClientBusiness
         public bool Start(IntPtr hdl)
         {
             hWnd = hdl;
-            if (thr == null)
+            if (thr == null || !thr.IsAlive)
             {
                 thr = new Thread(Do);
             }
@@ -547,6 +547,7 @@ namespace AndroidTool.ClientBusiness
         }
         void wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((System.Net.WebClient)sender).Dispose();
             OnDeviceInstall(this, EDeviceInstallStatus.ENDDOWNLOAD, "下载驱动完成...");
             if (e.Error != null)
             {

@@ -57,7 +57,7 @@ namespace AndroidTool.ClientBusiness
         private static object exlock = new object();
         public bool Start()
         {
-            if (thr == null)
+            if (thr == null || !thr.IsAlive)
             {
                 thr = new Thread(Do);
             }

@@ -411,7 +411,7 @@ namespace AndroidTool.ClientBusiness
     CurrentDir+="\\";
             string Flag = null;
             try { Flag = Detect3264(); } catch (NotImplementedException) { } // Mono has no WMI
-            if (Flag == "32 ")
+            if (Flag == "64")
             {
                 Is64 = true;
                 ToolName = "百度手机助手64位版";
@@ -457,6 +457,8 @@ namespace AndroidTool.ClientBusiness
             {
                 Flag = m_query_info["DataWidth"].ToString();
             }
+            coll.Dispose();
+            searcher.Dispose();
             return Flag;
 
         }

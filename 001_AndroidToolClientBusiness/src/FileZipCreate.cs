@@ -88,7 +88,7 @@ namespace AndroidTool.ClientBusiness
                 // Then the *correct* number of bytes are read in here
                 fs.Read(buffer, 0, buffer.Length);
 
-                var zipEntry = new ZipEntry(fileEntry.Key.ToString().Substring(_fileDirectoryPath.Length - _iLengthStripDirectory));
+                var zipEntry = new ZipEntry(fileEntry.Key.ToString().Substring(_fileDirectoryPath.TrimEnd('\\', '/').Length - _iLengthStripDirectory));
 
                 zipEntry.DateTime = (DateTime)fileEntry.Value;
 

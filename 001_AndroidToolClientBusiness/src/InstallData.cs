@@ -202,6 +202,7 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.Connection = conn;
                 // 执行数据源查询
                 sqlCommand.ExecuteNonQuery();
+                result = true;
             }
             catch (Exception ex)
             {
@@ -246,6 +247,7 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.Connection = conn;
                 // 执行数据源查询
                 sqlCommand.ExecuteNonQuery();
+                result = true;
             }
             catch (Exception ex)
             {
@@ -288,6 +290,7 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.Connection = conn;
                 // 执行数据源查询
                 sqlCommand.ExecuteNonQuery();
+                result = true;
             }
             catch (Exception ex)
             {

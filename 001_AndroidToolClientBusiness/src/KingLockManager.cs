@@ -146,6 +146,8 @@ namespace AndroidTool.ClientBusiness
                      this._OnKingLockStatus.Invoke(this, KingLockStatus.STARTDOWNLOAD, String.Empty);
                     //记录开始时间
                     this._currentTime = System.DateTime.Now;
+                    client.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(DownDirProgressChanged);
+                    client.DownloadFileCompleted -= new System.ComponentModel.AsyncCompletedEventHandler(DownDirCompleted);
                     client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(DownDirProgressChanged);
                     client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(DownDirCompleted);
                     client.DownloadFileAsync(startUri, SaveFile);

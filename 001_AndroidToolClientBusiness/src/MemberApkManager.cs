@@ -117,7 +117,9 @@ namespace AndroidTool.ClientBusiness
 
                     {
 
+                        List<string> found = new List<string>(files);
                         showErveryFile(fileInfo.FullName);
+                        files.InsertRange(0, found);
                         
 
                     }

@@ -45,7 +45,7 @@ namespace AndroidTool.ClientBusiness
 
         public Boolean Start()
         {
-            if (thread == null)
+            if (thread == null || !thread.IsAlive)
                 thread = new Thread(MemoryThread);
             status = false;
             thread.Start();

@@ -61,7 +61,7 @@ namespace AndroidTool.ClientBusiness
         /// <returns>返回true表示启动成功</returns>
         public bool Start()
         {
-            if (_MonitorThread == null)
+            if (_MonitorThread == null || !_MonitorThread.IsAlive)
             {
                 _MonitorThread = new Thread(this.RunMonitor);
             }
@@ -261,7 +261,7 @@ namespace AndroidTool.ClientBusiness
                 }
                 catch
                 {
-
+                    Thread.Sleep(2000);
                 }
 
             }

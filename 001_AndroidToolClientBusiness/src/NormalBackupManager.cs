@@ -354,7 +354,6 @@ namespace AndroidTool.ClientBusiness
 
         public bool Backup(AndroidBackup backup)
         {
-            this.isBackup = true;
             this.backupStatusHandler(this, EBackupStatus.BEGIN, "开始备份");
             this.currentBackup = backup;
             AndroidInfomation instance = AndroidInfomation.Instance();
@@ -362,6 +361,7 @@ namespace AndroidTool.ClientBusiness
             {
                 return false;
             }
+            this.isBackup = true;
             if (instance.MachineInfo == null)
             {
                 this.backupStatusHandler(this, EBackupStatus.FAIL, "找不到当前手机");
@@ -483,7 +483,6 @@ namespace AndroidTool.ClientBusiness
 
         public bool Restore(AndroidBackup backup)
         {
-            this.isBackup = false;
             this.backupStatusHandler(this, EBackupStatus.BEGIN, "开始恢复备份");
             this.currentBackup = backup;
             AndroidInfomation instance = AndroidInfomation.Instance();
@@ -491,6 +490,7 @@ namespace AndroidTool.ClientBusiness
             {
                 return false;
             }
+            this.isBackup = false;
             if (instance.MachineInfo == null)
             {
                 this.backupStatusHandler(this, EBackupStatus.FAIL, "找不到当前手机");
@@ -510,7 +510,7 @@ namespace AndroidTool.ClientBusiness
                 AndroidBackup selected = this.currentBackup;
                 selected.BackupName = selected.BackupName + "--" + this.currentBackup.CreateDate.ToString("yyyy/MM/dd/ HH:mm:ss");
             }
-            this.backupPath = instance.MachineInfo.MachineID + @"\" + this.currentBackup.BackupName;
+            this.backupPath = this.backupRoot + @"\" + this.currentBackup.BackupName;
             this.processDir = currentDir + @"\Process\" + instance.MachineInfo.Process.ProcessID;
             this.processExe = this.processDir + @"\backup.exe";
             this.processZip = this.processDir + @"\backup.zip";

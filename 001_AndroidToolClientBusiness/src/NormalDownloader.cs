@@ -124,12 +124,14 @@ namespace AndroidTool.ClientBusiness
                 {
                     if (instance.IsClose)
                     {
+                        responseStream.Close();
                         stream.Close();
                         stream.Dispose();
                         return;
                     }
                     if (this.isCanceled)
                     {
+                        responseStream.Close();
                         stream.Close();
                         stream.Dispose();
                         this.downloadCompleteHandler(null, false, string.Empty);
@@ -144,7 +146,7 @@ namespace AndroidTool.ClientBusiness
                     if (num6 > 50)
                     {
                         num6 = 0;
-                        this.downloadProgressHandler(null, num2, num - this.startPosition, num + contentLength);
+                        this.downloadProgressHandler(null, num2, num - this.startPosition, num5);
                     }
                     num6++;
                 }
@@ -203,7 +205,7 @@ namespace AndroidTool.ClientBusiness
             this.isContinue = iscontitue;
             this.filePath = filePath;
             this.downloadUri = uri;
-            if (this.downloadThread == null)
+            if (this.downloadThread == null || !this.downloadThread.IsAlive)
             {
                 this.downloadThread = new Thread(new ThreadStart(this.DownloadThreadStart));
             }

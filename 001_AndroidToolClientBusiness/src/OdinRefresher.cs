@@ -82,6 +82,8 @@ namespace AndroidTool.ClientBusiness
             string folderPath = AndroidInfomation.Instance().CurrentDir + @"\rom";
             string odinConfig = folderPath + @"\md5.txt";
 
+            try
+            {
             using (ZipFile zf = new ZipFile(_romPath))
             {
                 #region unzip file
@@ -107,6 +109,15 @@ namespace AndroidTool.ClientBusiness
                 fastZip.ExtractZip(_romPath, folderPath, string.Empty);
                 #endregion
             }
+            }
+            catch (Exception ex)
+            {
+                _refreshStatusEvent(this, ERefreshStatus.TRACE, "=/=/=/=/TRACE=/=/=/=/");
+                _refreshStatusEvent(this, ERefreshStatus.TRACE, "ex.StackTrace:" + ex.StackTrace + ex.Message);
+                _refreshStatusEvent(this, ERefreshStatus.FAIL, "Unexpected errorcode1;code2.");
+                androidInfomation.IsRuning = false;
+                return;
+            }
 
             _refreshStatusEvent(this, ERefreshStatus.INFOMATION, "Check file");
 
@@ -115,7 +126,7 @@ namespace AndroidTool.ClientBusiness
                 StreamReader odinSr = new StreamReader(odinConfig);
                 string szfileConfigStr = odinSr.ReadToEnd();
                 odinSr.Close();
-                string[] odinLines = szfileConfigStr.Split("\r".ToCharArray());
+                string[] odinLines = szfileConfigStr.Split("\r\n".ToCharArray());
                 for (int i = 0; i < odinLines.Length; i++)
                 {
                     if (odinLines[i].IndexOf("Product") == 0)
@@ -167,7 +178,7 @@ namespace AndroidTool.ClientBusiness
                         androidInfomation.IsRuning = false;
                         return;
                     }
-                    cmds += " " + machineName + " \"" + fileName;
+                    cmds += " " + machineName + " \"" + fileName + "\"";
 
                     #endregion
                 }
@@ -177,8 +188,15 @@ namespace AndroidTool.ClientBusiness
                 _refreshStatusEvent(this, ERefreshStatus.INFOMATION, "Waiting.");
                 bool isReboot = false;
                 string airingOutput = string.Empty;
+                int waitCount = 0;
                 while (!isReboot)
                 {
+                    if (waitCount++ > 150)
+                    {
+                        androidInfomation.IsRuning = false;
+                        _refreshStatusEvent(this, ERefreshStatus.FAIL, "Unexpected error.");
+                        return;
+                    }
 
                     airingOutput = NewAdbManager.Run("adb.exe devices", folderPath, 10);
                     if (airingOutput.IndexOf("download_mode") >= 0)
@@ -202,6 +220,8 @@ namespace AndroidTool.ClientBusiness
             }
             else
             {
+                _refreshStatusEvent(this, ERefreshStatus.FAIL, "Check file error:Lost file.");
+                androidInfomation.IsRuning = false;
                 return;
             }
         }

@@ -23,7 +23,7 @@ namespace AndroidTool.ClientBusiness
 
 		public IntPtr GetMainWindowHandle(int processId)
 		{
-			if (!searched)
+			if (!searched || processId != targetProcessId || mainWindowHandle == IntPtr.Zero)
 			{
 				mainWindowHandle = IntPtr.Zero;
 				targetProcessId = processId;

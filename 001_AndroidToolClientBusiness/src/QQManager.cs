@@ -173,6 +173,8 @@ namespace AndroidTool.ClientBusiness
 					obj(this, EQQStatus.STARTDOWNLOAD, string.Empty);
 				}
 				downloadStartTime = DateTime.Now;
+				webClient.DownloadProgressChanged -= OnDownloadProgressChanged;
+				webClient.DownloadFileCompleted -= OnDownloadFileCompleted;
 				webClient.DownloadProgressChanged += OnDownloadProgressChanged;
 				webClient.DownloadFileCompleted += OnDownloadFileCompleted;
 				webClient.DownloadFileAsync(address, setupFilePath);
@@ -246,6 +248,7 @@ namespace AndroidTool.ClientBusiness
 			process.StartInfo.WorkingDirectory = currentDir;
 			process.Start();
 			process.WaitForExit(120000);
+			process.Close();
 			Thread.Sleep(2000);
 			string text2 = GetQQInstallPath();
 			if (!string.IsNullOrEmpty(text2))
@@ -281,6 +284,7 @@ namespace AndroidTool.ClientBusiness
 				{
 					text = string.Empty;
 				}
+				registryKey.Close();
 			}
 			else
 			{
@@ -295,6 +299,7 @@ namespace AndroidTool.ClientBusiness
 					{
 						text = string.Empty;
 					}
+					registryKey.Close();
 				}
 			}
 			return text;
@@ -305,9 +310,10 @@ namespace AndroidTool.ClientBusiness
 			Process process = new Process();
 			process.StartInfo.FileName = filename;
 			process.StartInfo.Arguments = string.Empty;
-			process.StartInfo.UseShellExecute = false;
+			process.StartInfo.UseShellExecute = true;
 			process.StartInfo.CreateNoWindow = false;
 			process.Start();
+			process.Close();
 		}
 	}
 }

@@ -55,9 +55,9 @@ using System.Text;
 		private void ReadError()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			while (!process.HasExited)
+			while (!process.HasExited && !process.StandardError.EndOfStream)
 			{
-				stringBuilder.Append(process.StandardError.ReadLine());
+				stringBuilder.AppendLine(process.StandardError.ReadLine());
 			}
 			stringBuilder.Append(process.StandardError.ReadToEnd());
 			error = stringBuilder.ToString();

@@ -22,13 +22,15 @@ namespace WpfClient
       //添加启动参数
       // 为了开发估计，启动参数的是跳过从网上更新的过程
       string[] args = e.Args;
-      // Each argument overwrites SkipUpdate, so only the last one counts: "-skip other" leaves it
-      // false, and with no arguments it is never set.
+      // "-skip" anywhere among the arguments sets SkipUpdate; with no arguments it is never set.
       foreach (string arg in args)
       {
         var info = AndroidInfomation.Instance();
         if ("-skip" == arg)
+        {
           info.SkipUpdate = true;
+          break;
+        }
         else
           info.SkipUpdate = false;
       }            

@@ -140,8 +140,9 @@ namespace WpfClient
             AndroidDevice.OnDeviceDownload += new DeviceDownloadEvent(AndroidDeviceManager_OnDeviceDownload);
             AndroidDevice.OnDeviceFound += new DeviceFoundEvent(AndroidDeviceManager_OnDeviceFound);
 
-            // The device manager receives this window's Win32 handle through WindowInteropHelper.
-            AndroidDevice.Start(new WindowInteropHelper(this).Handle);
+            // The device manager receives this window's Win32 handle through WindowInteropHelper,
+            // created here since the window is not shown yet.
+            AndroidDevice.Start(new WindowInteropHelper(this).EnsureHandle());
 
             // The shared instance, which AndroidDeviceManager also tells when a USB device comes or goes.
             autoMachine = MobileMonitor.Instance();
@@ -755,7 +756,7 @@ namespace WpfClient
                 SerialNoText.Text = info.mobileMode.SerialNo;
                 BaseHandText.Text = info.mobileMode.BaseHand;
                 SystemVersionText.Text = info.mobileMode.SystemVersion;
-                DeviceText.Text = info.mobileMode.Product;
+                DeviceText.Text = info.mobileMode.Device;
                 SplVersionText.Text = info.mobileMode.SPLVersion;
                 CpuText.Text = info.mobileMode.CPU;
                 MemoryText.Text = info.mobileMode.Memory;
@@ -882,15 +883,17 @@ namespace WpfClient
                 return;
             }
             //当前设备存在ROM版本
-            if (aif.MachineInfo.UpgradePackage != null)
+            if (aif.MachineInfo != null && aif.MachineInfo.UpgradePackage != null)
             {
                 //弹出提示框
                 MessageBoxResult result = MessageBox.Show("继续刷机会清空机顶盒数据，递归会自动重启请耐心等待，确定继续？", string.Empty, MessageBoxButton.YesNo);
                 if (MessageBoxResult.Yes == result)
                 {
                     AndroidRefresher refresher = AndroidRefresher.Instance();
-                    // Start receives the machine's UpgradePackage, not the package selected in the
-                    // list; without an UpgradePackage the click does nothing after the checks.
+                    // Start receives the machine's UpgradePackage, which becomes the CurrentPackage
+                    // that the footer and the refresh log show; without a machine or an
+                    // UpgradePackage the click does nothing after the checks.
+                    aif.CurrentPackage = aif.MachineInfo.UpgradePackage;
                     refresher.Start(aif.MachineInfo.UpgradePackage);
                 }
             }
@@ -1030,7 +1033,15 @@ namespace WpfClient
                     if (id > 0)
                     {
                         PackageClient client = new PackageClient();
-                        GetPackageListResponse response = client.GetPackageList(id);
+                        // An unreachable service shows no list, as a failed response does.
+                        GetPackageListResponse response = new GetPackageListResponse();
+                        try
+                        {
+                            response = client.GetPackageList(id);
+                        }
+                        catch
+                        {
+                        }
                         if (response.IsSuccess)
                         {
                             List<PackageData> list = response.PackageList.ToList();
@@ -1131,10 +1142,9 @@ namespace WpfClient
             if (dialog.ShowDialog() == true)
             {
                 // Root probe: the output of CMDBuffer.CMD_SHELL is searched for
-                // CMDBuffer.FLAG_STRING, and an IndexOf above 0 reports missing root and stops the
-                // backup.
+                // CMDBuffer.FLAG_STRING; finding it reports missing root and stops the backup.
                 string message = AdbManager.Run(CMDBuffer.CMD_SHELL);
-                if (message.IndexOf(CMDBuffer.FLAG_STRING) > 0)
+                if (message.IndexOf(CMDBuffer.FLAG_STRING) >= 0)
                 {
                     MessageBox.Show("当前手机助手没有root权限");
                 }
@@ -1215,7 +1225,7 @@ namespace WpfClient
                 if (dialog.ShowDialog() == true)
                 {
                     string message = AdbManager.Run(CMDBuffer.CMD_SHELL);
-                    if (message.IndexOf(CMDBuffer.FLAG_STRING) > 0)
+                    if (message.IndexOf(CMDBuffer.FLAG_STRING) >= 0)
                     {
                         MessageBox.Show("当前手机助手没有root权限");
                     }
@@ -1330,7 +1340,7 @@ namespace WpfClient
                 //服务器
                 PackageClient client = new PackageClient();
                 RefreshLog log = new RefreshLog();
-                log.Model = info.mobileMode.SerialNo;
+                log.Model = info.mobileMode.Model;
                 log.Errorcode = notifyStatus;
                 // Parts are joined with "||||" in this order: mode XML, last step, stage text,
                 // final message, HMI- request. For example "<xml>||||x||||y||||msg||||" when no
@@ -1511,7 +1521,7 @@ namespace WpfClient
                         return;
                     }
                     // The custom run is described by a new PackageData with id 0 and status
-                    // Custom, written straight into the footer; CurrentPackage is left unchanged.
+                    // Custom, written straight into the footer and made the CurrentPackage.
                     PackageData data = new PackageData();
                     data.PackageID = 0;
                     data.ShortVersion = "自定义";
@@ -1521,6 +1531,7 @@ namespace WpfClient
                     CurrentPackageNameLabel.Content = data.PackageName;
                     CurrentPackageVersionLabel.Content = data.ShortVersion;
                     CurrentPackageDescriptionText.Text = data.ShortDesc;
+                    info.CurrentPackage = data;
                     AndroidRefresher refresher = AndroidRefresher.Instance();
                     refresher.Start(data);
                 }
