@@ -164,24 +164,24 @@ namespace AndroidTool.ClientBusiness
         private void PrepareProcess()
         {
             MachineProcess process = AndroidInfomation.Instance().MachineInfo.Process;
-            bool flag = false;
+            bool upToDate = false;
             if (File.Exists(this.processExe))
             {
-                int num = this.ReadProcessVersion();
-                if (process.Version > num)
+                int installedVersion = this.ReadProcessVersion();
+                if (process.Version > installedVersion)
                 {
-                    flag = false;
+                    upToDate = false;
                 }
                 else
                 {
-                    flag = true;
+                    upToDate = true;
                 }
             }
             else
             {
-                flag = false;
+                upToDate = false;
             }
-            if (flag)
+            if (upToDate)
             {
                 if (this.isBackup)
                 {
@@ -232,8 +232,8 @@ namespace AndroidTool.ClientBusiness
             else
             {
                 MachineProcess process = AndroidInfomation.Instance().MachineInfo.Process;
-                string str = MD5.MD5Hash(this.processZip);
-                if (str.ToLower() != process.MD5.ToLower())
+                string zipMd5 = MD5.MD5Hash(this.processZip);
+                if (zipMd5.ToLower() != process.MD5.ToLower())
                 {
                     this.backupStatusHandler(this, EBackupStatus.FAIL, "备份模块下载验证失败");
                     AndroidInfomation.Instance().IsRuning = false;
@@ -316,24 +316,23 @@ namespace AndroidTool.ClientBusiness
 
         public static long GenerateUniqueID()
         {
-            long num7;
+            long id;
             Random random = new Random();
-            object obj2 = random;
-            Monitor.Enter(obj2);
+            Monitor.Enter(random);
             try
             {
                 DateTime now = DateTime.Now;
-                DateTime time2 = new DateTime(now.Year, 1, 1, 0, 0, 0);
-                long num = 0x1ffffffffL;
-                int num2 = random.Next(0x7fff);
-                int num3 = random.Next(0x7fff);
-                num7 = ((((long) DateTime.Now.Subtract(time2).TotalSeconds) & num) << 30) | (num2 << 15) | num3;
+                DateTime yearStart = new DateTime(now.Year, 1, 1, 0, 0, 0);
+                long secondsMask = 0x1ffffffffL;
+                int highBits = random.Next(0x7fff);
+                int lowBits = random.Next(0x7fff);
+                id = ((((long) DateTime.Now.Subtract(yearStart).TotalSeconds) & secondsMask) << 30) | (highBits << 15) | lowBits;
             }
             finally
             {
-                Monitor.Exit(obj2);
+                Monitor.Exit(random);
             }
-            return num7;
+            return id;
         }
 
         private int ReadProcessVersion()
@@ -389,60 +388,58 @@ namespace AndroidTool.ClientBusiness
         {
             AndroidInfomation instance = AndroidInfomation.Instance();
             AndroidBackupRoot root = new AndroidBackupRoot();
-            string str = string.Empty;
-            bool flag = false;
-            string str2 = AdbManager.Run("adb shell ls -l /sdcard/DCIM/");
-            string[] strArray = str2.Split("\r\n".ToCharArray());
-            for (int i = 0; i < strArray.Length; i++)
+            string folder = string.Empty;
+            bool found = false;
+            string[] dcimLines = AdbManager.Run("adb shell ls -l /sdcard/DCIM/").Split("\r\n".ToCharArray());
+            for (int i = 0; i < dcimLines.Length; i++)
             {
-                if (strArray[i].IndexOf("NoteBooks") == 0)
+                if (dcimLines[i].IndexOf("NoteBooks") == 0)
                 {
-                    str = "NoteBooks";
-                    flag = true;
+                    folder = "NoteBooks";
+                    found = true;
                     break;
                 }
-                if (strArray[i].IndexOf("Camera") == 0)
+                if (dcimLines[i].IndexOf("Camera") == 0)
                 {
-                    str = "Camera";
-                    flag = true;
+                    folder = "Camera";
+                    found = true;
                     break;
                 }
-                if ((((strArray[i].IndexOf("100MEDIA") == 0) || (strArray[i].IndexOf("100ANDRO") == 0)) || (strArray[i].IndexOf("100KODAK") == 0)) || (strArray[i].IndexOf("100HTCIM") == 0))
+                if ((((dcimLines[i].IndexOf("100MEDIA") == 0) || (dcimLines[i].IndexOf("100ANDRO") == 0)) || (dcimLines[i].IndexOf("100KODAK") == 0)) || (dcimLines[i].IndexOf("100HTCIM") == 0))
                 {
-                    str = "Camera";
-                    flag = true;
+                    folder = "Camera";
+                    found = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!found)
             {
-                str = "系统默认";
+                folder = "系统默认";
             }
-            string str3 = AdbManager.Run("adb shell ls -l " + instance.DataLocalPath + @"/DCIM/" + str);
-            if (((str3.IndexOf(str + " 目录无此文件") < 0) && (str3.IndexOf("没有那个文件或目录") < 0)) && ((str3.IndexOf("Permission denied") < 0) && (str3.IndexOf("No such file or directory") < 0)))
+            string listing = AdbManager.Run("adb shell ls -l " + instance.DataLocalPath + @"/DCIM/" + folder);
+            if (((listing.IndexOf(folder + " 目录无此文件") < 0) && (listing.IndexOf("没有那个文件或目录") < 0)) && ((listing.IndexOf("Permission denied") < 0) && (listing.IndexOf("No such file or directory") < 0)))
             {
-                string[] strArray2 = str3.Split("\r\n".ToCharArray());
-                foreach (string str4 in strArray2)
+                foreach (string line in listing.Split("\r\n".ToCharArray()))
                 {
-                    if (!string.IsNullOrEmpty(str4.Trim()) && (str4.IndexOf("total") < 0))
+                    if (!string.IsNullOrEmpty(line.Trim()) && (line.IndexOf("total") < 0))
                     {
                         AndroidBackup backup = new AndroidBackup {
                             BackupID = 0L,
                             CreateDate = DateTime.MinValue
                         };
-                        string[] strArray4 = str4.Split("--".ToCharArray());
-                        if (strArray4.Length == 2)
+                        string[] nameParts = line.Split("--".ToCharArray());
+                        if (nameParts.Length == 2)
                         {
                             try
                             {
-                                string[] strArray5 = strArray4[1].Split("/: ".ToCharArray());
-                                backup.CreateDate = new DateTime(int.Parse(strArray5[0]), int.Parse(strArray5[1]), int.Parse(strArray5[2]), int.Parse(strArray5[3]), int.Parse(strArray5[4]), int.Parse(strArray5[5]));
+                                string[] dateParts = nameParts[1].Split("/: ".ToCharArray());
+                                backup.CreateDate = new DateTime(int.Parse(dateParts[0]), int.Parse(dateParts[1]), int.Parse(dateParts[2]), int.Parse(dateParts[3]), int.Parse(dateParts[4]), int.Parse(dateParts[5]));
                             }
                             catch
                             {
                             }
                         }
-                        backup.BackupName = str4.Substring(str4.LastIndexOf(' ') + 1);
+                        backup.BackupName = line.Substring(line.LastIndexOf(' ') + 1);
                         root.BackupList.Add(backup);
                     }
                 }
@@ -455,23 +452,23 @@ namespace AndroidTool.ClientBusiness
             try
             {
                 AndroidInfomation.Instance();
-                string str = string.Empty;
-                bool flag = false;
+                string backupDir = string.Empty;
+                bool found = false;
                 string quotedName = "'" + (backup.BackupName ?? string.Empty).Replace("'", @"'\''") + "'";
-                foreach (string str2 in AdbManager.Run("adb shell ls -l /sdcard/DCIM/").Split("\r\n".ToCharArray()))
+                foreach (string line in AdbManager.Run("adb shell ls -l /sdcard/DCIM/").Split("\r\n".ToCharArray()))
                 {
-                    if (str2.IndexOf("NoteBooks") == 0)
+                    if (line.IndexOf("NoteBooks") == 0)
                     {
-                        str = "DCIM/NoteBooks/" + quotedName;
-                        flag = true;
+                        backupDir = "DCIM/NoteBooks/" + quotedName;
+                        found = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!found)
                 {
-                    str = "DCIM/系统默认/" + quotedName;
+                    backupDir = "DCIM/系统默认/" + quotedName;
                 }
-                string cmd = "adb shell rm -r -f " + AndroidInfomation.Instance().DataLocalPath + @"/" + str;
+                string cmd = "adb shell rm -r -f " + AndroidInfomation.Instance().DataLocalPath + @"/" + backupDir;
                 AdbManager.Run(cmd);
             }
             catch
@@ -507,8 +504,7 @@ namespace AndroidTool.ClientBusiness
             this.backupRoot = currentDir + @"\Buckup\" + instance.MachineInfo.MachineID;
             if (this.currentBackup.CreateDate != DateTime.MinValue)
             {
-                AndroidBackup selected = this.currentBackup;
-                selected.BackupName = selected.BackupName + "--" + this.currentBackup.CreateDate.ToString("yyyy/MM/dd/ HH:mm:ss");
+                this.currentBackup.BackupName = this.currentBackup.BackupName + "--" + this.currentBackup.CreateDate.ToString("yyyy/MM/dd/ HH:mm:ss");
             }
             this.backupPath = this.backupRoot + @"\" + this.currentBackup.BackupName;
             this.processDir = currentDir + @"\Process\" + instance.MachineInfo.Process.ProcessID;
