@@ -8,8 +8,6 @@ namespace AndroidTool.ClientBusiness
     using System.ComponentModel;
     using System.IO;
     using System.Net;
-    using System.Runtime.CompilerServices;
-    using System.Security.Policy;
     using System.Threading;
 
     public class NormalBackupManager : MarshalByRefObject
@@ -90,7 +88,6 @@ namespace AndroidTool.ClientBusiness
             this.backupDownloadHandler(this, 10, 0, string.Empty);
             AdbManager.Run("adb root");
             AdbManager.Run("adb remount");
-            string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.processExe);
             AppDomainSetup info = new AppDomainSetup {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ShadowCopyFiles = "true"
@@ -102,7 +99,7 @@ namespace AndroidTool.ClientBusiness
             process.OnMobileManager += new MobileManagerEvent(this.HandleProcessEvent);
             process.OnMobileRefresh += new MobileRefreshEvent(this.HandleProcessEvent);
             process.GetProcess();
-            Thread.Sleep(0x7d0);
+            Thread.Sleep(2000);
             process.Start(this.backupPath);
         }
 
@@ -127,7 +124,7 @@ namespace AndroidTool.ClientBusiness
             int speed = 0;
             if (totalMilliseconds > 0.0)
             {
-                speed = (int) (((e.BytesReceived / 0x400L) / totalMilliseconds) * 1000.0);
+                speed = (int) (((e.BytesReceived / 1024L) / totalMilliseconds) * 1000.0);
             }
             this.backupDownloadHandler(this, e.ProgressPercentage, speed, "预计剩余时间");
         }
@@ -209,7 +206,7 @@ namespace AndroidTool.ClientBusiness
                 catch
                 {
                 }
-                Thread.Sleep(0x1388);
+                Thread.Sleep(5000);
                 try
                 {
                     Directory.CreateDirectory(this.processDir);
@@ -252,7 +249,7 @@ namespace AndroidTool.ClientBusiness
                     zip.ExtractZip(this.processZip, this.processDir, string.Empty);
                     File.Delete(this.processZip);
                     this.WriteProcessVersion(process.Version);
-                    Thread.Sleep(0x3e8);
+                    Thread.Sleep(1000);
                     if (this.isBackup)
                     {
                         this.RunBackupProcess();
@@ -298,7 +295,6 @@ namespace AndroidTool.ClientBusiness
             this.backupDownloadHandler(this, 10, 0, string.Empty);
             AdbManager.Run("adb root");
             AdbManager.Run("adb remount");
-            string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.processExe);
             AppDomainSetup info = new AppDomainSetup {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ShadowCopyFiles = "true"
@@ -310,7 +306,7 @@ namespace AndroidTool.ClientBusiness
             process.OnMobileManager += new MobileManagerEvent(this.HandleProcessEvent);
             process.OnMobileRefresh += new MobileRefreshEvent(this.HandleProcessEvent);
             process.GetProcess();
-            Thread.Sleep(0x7d0);
+            Thread.Sleep(2000);
             process.Start(this.backupPath);
         }
 
