@@ -35,54 +35,54 @@ namespace AndroidTool.ClientBusiness
 		{
 			add
 			{
-				QQStatusEvent qQStatusEvent = qqStatusEvent;
-				QQStatusEvent qQStatusEvent2;
+				QQStatusEvent current = qqStatusEvent;
+				QQStatusEvent previous;
 				do
 				{
-					qQStatusEvent2 = qQStatusEvent;
-					QQStatusEvent value2 = (QQStatusEvent)Delegate.Combine(qQStatusEvent2, value);
-					qQStatusEvent = Interlocked.CompareExchange<QQStatusEvent>(ref qqStatusEvent, value2, qQStatusEvent2);
+					previous = current;
+					QQStatusEvent combined = (QQStatusEvent)Delegate.Combine(previous, value);
+					current = Interlocked.CompareExchange<QQStatusEvent>(ref qqStatusEvent, combined, previous);
 				}
-				while (qQStatusEvent != qQStatusEvent2);
+				while (current != previous);
 			}
 			remove
 			{
-				QQStatusEvent qQStatusEvent = qqStatusEvent;
-				QQStatusEvent qQStatusEvent2;
+				QQStatusEvent current = qqStatusEvent;
+				QQStatusEvent previous;
 				do
 				{
-					qQStatusEvent2 = qQStatusEvent;
-					QQStatusEvent value2 = (QQStatusEvent)Delegate.Remove(qQStatusEvent2, value);
-					qQStatusEvent = Interlocked.CompareExchange<QQStatusEvent>(ref qqStatusEvent, value2, qQStatusEvent2);
+					previous = current;
+					QQStatusEvent remaining = (QQStatusEvent)Delegate.Remove(previous, value);
+					current = Interlocked.CompareExchange<QQStatusEvent>(ref qqStatusEvent, remaining, previous);
 				}
-				while (qQStatusEvent != qQStatusEvent2);
+				while (current != previous);
 			}
 		}
 		public event QQDownloadEvent OnQQDownload
 		{
 			add
 			{
-				QQDownloadEvent qQDownloadEvent = qqDownloadEvent;
-				QQDownloadEvent qQDownloadEvent2;
+				QQDownloadEvent current = qqDownloadEvent;
+				QQDownloadEvent previous;
 				do
 				{
-					qQDownloadEvent2 = qQDownloadEvent;
-					QQDownloadEvent value2 = (QQDownloadEvent)Delegate.Combine(qQDownloadEvent2, value);
-					qQDownloadEvent = Interlocked.CompareExchange<QQDownloadEvent>(ref qqDownloadEvent, value2, qQDownloadEvent2);
+					previous = current;
+					QQDownloadEvent combined = (QQDownloadEvent)Delegate.Combine(previous, value);
+					current = Interlocked.CompareExchange<QQDownloadEvent>(ref qqDownloadEvent, combined, previous);
 				}
-				while (qQDownloadEvent != qQDownloadEvent2);
+				while (current != previous);
 			}
 			remove
 			{
-				QQDownloadEvent qQDownloadEvent = qqDownloadEvent;
-				QQDownloadEvent qQDownloadEvent2;
+				QQDownloadEvent current = qqDownloadEvent;
+				QQDownloadEvent previous;
 				do
 				{
-					qQDownloadEvent2 = qQDownloadEvent;
-					QQDownloadEvent value2 = (QQDownloadEvent)Delegate.Remove(qQDownloadEvent2, value);
-					qQDownloadEvent = Interlocked.CompareExchange<QQDownloadEvent>(ref qqDownloadEvent, value2, qQDownloadEvent2);
+					previous = current;
+					QQDownloadEvent remaining = (QQDownloadEvent)Delegate.Remove(previous, value);
+					current = Interlocked.CompareExchange<QQDownloadEvent>(ref qqDownloadEvent, remaining, previous);
 				}
-				while (qQDownloadEvent != qQDownloadEvent2);
+				while (current != previous);
 			}
 		}
 		public QQManager()
@@ -116,11 +116,7 @@ namespace AndroidTool.ClientBusiness
 
 		public void Start()
 		{
-			QQStatusEvent obj = qqStatusEvent;
-			if (obj != null)
-			{
-				obj(this, EQQStatus.BEGIN, string.Empty);
-			}
+			qqStatusEvent?.Invoke(this, EQQStatus.BEGIN, string.Empty);
 			try
 			{
 				downloadThread = new Thread(DownloadQQ);
@@ -128,11 +124,7 @@ namespace AndroidTool.ClientBusiness
 			}
 			catch
 			{
-				QQStatusEvent obj2 = qqStatusEvent;
-				if (obj2 != null)
-				{
-					obj2(this, EQQStatus.FAIL, string.Empty);
-				}
+				qqStatusEvent?.Invoke(this, EQQStatus.FAIL, string.Empty);
 			}
 		}
 
@@ -141,21 +133,16 @@ namespace AndroidTool.ClientBusiness
 			try
 			{
 				ServicePointManager.DefaultConnectionLimit = int.MaxValue;
-				QQStatusEvent qQStatusEvent = qqStatusEvent;
-				if (qQStatusEvent != null)
-				{
-					qQStatusEvent(this, EQQStatus.INFOMATION, "搜索共享QQ下载地址......");
-				}
+				qqStatusEvent?.Invoke(this, EQQStatus.INFOMATION, "搜索共享QQ下载地址......");
 				PackageService packageService = new PackageService();
-				GetDownloadInformationistRespones getDownloadInformationistRespones = packageService.GetDownloadInformationList(1);
-				string text = string.Empty;
-				if (getDownloadInformationistRespones.DownloadList.Length > 0)
+				GetDownloadInformationistRespones response = packageService.GetDownloadInformationList(1);
+				string downloadUrl = string.Empty;
+				if (response.DownloadList.Length > 0)
 				{
-					DownloadInforData[] downloadList = getDownloadInformationistRespones.DownloadList;
-					foreach (DownloadInforData downloadInforData in downloadList)
+					foreach (DownloadInforData download in response.DownloadList)
 					{
-						text = downloadInforData.DownloadUrl;
-						fileMd5 = downloadInforData.Md5;
+						downloadUrl = download.DownloadUrl;
+						fileMd5 = download.Md5;
 					}
 				}
 				if (!Directory.Exists(qqDirectory))
@@ -166,12 +153,8 @@ namespace AndroidTool.ClientBusiness
 				{
 					File.Delete(setupFilePath);
 				}
-				Uri address = new Uri(text);
-				QQStatusEvent obj = qqStatusEvent;
-				if (obj != null)
-				{
-					obj(this, EQQStatus.STARTDOWNLOAD, string.Empty);
-				}
+				Uri address = new Uri(downloadUrl);
+				qqStatusEvent?.Invoke(this, EQQStatus.STARTDOWNLOAD, string.Empty);
 				downloadStartTime = DateTime.Now;
 				webClient.DownloadProgressChanged -= OnDownloadProgressChanged;
 				webClient.DownloadFileCompleted -= OnDownloadFileCompleted;
@@ -181,61 +164,37 @@ namespace AndroidTool.ClientBusiness
 			}
 			catch
 			{
-				QQStatusEvent obj2 = qqStatusEvent;
-				if (obj2 != null)
-				{
-					obj2(this, EQQStatus.FAIL, "连接服务器异常！");
-				}
+				qqStatusEvent?.Invoke(this, EQQStatus.FAIL, "连接服务器异常！");
 			}
 		}
 
 		private void OnDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
 		{
 			DateTime now = DateTime.Now;
-			double num = (int)now.Subtract(downloadStartTime).TotalMilliseconds;
-			int num2 = 0;
-			if (num > 0.0)
+			double elapsedMs = (int)now.Subtract(downloadStartTime).TotalMilliseconds;
+			int speed = 0;
+			if (elapsedMs > 0.0)
 			{
-				num2 = (int)(e.BytesReceived / 1024L / num * 1000.0);
+				speed = (int)(e.BytesReceived / 1024L / elapsedMs * 1000.0);
 			}
-			QQDownloadEvent obj = qqDownloadEvent;
-			if (obj != null)
-			{
-				obj(this, e.ProgressPercentage, num2, "正在下载......");
-			}
+			qqDownloadEvent?.Invoke(this, e.ProgressPercentage, speed, "正在下载......");
 		}
 
 		private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
 		{
-			QQStatusEvent obj = qqStatusEvent;
-			if (obj != null)
-			{
-				obj(this, EQQStatus.ENDDOWNLOAD, string.Empty);
-			}
+			qqStatusEvent?.Invoke(this, EQQStatus.ENDDOWNLOAD, string.Empty);
 			if (e.Error != null)
 			{
-				QQStatusEvent obj2 = qqStatusEvent;
-				if (obj2 != null)
-				{
-					obj2(this, EQQStatus.FAIL, "与服务器连接关闭，下载失败!");
-				}
+				qqStatusEvent?.Invoke(this, EQQStatus.FAIL, "与服务器连接关闭，下载失败!");
 				return;
 			}
-			string text = AndroidTool.Common.MD5.MD5Hash(setupFilePath);
-			if (text.ToLower() != fileMd5)
+			string setupMd5 = AndroidTool.Common.MD5.MD5Hash(setupFilePath);
+			if (setupMd5.ToLower() != fileMd5)
 			{
-				QQStatusEvent obj3 = qqStatusEvent;
-				if (obj3 != null)
-				{
-					obj3(this, EQQStatus.FAIL, "校验文件错误，下载失败!");
-				}
+				qqStatusEvent?.Invoke(this, EQQStatus.FAIL, "校验文件错误，下载失败!");
 				return;
 			}
-			QQStatusEvent obj4 = qqStatusEvent;
-			if (obj4 != null)
-			{
-				obj4(this, EQQStatus.INFOMATION, "正在安装QQ......");
-			}
+			qqStatusEvent?.Invoke(this, EQQStatus.INFOMATION, "正在安装QQ......");
 			Process process = new Process();
 			process.StartInfo.FileName = setupFilePath;
 			process.StartInfo.Arguments = "/VERYSILENT /NORESTART";
@@ -250,39 +209,31 @@ namespace AndroidTool.ClientBusiness
 			process.WaitForExit(120000);
 			process.Close();
 			Thread.Sleep(2000);
-			string text2 = GetQQInstallPath();
-			if (!string.IsNullOrEmpty(text2))
+			string installPath = GetQQInstallPath();
+			if (!string.IsNullOrEmpty(installPath))
 			{
-				QQStatusEvent obj5 = qqStatusEvent;
-				if (obj5 != null)
-				{
-					obj5(this, EQQStatus.SUCCESS, string.Empty);
-				}
-				StartQQ(text2);
+				qqStatusEvent?.Invoke(this, EQQStatus.SUCCESS, string.Empty);
+				StartQQ(installPath);
 			}
 			else
 			{
-				QQStatusEvent obj6 = qqStatusEvent;
-				if (obj6 != null)
-				{
-					obj6(this, EQQStatus.FAIL, "安装QQ失败！");
-				}
+				qqStatusEvent?.Invoke(this, EQQStatus.FAIL, "安装QQ失败！");
 			}
 		}
 
 		public static string GetQQInstallPath()
 		{
-			string text = string.Empty;
+			string installPath = string.Empty;
 			RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\QQ2012", writable: false);
 			if (registryKey != null)
 			{
 				try
 				{
-					text = registryKey.GetValue("InstallLocation").ToString();
+					installPath = registryKey.GetValue("InstallLocation").ToString();
 				}
 				catch
 				{
-					text = string.Empty;
+					installPath = string.Empty;
 				}
 				registryKey.Close();
 			}
@@ -293,16 +244,16 @@ namespace AndroidTool.ClientBusiness
 				{
 					try
 					{
-						text = registryKey.GetValue("InstallLocation").ToString();
+						installPath = registryKey.GetValue("InstallLocation").ToString();
 					}
 					catch
 					{
-						text = string.Empty;
+						installPath = string.Empty;
 					}
 					registryKey.Close();
 				}
 			}
-			return text;
+			return installPath;
 		}
 
 		public static void StartQQ(string filename)
