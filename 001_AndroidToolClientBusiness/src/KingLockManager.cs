@@ -46,18 +46,18 @@ namespace AndroidTool.ClientBusiness
         }
 
         // 当前下载时间
-        private DateTime _currentTime;
+        private DateTime _downloadStartTime;
 
 
-        private static KingLockManager _sdManager = null;
+        private static KingLockManager _instance = null;
 
         public static KingLockManager Instance()
         {
-            if (_sdManager == null)
+            if (_instance == null)
             {
-                _sdManager = new KingLockManager();
+                _instance = new KingLockManager();
             }
-            return _sdManager;
+            return _instance;
         }
 
         /// <summary>
@@ -116,13 +116,13 @@ namespace AndroidTool.ClientBusiness
                 this._OnKingLockStatus.Invoke(this, KingLockStatus.INFOMATION, "正在获取下载地址...");
                 String url=String.Empty;
                 //Get Url
-                PackageService ds = new PackageService();
+                PackageService service = new PackageService();
                 // 远程默认为 3
-               GetDownloadInformationistRespones dataList =  ds.GetDownloadInformationList(3);
-               if (dataList.DownloadList.Length > 0)
+               GetDownloadInformationistRespones response =  service.GetDownloadInformationList(3);
+               if (response.DownloadList.Length > 0)
                {
                    // 取得最后一个地址
-                   foreach (DownloadInforData download in dataList.DownloadList)
+                   foreach (DownloadInforData download in response.DownloadList)
                    {
                        url = download.DownloadUrl;
                        md5 = download.Md5;
@@ -145,7 +145,7 @@ namespace AndroidTool.ClientBusiness
                  {
                      this._OnKingLockStatus.Invoke(this, KingLockStatus.STARTDOWNLOAD, String.Empty);
                     //记录开始时间
-                    this._currentTime = System.DateTime.Now;
+                    this._downloadStartTime = System.DateTime.Now;
                     client.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(DownDirProgressChanged);
                     client.DownloadFileCompleted -= new System.ComponentModel.AsyncCompletedEventHandler(DownDirCompleted);
                     client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(DownDirProgressChanged);
@@ -166,12 +166,12 @@ namespace AndroidTool.ClientBusiness
         {
             // 获取当前时间
             DateTime currentTime = DateTime.Now;
-            Double subTime = (Int32)currentTime.Subtract(this._currentTime).TotalMilliseconds;
+            Double elapsedMs = (Int32)currentTime.Subtract(this._downloadStartTime).TotalMilliseconds;
             // 计算速率
             Int32 speed = 0;
-            if (subTime > 0)
+            if (elapsedMs > 0)
             {
-                speed = (Int32)((e.BytesReceived / 1024) / subTime * 1000);
+                speed = (Int32)((e.BytesReceived / 1024) / elapsedMs * 1000);
             }
             this._KingLockDownload.Invoke(this, e.ProgressPercentage, speed, "当前速率：");
         }
@@ -185,8 +185,8 @@ namespace AndroidTool.ClientBusiness
                 return;
             }
 
-            String mymd5 = MD5.MD5Hash(this.SaveFile);
-            if ( mymd5.ToLower() != this.md5 )
+            String fileMd5 = MD5.MD5Hash(this.SaveFile);
+            if ( fileMd5.ToLower() != this.md5 )
             {
                 this._OnKingLockStatus.Invoke(this, KingLockStatus.FAIL, "文件校验失败!请重试。");
             }
