@@ -61,7 +61,7 @@ namespace AndroidTool.ClientBusiness
 		private string appPath = "";
 		private static MemberApkManager instance;
 		private Thread thread;
-        public static object _obj = new object();
+        public static object installLock = new object();
         private static Int32 apkTypeId = 0;
         List<string> files = new List<string>();
         public event MemberApkEvent OnMemberStatus;
@@ -85,7 +85,7 @@ namespace AndroidTool.ClientBusiness
 			thread = new Thread(MemberApkThread);
             thread.Start();
 		}
-        public List<string> showErveryFile(string strFolderPath)
+        public List<string> GetAllFiles(string strFolderPath)
         {
             files.Clear();
             try
@@ -118,7 +118,7 @@ namespace AndroidTool.ClientBusiness
                     {
 
                         List<string> found = new List<string>(files);
-                        showErveryFile(fileInfo.FullName);
+                        GetAllFiles(fileInfo.FullName);
                         files.InsertRange(0, found);
                         
 
@@ -154,108 +154,107 @@ namespace AndroidTool.ClientBusiness
 
             OnMemberStatus(this, EMemberApkStatus.BEGIN, 0, "开始扫描会员软件."); 
             
-            List<string> filelist = new List<string>();
-            filelist = showErveryFile(appPath);
-            List<MemberApkData> apkslist = DownloaderData.getMemberDataList(apkTypeId);
-            if (apkslist.Count == 0)
+            List<string> fileList = GetAllFiles(appPath);
+            List<MemberApkData> apks = DownloaderData.getMemberDataList(apkTypeId);
+            if (apks.Count == 0)
             {
                 OnMemberStatus(this, EMemberApkStatus.END, 0, "没有符合的安装软件.");         
                 return;
             }
-            int itemp = 0;
-            int iprogress = 0;
-            string allmsg = string.Empty;
-            bool istatus = false;
-            foreach (MemberApkData en in apkslist)
+            int apkIndex = 0;
+            int progress = 0;
+            string summary = string.Empty;
+            bool installed = false;
+            foreach (MemberApkData apk in apks)
             {
-                itemp++;
+                apkIndex++;
                 
                
-                iprogress = (itemp * 100 / (apkslist.Count));
+                progress = (apkIndex * 100 / (apks.Count));
                 
 
                 
-                foreach (string filename in filelist)
+                foreach (string filename in fileList)
                 {
-                    lock (_obj)
+                    lock (installLock)
                     {
-                        if (en.FileName == Path.GetFileName(filename))
+                        if (apk.FileName == Path.GetFileName(filename))
                         {
-                            string md5Last = MD5.MD5Hash(filename);
-                            if (md5Last.ToLower() == en.Md5.ToLower())
+                            string fileMd5 = MD5.MD5Hash(filename);
+                            if (fileMd5.ToLower() == apk.Md5.ToLower())
                             {
-                                OnMemberStatus(this, EMemberApkStatus.INSTALL, iprogress, "正在安装软件[" + Path.GetFileName(filename)+"]");
+                                OnMemberStatus(this, EMemberApkStatus.INSTALL, progress, "正在安装软件[" + Path.GetFileName(filename)+"]");
                                 string result = AdbManager.Run("install \"" + filename + "\"");
                                 if (result.IndexOf("error: device offline") >= 0)
                                 {
                                     //如果安装过程中链接断开则退出本次的安装，返回错误信息，不在继续安装，因为是顺序安装应用软件
-                                    istatus = false;
-                                    allmsg += en.FileName + ".";
-                                    OnMemberStatus(this, EMemberApkStatus.END, 100, allmsg);
+                                    installed = false;
+                                    summary += apk.FileName + ".";
+                                    OnMemberStatus(this, EMemberApkStatus.END, 100, summary);
                                     return;
                                 }
                                 Thread.Sleep(1000);
                                 if (result.IndexOf("Success") >= 0)
                                 {
-                                    istatus = true;
-                                    allmsg += en.FileName + "软件安装成功,";
-                                    OnMemberStatus(this, EMemberApkStatus.SUCCESS, iprogress, "软件安装成功.");
+                                    installed = true;
+                                    summary += apk.FileName + "软件安装成功,";
+                                    OnMemberStatus(this, EMemberApkStatus.SUCCESS, progress, "软件安装成功.");
 
 
                                 }
                                 else
                                 {
-                                    istatus = false;
-                                    allmsg += en.FileName + "软件安装失败,";
-                                    OnMemberStatus(this, EMemberApkStatus.FAIL, iprogress, "软件安装失败.");
+                                    installed = false;
+                                    summary += apk.FileName + "软件安装失败,";
+                                    OnMemberStatus(this, EMemberApkStatus.FAIL, progress, "软件安装失败.");
                                 }
                             }
                             else
                             {
-                                istatus = false;
-                                allmsg += en.FileName + "MD5信息不匹配";
-                                OnMemberStatus(this, EMemberApkStatus.FAIL, iprogress, "MD5码不匹配,终止安装" + en.ApkName + "应用.");
+                                installed = false;
+                                summary += apk.FileName + "MD5信息不匹配";
+                                OnMemberStatus(this, EMemberApkStatus.FAIL, progress, "MD5码不匹配,终止安装" + apk.ApkName + "应用.");
                             }
                             //采集信息
                             #region 网站的上传数据
                             try
                             {
-                                ZallerixAPI _freegapi = ZallerixAPI.Instance();
-                                AndroidInfomation _androidinfo = AndroidInfomation.Instance();
+                                ZallerixAPI api = ZallerixAPI.Instance();
+                                AndroidInfomation info = AndroidInfomation.Instance();
 
-                                if (_freegapi.IsLogin())
+                                if (api.IsLogin())
                                 {
-                                    MarketService.market ms = new MarketService.market();
-                                    ms.Url = AndroidInfomation.Instance().ZallerixUrl + "/api/market.asmx";
+                                    MarketService.market marketClient = new MarketService.market();
+                                    marketClient.Url = AndroidInfomation.Instance().ZallerixUrl + "/api/market.asmx";
                                     //未加密的数据组合
-                                    StringBuilder sbl = new StringBuilder();
-                                    sbl.Append(_freegapi._userid);
-                                    sbl.Append("|");
-                                    sbl.Append(en.ApkID);
-                                    sbl.Append("|");
-                                    sbl.Append(en.ApkName);
-                                    sbl.Append("|");
-                                    string imei = _androidinfo.IMEI;
-                                    sbl.Append(imei);
-                                    sbl.Append("|");
-                                    sbl.Append(en.PackName);
-                                    sbl.Append("|");
-                                    if (_androidinfo.MachineInfo != null)
+                                    StringBuilder content = new StringBuilder();
+                                    content.Append(api._userid);
+                                    content.Append("|");
+                                    content.Append(apk.ApkID);
+                                    content.Append("|");
+                                    content.Append(apk.ApkName);
+                                    content.Append("|");
+                                    string imei = info.IMEI;
+                                    content.Append(imei);
+                                    content.Append("|");
+                                    content.Append(apk.PackName);
+                                    content.Append("|");
+                                    if (info.MachineInfo != null)
                                     {
-                                        sbl.Append(_androidinfo.MachineInfo.MachineID);
+                                        content.Append(info.MachineInfo.MachineID);
                                     }
                                     else
                                     {
-                                        sbl.Append("");
+                                        content.Append("");
                                     }
-                                    string contentAPK = sbl.ToString();
+                                    string contentAPK = content.ToString();
                                     //des密钥
                                     string desKeyAPK = DES.CreateRandomCode(24);
                                     //Des加密后的数据
                                     string desContentAPK = DES.Encrypt3DES(contentAPK, desKeyAPK);
                                     //des密钥的rsa加密数值
-                                    string ClientKeyapk = _freegapi.RSAEncrypt(_freegapi.ServerPublicKey, desKeyAPK);
-                                    ms.SaveApkLog(_freegapi.ConnectID, ClientKeyapk, desContentAPK,istatus);
+                                    string clientKeyApk = api.RSAEncrypt(api.ServerPublicKey, desKeyAPK);
+                                    marketClient.SaveApkLog(api.ConnectID, clientKeyApk, desContentAPK,installed);
                                 }
                             }
                             catch
@@ -266,7 +265,7 @@ namespace AndroidTool.ClientBusiness
                     }
                 }
             }
-            OnMemberStatus(this, EMemberApkStatus.END, 100, allmsg);         
+            OnMemberStatus(this, EMemberApkStatus.END, 100, summary);         
 		}
 	}
 }
