@@ -17,7 +17,7 @@ namespace AndroidTool.ClientBusiness
     {
         private CheckerMessageEvent checkMessage;
         private CheckerStatusEvent checkStatus;
-        private Thread checkTh;
+        private Thread checkThread;
 
         private string filename;
 
@@ -63,8 +63,8 @@ namespace AndroidTool.ClientBusiness
 
                 ZipFile zipFile = new ZipFile(this.filename);
                 zipFile.Close();
-                List<String> listSha1 = getAllMd5(this.filename);
-                string data = GetJsonData(listSha1);
+                List<String> dexMd5s = getAllMd5(this.filename);
+                string data = GetJsonData(dexMd5s);
 
                 ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
                 WebRequestResponse wrResponse = new WebRequestResponse();
@@ -143,7 +143,7 @@ namespace AndroidTool.ClientBusiness
         {
             try
             {
-                this.checkTh.Abort();
+                this.checkThread.Abort();
             }
             catch
             {
@@ -153,20 +153,20 @@ namespace AndroidTool.ClientBusiness
         public void Start(string filename)
         {
             this.filename = filename;
-            checkTh = new Thread(new ThreadStart(checkSub));
-            checkTh.Start();
+            checkThread = new Thread(new ThreadStart(CheckThreadProc));
+            checkThread.Start();
         }
 
-        private void checkSub()
+        private void CheckThreadProc()
         {
-            try { checkSr(); }
+            try { CheckFile(); }
             catch
             {
                 checkStatus(this, ECheckerStatus.FAIL, "系统错误！");
             }
         }
 
-        private void checkSr()
+        private void CheckFile()
         {
             if (!File.Exists(this.filename))
             {
@@ -175,8 +175,8 @@ namespace AndroidTool.ClientBusiness
             }
             ZipFile zipFile = new ZipFile(this.filename);
             zipFile.Close();
-            List<String> listSha1 = getAllMd5(this.filename);
-            string data = GetJsonData(listSha1);
+            List<String> dexMd5s = getAllMd5(this.filename);
+            string data = GetJsonData(dexMd5s);
 
             ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);
             WebRequestResponse wrResponse = new WebRequestResponse();
@@ -283,10 +283,10 @@ namespace AndroidTool.ClientBusiness
             {
                 if (entry.IsFile && entry.Name.IndexOf(".dex") >= 0)
                 {
-                    InflaterInputStream zipst = (InflaterInputStream)zipFile.GetInputStream(entry);
-                    HashAlgorithm hs = MD5.Create();
-                    string resResult = BitConverter.ToString(hs.ComputeHash(zipst)).Replace("-", string.Empty);
-                    result.Add(resResult);
+                    InflaterInputStream dexStream = (InflaterInputStream)zipFile.GetInputStream(entry);
+                    HashAlgorithm hasher = MD5.Create();
+                    string hash = BitConverter.ToString(hasher.ComputeHash(dexStream)).Replace("-", string.Empty);
+                    result.Add(hash);
                 }
             }
             zipFile.Close();
@@ -301,8 +301,8 @@ namespace AndroidTool.ClientBusiness
             {
                 if (entry.IsFile && entry.Name.IndexOf(".dex") >= 0)
                 {
-                    InflaterInputStream zipst = (InflaterInputStream)zipFile.GetInputStream(entry);
-                    ZipInputStream zs = new ZipInputStream(zipst);
+                    InflaterInputStream dexStream = (InflaterInputStream)zipFile.GetInputStream(entry);
+                    ZipInputStream zs = new ZipInputStream(dexStream);
                     ZipEntry theEntry;
                     while ((theEntry = zs.GetNextEntry()) != null)
                     {
