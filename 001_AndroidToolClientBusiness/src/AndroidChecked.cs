@@ -6,7 +6,7 @@ namespace AndroidTool.ClientBusiness
     {
         private static AndroidChecked instance;
         private CheckStatusEvent checkStatus;
-        private Thread checkTh;
+        private Thread checkThread;
 
         public event CheckStatusEvent OnCheckStatus
         {
@@ -34,16 +34,16 @@ namespace AndroidTool.ClientBusiness
 
         public void Start()
         {
-            checkTh = new Thread(new ThreadStart(checkSub));
-            checkTh.Start();
+            checkThread = new Thread(new ThreadStart(CheckThreadProc));
+            checkThread.Start();
         }
 
-        private void checkSub()
+        private void CheckThreadProc()
         {
             checkStatus(this, ECheckStatus.AndroidBEIN, "开始读取手机...");
             Thread.Sleep(2000);
-            string rs = AdbManager.Run("adb devices");
-            if (rs.IndexOf("\tdevice") > 0)
+            string devices = AdbManager.Run("adb devices");
+            if (devices.IndexOf("\tdevice") > 0)
             {
                 checkStatus(this, ECheckStatus.AndroidSUCCESS, "正常");
             }
@@ -53,15 +53,15 @@ namespace AndroidTool.ClientBusiness
             }
             Thread.Sleep(2000);
 
-            bool flag = false;
-            while (!flag)
+            bool deviceFound = false;
+            while (!deviceFound)
             {
-                rs = AdbManager.Run("adb devices");
-                if (rs.IndexOf("\tdevice") > 0)
+                devices = AdbManager.Run("adb devices");
+                if (devices.IndexOf("\tdevice") > 0)
                 {
                     checkStatus(this, ECheckStatus.AndroidSUCCESS, "正常");
                     Thread.Sleep(3000);
-                    flag = true;
+                    deviceFound = true;
                 }
                 Thread.Sleep(2000);
             }
@@ -74,10 +74,10 @@ namespace AndroidTool.ClientBusiness
             Thread.Sleep(2000);
             AdbManager.Run("adb reboot oem-unlock");
             Thread.Sleep(5000);
-            string rs2 = AdbManager.Run("fastboot oem readid");
+            string readId = AdbManager.Run("fastboot oem readid");
             Thread.Sleep(3000);
-            rs2 = AdbManager.Run("fastboot oem readid");
-            if (rs2.IndexOf("rebooting") > 0)
+            readId = AdbManager.Run("fastboot oem readid");
+            if (readId.IndexOf("rebooting") > 0)
             {
                 checkStatus(this, ECheckStatus.CheckHbootSuccess, "正常");
             }
@@ -85,15 +85,15 @@ namespace AndroidTool.ClientBusiness
             {
                 checkStatus(this, ECheckStatus.CheckHbotDevice, "异常");
             }
-            bool flag2 = false;
-            while (!flag2)
+            bool rebootSeen = false;
+            while (!rebootSeen)
             {
-                string rs3 = AdbManager.Run("fastboot oem readid");
-                if (rs3.IndexOf("rebooting") > 0)
+                string readIdRetry = AdbManager.Run("fastboot oem readid");
+                if (readIdRetry.IndexOf("rebooting") > 0)
                 {
                     checkStatus(this, ECheckStatus.CheckHbootSuccess, "正常");
                     Thread.Sleep(3000);
-                    flag2 = true;
+                    rebootSeen = true;
                 }
                 Thread.Sleep(2000);
             }
