@@ -12,7 +12,7 @@ namespace AndroidTool.ClientBusiness
     {
         private static MemoryManager instance;
         private Thread thread;
-        private bool status = false;
+        private bool stopRequested = false;
 
         [System.Runtime.InteropServices.DllImport("kernel32.dll")]
         public static extern int SetProcessWorkingSetSize(IntPtr process, int minSize, int maxSize);
@@ -47,21 +47,21 @@ namespace AndroidTool.ClientBusiness
         {
             if (thread == null || !thread.IsAlive)
                 thread = new Thread(MemoryThread);
-            status = false;
+            stopRequested = false;
             thread.Start();
             return true;
         }
 
         public Boolean Stop()
         {
-            status = true;
+            stopRequested = true;
             return true;
         }
 
         private void MemoryThread()
         {
             Thread.Sleep(5000);
-            while (status == false)
+            while (stopRequested == false)
             {
                 MemoryManager.ClearMemory();
                 Thread.Sleep(10000);
