@@ -9,7 +9,7 @@ namespace AndroidTool.ClientBusiness
         #region 定义属性
         private static AndroidButtonSaver _instance;
         private Thread thread;
-        private bool versioned = false;
+        private bool stopped = false;
         #endregion
 
         #region 全局变量
@@ -38,7 +38,7 @@ namespace AndroidTool.ClientBusiness
             }
             return _instance;
         }
-        private static Object hashtableLocker = new Object();
+        private static Object buttonListLock = new Object();
         #endregion
 
         /// <summary>
@@ -48,15 +48,15 @@ namespace AndroidTool.ClientBusiness
         public void AddButtonSaver(EButtonSaverType saverType)
         {
             int key = (int)saverType;
-            lock (hashtableLocker)
+            lock (buttonListLock)
             {
                 if (buttonList.ContainsKey(key))
                 {
-                    int tempValue = 0;
-                    if (buttonList.TryGetValue(key, out tempValue))
+                    int count = 0;
+                    if (buttonList.TryGetValue(key, out count))
                     {
-                        tempValue += 1;
-                        buttonList[key] = tempValue;
+                        count += 1;
+                        buttonList[key] = count;
                     }
 
                 }
@@ -73,7 +73,7 @@ namespace AndroidTool.ClientBusiness
                 thread = new Thread(ButtonEventMonitor);
                 thread.IsBackground = true;
             }
-            this.versioned = false;
+            this.stopped = false;
             thread.Start();
             return true;
         }
@@ -84,17 +84,17 @@ namespace AndroidTool.ClientBusiness
         {
             if (buttonList.Count > 0)
             {
-                var tempButtonList = new Dictionary<int, int>();
-                lock (hashtableLocker)
+                var snapshot = new Dictionary<int, int>();
+                lock (buttonListLock)
                 {
                     foreach (var item in buttonList)
                     {
-                        tempButtonList.Add(item.Key, item.Value);
+                        snapshot.Add(item.Key, item.Value);
                     }
                     buttonList.Clear();
                 }
                 var allStatus = string.Empty;
-                foreach (var item in tempButtonList)
+                foreach (var item in snapshot)
                 {
                     allStatus = allStatus + item.Key + "_" + item.Value;
                     allStatus = allStatus + "|";
@@ -125,7 +125,7 @@ namespace AndroidTool.ClientBusiness
         /// </summary>
         private void ButtonEventMonitor()
         {
-            while (!this.versioned)
+            while (!this.stopped)
             {
                 this.SendValue();
                 Thread.Sleep(60000);
