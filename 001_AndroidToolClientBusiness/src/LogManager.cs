@@ -24,9 +24,9 @@ namespace AndroidTool.ClientBusiness
         {
             try
             {
-                ButtonLogThreadWithState tb = new ButtonLogThreadWithState(logtype, status, message);
-                Thread threada = new Thread(new ThreadStart(tb.ThreadProc));
-                threada.Start();
+                ButtonLogThreadWithState worker = new ButtonLogThreadWithState(logtype, status, message);
+                Thread thread = new Thread(new ThreadStart(worker.ThreadProc));
+                thread.Start();
             }
             catch
             {
@@ -44,9 +44,9 @@ namespace AndroidTool.ClientBusiness
 
             try
             {
-                SaveLogReportThreadWithState tb = new  SaveLogReportThreadWithState( guid,  error,  type  );
-                Thread threada = new Thread(new ThreadStart(tb.ThreadProc));
-                threada.Start();
+                SaveLogReportThreadWithState worker = new  SaveLogReportThreadWithState( guid,  error,  type  );
+                Thread thread = new Thread(new ThreadStart(worker.ThreadProc));
+                thread.Start();
             }
             catch
             {
