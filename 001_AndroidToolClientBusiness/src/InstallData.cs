@@ -158,8 +158,8 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.Connection = conn;
  
                 // 执行数据源查询
-                string _ID = sqlCommand .ExecuteScalar().ToString();
-                result = int.Parse(_ID);
+                string newId = sqlCommand .ExecuteScalar().ToString();
+                result = int.Parse(newId);
             }
             catch (Exception ex)
             {
@@ -333,28 +333,28 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.Parameters.Add(new SQLiteParameter("@ItemID", itemid));
                 sqlCommand.Connection = conn;
                 // 执行数据源查询
-                SQLiteDataReader sqlSelect = sqlCommand.ExecuteReader();
-                if (sqlSelect != null)
+                SQLiteDataReader reader = sqlCommand.ExecuteReader();
+                if (reader != null)
                 {
-                    if (sqlSelect.Read())
+                    if (reader.Read())
                     {
                         item = new MarketInstaller();
-                        item.ItemID = Convert.ToInt32(sqlSelect["ItemID"]);
-                        item.ItemName = sqlSelect["ItemName"].ToString();
-                        item.DownloadUrl = sqlSelect["DownloadUrl"].ToString();
-                        item.DownloadSize = sqlSelect["DownloadSize"].ToString();
-                        item.ItemTypeID = Convert.ToInt32(sqlSelect["ItemTypeID"]);
+                        item.ItemID = Convert.ToInt32(reader["ItemID"]);
+                        item.ItemName = reader["ItemName"].ToString();
+                        item.DownloadUrl = reader["DownloadUrl"].ToString();
+                        item.DownloadSize = reader["DownloadSize"].ToString();
+                        item.ItemTypeID = Convert.ToInt32(reader["ItemTypeID"]);
 
-                        item.Status = (EDownloadSqliteStatus)Convert.ToInt32(sqlSelect["Status"]);
-                        item.ImageUrl = sqlSelect["ImageUrl"].ToString();
-                        item.MD5 = sqlSelect["MD5"].ToString();
-                        item.Progress = Convert.ToInt32(sqlSelect["Progress"]);
-                        item.CreateTime = sqlSelect["CreateTime"].ToString();
-                        item.Version = sqlSelect["Version"].ToString();
+                        item.Status = (EDownloadSqliteStatus)Convert.ToInt32(reader["Status"]);
+                        item.ImageUrl = reader["ImageUrl"].ToString();
+                        item.MD5 = reader["MD5"].ToString();
+                        item.Progress = Convert.ToInt32(reader["Progress"]);
+                        item.CreateTime = reader["CreateTime"].ToString();
+                        item.Version = reader["Version"].ToString();
 
-                        item.SavePath = sqlSelect["SavePath"].ToString();
-                        item.PackageName = sqlSelect["PackageName"].ToString();
-                        item.VerCode = sqlSelect["VerCode"].ToString();
+                        item.SavePath = reader["SavePath"].ToString();
+                        item.PackageName = reader["PackageName"].ToString();
+                        item.VerCode = reader["VerCode"].ToString();
 
                        
                     }
@@ -399,28 +399,28 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.CommandText = sqlCmd;
                 sqlCommand.Connection = conn;
                 // 执行数据源查询
-                SQLiteDataReader sqlSelect = sqlCommand.ExecuteReader();
-                if (sqlSelect != null)
+                SQLiteDataReader reader = sqlCommand.ExecuteReader();
+                if (reader != null)
                 {
-                    while (sqlSelect.Read())
+                    while (reader.Read())
                     {
                         MarketInstaller item = new MarketInstaller();
-                        item.ItemID = Convert.ToInt32(sqlSelect["ItemID"]);
-                        item.ItemName = sqlSelect["ItemName"].ToString();
-                        item.DownloadUrl = sqlSelect["DownloadUrl"].ToString();
-                        item.DownloadSize = sqlSelect["DownloadSize"].ToString();
-                        item.ItemTypeID = Convert.ToInt32(sqlSelect["ItemTypeID"]);
+                        item.ItemID = Convert.ToInt32(reader["ItemID"]);
+                        item.ItemName = reader["ItemName"].ToString();
+                        item.DownloadUrl = reader["DownloadUrl"].ToString();
+                        item.DownloadSize = reader["DownloadSize"].ToString();
+                        item.ItemTypeID = Convert.ToInt32(reader["ItemTypeID"]);
 
-                        item.Status = (EDownloadSqliteStatus)Convert.ToInt32(sqlSelect["Status"]);
-                        item.ImageUrl = sqlSelect["ImageUrl"].ToString();
-                        item.MD5 = sqlSelect["MD5"].ToString();
-                        item.Progress = Convert.ToInt32(sqlSelect["Progress"]);
-                        item.CreateTime = sqlSelect["CreateTime"].ToString();
-                        item.Version = sqlSelect["Version"].ToString();
+                        item.Status = (EDownloadSqliteStatus)Convert.ToInt32(reader["Status"]);
+                        item.ImageUrl = reader["ImageUrl"].ToString();
+                        item.MD5 = reader["MD5"].ToString();
+                        item.Progress = Convert.ToInt32(reader["Progress"]);
+                        item.CreateTime = reader["CreateTime"].ToString();
+                        item.Version = reader["Version"].ToString();
 
-                        item.SavePath = sqlSelect["SavePath"].ToString();
-                        item.PackageName = sqlSelect["PackageName"].ToString();
-                        item.VerCode = sqlSelect["VerCode"].ToString();
+                        item.SavePath = reader["SavePath"].ToString();
+                        item.PackageName = reader["PackageName"].ToString();
+                        item.VerCode = reader["VerCode"].ToString();
 
                         items.Add(item);
                     }
@@ -466,28 +466,28 @@ namespace AndroidTool.ClientBusiness
                 sqlCommand.CommandText = sqlCmd;
                 sqlCommand.Connection = conn;
                 // 执行数据源查询
-                SQLiteDataReader sqlSelect = sqlCommand.ExecuteReader();
-                if (sqlSelect != null)
+                SQLiteDataReader reader = sqlCommand.ExecuteReader();
+                if (reader != null)
                 {
-                    while (sqlSelect.Read())
+                    while (reader.Read())
                     {
                         MarketInstaller item = new MarketInstaller();
-                        item.ItemID = Convert.ToInt32(sqlSelect["ItemID"]);
-                        item.ItemName = sqlSelect["ItemName"].ToString();
-                        item.DownloadUrl = sqlSelect["DownloadUrl"].ToString();
-                        item.DownloadSize = sqlSelect["DownloadSize"].ToString();
-                        item.ItemTypeID = Convert.ToInt32(sqlSelect["ItemTypeID"]);
+                        item.ItemID = Convert.ToInt32(reader["ItemID"]);
+                        item.ItemName = reader["ItemName"].ToString();
+                        item.DownloadUrl = reader["DownloadUrl"].ToString();
+                        item.DownloadSize = reader["DownloadSize"].ToString();
+                        item.ItemTypeID = Convert.ToInt32(reader["ItemTypeID"]);
 
-                        item.Status = (EDownloadSqliteStatus)Convert.ToInt32(sqlSelect["Status"]);
-                        item.ImageUrl = sqlSelect["ImageUrl"].ToString();
-                        item.MD5 = sqlSelect["MD5"].ToString();
-                        item.Progress = Convert.ToInt32(sqlSelect["Progress"]);
-                        item.CreateTime = sqlSelect["CreateTime"].ToString();
-                        item.Version = sqlSelect["Version"].ToString();
+                        item.Status = (EDownloadSqliteStatus)Convert.ToInt32(reader["Status"]);
+                        item.ImageUrl = reader["ImageUrl"].ToString();
+                        item.MD5 = reader["MD5"].ToString();
+                        item.Progress = Convert.ToInt32(reader["Progress"]);
+                        item.CreateTime = reader["CreateTime"].ToString();
+                        item.Version = reader["Version"].ToString();
 
-                        item.SavePath = sqlSelect["SavePath"].ToString();
-                        item.PackageName = sqlSelect["PackageName"].ToString();
-                        item.VerCode = sqlSelect["VerCode"].ToString();
+                        item.SavePath = reader["SavePath"].ToString();
+                        item.PackageName = reader["PackageName"].ToString();
+                        item.VerCode = reader["VerCode"].ToString();
 
                         items.Add(item);
                     }
