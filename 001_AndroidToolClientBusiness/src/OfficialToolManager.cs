@@ -90,12 +90,12 @@ namespace AndroidTool.ClientBusiness
             catch { }
         }
 
-        public void Run(OffcialToolDate officialTooData)
+        public void Run(OffcialToolDate toolData)
         {
-            _officialToolData = officialTooData;
+            _officialToolData = toolData;
 
             #region 获取下载、解压路径
-            string zipFolder = officialTooData.ToolName + "部落" + officialTooData.CompanyID;
+            string zipFolder = toolData.ToolName + "部落" + toolData.CompanyID;
             string currentDir = AndroidInfomation.Instance().CurrentDir;
             _savePath = currentDir + @"\download\" + zipFolder;
             _zipPath = _savePath + "\\file.rar";
