@@ -68,7 +68,7 @@ namespace AndroidTool.ClientBusiness
                     if (item.IndexOf("package:") > -1 || item.IndexOf("package") > -1)
                     {
                         var appData = new AppData1();
-                        appData.PackageName = item.Split(':')[1].ToString();
+                        appData.PackageName = item.Split(':')[1];
                         dataList.Add(appData);
                     }
                 }
