@@ -22,8 +22,8 @@ namespace AndroidTool.ClientBusiness
 {
     public class AndroidDeviceManager
     {
-        Thread thr = null;
-        Thread thr2 = null;
+        Thread monitorThread = null;
+        Thread installThread = null;
         bool stop = false;
         public AndroidDeviceRoot DeviceList = null;
         public AndroidDevice WaitDevice = null;
@@ -80,13 +80,13 @@ namespace AndroidTool.ClientBusiness
         string ROOT_DIR = AndroidInfomation.Instance().CurrentDir + @"\huohudownloader";
         AndroidInfomation info = AndroidInfomation.Instance();
         public List<InvalidateDevice> InvalidateDeviceList = new List<InvalidateDevice>();
-        string tmep_ROOT_DIR;
-        string tmep_ROOT_DIR_DOWNLOADFILE;
+        string driverDir;
+        string driverZipPath;
         public AndroidDeviceManager()
         {
             string dir = AndroidInfomation.Instance().CurrentDir;
-            tmep_ROOT_DIR = dir + @"\driver";
-            tmep_ROOT_DIR_DOWNLOADFILE = tmep_ROOT_DIR + @"\downloadfile.zip";
+            driverDir = dir + @"\driver";
+            driverZipPath = driverDir + @"\downloadfile.zip";
             device_notifier = DeviceNotifier.OpenDeviceNotifier();
             device_notifier.OnDeviceNotify += this.OnDeviceNotifyEvent;
         }
@@ -146,15 +146,15 @@ namespace AndroidTool.ClientBusiness
         /// ///////////////////开始监听设备//////////////////////////////////////////////////////
         /// </summary>
         IntPtr hWnd;
-        public bool Start(IntPtr hdl)
+        public bool Start(IntPtr windowHandle)
         {
-            hWnd = hdl;
-            if (thr == null || !thr.IsAlive)
+            hWnd = windowHandle;
+            if (monitorThread == null || !monitorThread.IsAlive)
             {
-                thr = new Thread(Do);
+                monitorThread = new Thread(Do);
             }
             stop = false;
-            thr.Start();
+            monitorThread.Start();
             return true;
         }
 
@@ -485,7 +485,7 @@ namespace AndroidTool.ClientBusiness
             List<AndroidDevice> devs = new List<AndroidDevice>();
             if (ivdList.Count > 0)
             {
-                devs = checkinvalidateDeviceList(ivdList);
+                devs = LookUpInvalidateDevices(ivdList);
             }
             if (devs.Count > 0)
             {
@@ -498,11 +498,11 @@ namespace AndroidTool.ClientBusiness
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             info.IsInstallDevice = true;
-            thr2 = new Thread(ia);
-            thr2.Start();
+            installThread = new Thread(DownloadDriver);
+            installThread.Start();
         }
         AndroidDevice waitDevice;
-        private void ia()
+        private void DownloadDriver()
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             if (WaitDevice != null)
@@ -518,12 +518,12 @@ namespace AndroidTool.ClientBusiness
             OnDeviceInstall(this, EDeviceInstallStatus.BEGIN, "开始安装驱动");
             try
             {
-                if (Directory.Exists(tmep_ROOT_DIR))
+                if (Directory.Exists(driverDir))
                 {
-                    Directory.Delete(tmep_ROOT_DIR, true);
+                    Directory.Delete(driverDir, true);
                     Thread.Sleep(2000);
                 }
-                Directory.CreateDirectory(tmep_ROOT_DIR);
+                Directory.CreateDirectory(driverDir);
             }
             catch
             {
@@ -537,7 +537,7 @@ namespace AndroidTool.ClientBusiness
             Uri uri = new Uri(WaitInstallDevice.Url);
             wc.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wc_DownloadFileCompleted);
             wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wc_DownloadProgressChanged);
-            wc.DownloadFileAsync(uri, tmep_ROOT_DIR_DOWNLOADFILE);
+            wc.DownloadFileAsync(uri, driverZipPath);
         }
 
         void wc_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
@@ -556,7 +556,7 @@ namespace AndroidTool.ClientBusiness
                 info.IsInstallDevice = false;
                 return;
             }
-            string md5 = Common.MD5.MD5Hash(tmep_ROOT_DIR_DOWNLOADFILE);
+            string md5 = Common.MD5.MD5Hash(driverZipPath);
             if (md5.ToLower() != WaitInstallDevice.MD5.ToLower())
             {
                 OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "MD5校验失败，请重来试试");
@@ -564,7 +564,7 @@ namespace AndroidTool.ClientBusiness
                 info.IsInstallDevice = false;
                 return;
             }
-            if (!ZipEntriesInDriverDir(tmep_ROOT_DIR_DOWNLOADFILE))
+            if (!ZipEntriesInDriverDir(driverZipPath))
             {
                 OnDeviceInstall(this, EDeviceInstallStatus.ERROR, "安装错误，请重来试试");
                 AndroidInfomation info = AndroidInfomation.Instance();
@@ -572,22 +572,22 @@ namespace AndroidTool.ClientBusiness
                 return;
             }
             FastZip fz = new FastZip();
-            fz.ExtractZip(tmep_ROOT_DIR_DOWNLOADFILE, tmep_ROOT_DIR, "");
-            File.Delete(tmep_ROOT_DIR_DOWNLOADFILE);
+            fz.ExtractZip(driverZipPath, driverDir, "");
+            File.Delete(driverZipPath);
             if (WaitInstallDevice.DeviceType == EDeviceType.INF)
             {
-                is_inf();
+                InstallInfDriver();
             }
             if (WaitInstallDevice.DeviceType == EDeviceType.EXE)
             {
-                is_exe();
+                RunDriverSetup();
             }
         }
 
         private string GetPathInDriverDir(string relativePath)
         {
-            string root = Path.GetFullPath(tmep_ROOT_DIR).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string full = Path.GetFullPath(tmep_ROOT_DIR + @"\" + relativePath);
+            string root = Path.GetFullPath(driverDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string full = Path.GetFullPath(driverDir + @"\" + relativePath);
             if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {
                 throw new InvalidOperationException(relativePath);
@@ -624,7 +624,7 @@ namespace AndroidTool.ClientBusiness
             }
         }
 
-        private void is_inf()
+        private void InstallInfDriver()
         {
             OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "下载完成，开始安装...");
             AndroidInfomation info = AndroidInfomation.Instance();
@@ -644,7 +644,7 @@ namespace AndroidTool.ClientBusiness
                 }
                 string arg = GetPathInDriverDir(this.WaitInstallDevice.StartFile);
                 Process p = new Process();
-                p.StartInfo.FileName = tmep_ROOT_DIR + @"\" + dpinst;
+                p.StartInfo.FileName = driverDir + @"\" + dpinst;
                 p.StartInfo.Arguments = "/K /CI /F " + "\"" + arg + "\"";
                 p.StartInfo.CreateNoWindow = false;
                 if (info.IsWin7)
@@ -654,7 +654,7 @@ namespace AndroidTool.ClientBusiness
                 p.Start();
                 Thread.Sleep(5000);
                 Process p2 = new Process();
-                p2.StartInfo.FileName = tmep_ROOT_DIR + @"\" + dpinst;
+                p2.StartInfo.FileName = driverDir + @"\" + dpinst;
                 p2.StartInfo.Arguments = " /Q ";
                 p2.StartInfo.CreateNoWindow = false;
                 if (info.IsWin7)
@@ -701,7 +701,7 @@ namespace AndroidTool.ClientBusiness
         }
 
 
-        private void is_exe()
+        private void RunDriverSetup()
         {
             ////////////////////////执行////////////////////////////////////
             OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "下载完成，开始安装...");
@@ -788,7 +788,7 @@ namespace AndroidTool.ClientBusiness
             }
         }
 
-        private List<AndroidDevice> checkinvalidateDeviceList(List<InvalidateDevice> devs)
+        private List<AndroidDevice> LookUpInvalidateDevices(List<InvalidateDevice> devs)
         {
             /////////////判断////////////////////
             List<AndroidDevice> ADList = new List<AndroidDevice>();
