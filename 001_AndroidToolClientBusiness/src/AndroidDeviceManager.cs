@@ -170,45 +170,44 @@ namespace AndroidTool.ClientBusiness
 
                 WizardClassHelpers.DeviceSelectionHelper.EnumerateDevices(deviceEnumerationInfo);
 
-                List<WizardClassHelpers.DeviceItem> teampUsbDevices = new List<WizardClassHelpers.DeviceItem>();
-                List<WizardClassHelpers.DeviceItem> DriverlessUsbDevices = new List<WizardClassHelpers.DeviceItem>();
+                List<WizardClassHelpers.DeviceItem> knownUsbDevices = new List<WizardClassHelpers.DeviceItem>();
 
 
 
-                foreach (WizardClassHelpers.DeviceItem comparedeiter in devices)
+                foreach (WizardClassHelpers.DeviceItem item in devices)
                 {
-                    bool finded = false;
-                    foreach (WizardClassHelpers.DeviceItem deiter in teampUsbDevices)
+                    bool found = false;
+                    foreach (WizardClassHelpers.DeviceItem other in knownUsbDevices)
                     {
 
-                        if (deiter.ProductID == comparedeiter.ProductID && deiter.VendorID == comparedeiter.VendorID)
+                        if (other.ProductID == item.ProductID && other.VendorID == item.VendorID)
                         {
-                            if (comparedeiter.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
+                            if (item.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
                             {
-                                deiter.ineedinstall = true;
+                                other.ineedinstall = true;
                             }
-                            finded = true;
+                            found = true;
                             break;
                         }
 
                     }
-                    if (!finded)
+                    if (!found)
                     {
-                        string vid = comparedeiter.VendorID.Replace("VID_", "");
+                        string vid = item.VendorID.Replace("VID_", "");
                         if (vids.ContainsKey(vid))
                         {
-                            teampUsbDevices.Add(comparedeiter);
+                            knownUsbDevices.Add(item);
                         }
                     }
                 }
-                if (teampUsbDevices.Count == 1)
+                if (knownUsbDevices.Count == 1)
                 {
                     AndroidDevice device = new AndroidDevice();
                     device.DeviceType = EDeviceType.INI;
-                    device.VID = teampUsbDevices[0].VendorID.Replace("VID_", "");
-                    device.PID = teampUsbDevices[0].ProductID.Replace("PID_", "");
-                    device.MI = teampUsbDevices[0].MI;
-                    device.PREV = teampUsbDevices[0].DriverVersion;
+                    device.VID = knownUsbDevices[0].VendorID.Replace("VID_", "");
+                    device.PID = knownUsbDevices[0].ProductID.Replace("PID_", "");
+                    device.MI = knownUsbDevices[0].MI;
+                    device.PREV = knownUsbDevices[0].DriverVersion;
                     waitDevice = device;
 
                 }
@@ -232,48 +231,47 @@ namespace AndroidTool.ClientBusiness
             List<WizardClassHelpers.DeviceItem> devices = deviceEnumerationInfo.DeviceList;
 
             WizardClassHelpers.DeviceSelectionHelper.EnumerateDevices(deviceEnumerationInfo);
-            List<WizardClassHelpers.DeviceItem> teampUsbDevices = new List<WizardClassHelpers.DeviceItem>();
-            List<WizardClassHelpers.DeviceItem> DriverlessUsbDevices = new List<WizardClassHelpers.DeviceItem>();
+            List<WizardClassHelpers.DeviceItem> knownUsbDevices = new List<WizardClassHelpers.DeviceItem>();
 
 
 
-            foreach (WizardClassHelpers.DeviceItem comparedeiter in devices)
+            foreach (WizardClassHelpers.DeviceItem item in devices)
             {
-                bool finded = false;
-                foreach (WizardClassHelpers.DeviceItem deiter in teampUsbDevices)
+                bool found = false;
+                foreach (WizardClassHelpers.DeviceItem other in knownUsbDevices)
                 {
 
-                    if (deiter.ProductID == comparedeiter.ProductID && deiter.VendorID == comparedeiter.VendorID)
+                    if (other.ProductID == item.ProductID && other.VendorID == item.VendorID)
                     {
-                        if (deiter.IsDriverless)
+                        if (other.IsDriverless)
                         {
-                            deiter.ineedinstall = true;
+                            other.ineedinstall = true;
                         }
-                        finded = true;
+                        found = true;
                         break;
                     }
 
                 }
-                if (!finded)
+                if (!found)
                 {
-                    string vid = comparedeiter.VendorID.Replace("VID_", "");
+                    string vid = item.VendorID.Replace("VID_", "");
                     if (vids.ContainsKey(vid))
                     {
-                        teampUsbDevices.Add(comparedeiter);
+                        knownUsbDevices.Add(item);
                     }
                 }
             }
 
-            if (teampUsbDevices.Count > 1)
+            if (knownUsbDevices.Count > 1)
             {
                 OnDeviceFound(this, false, "");
             }
             else
             {
-                if (teampUsbDevices.Count == 1)
+                if (knownUsbDevices.Count == 1)
                 {
-                    string result00 = AdbManager.Run("shell svc power stayon usb", Convert.ToInt32(10));
-                    if (result00.IndexOf("no devices") > 0 || result00.IndexOf("daemon not") > 0)
+                    string output = AdbManager.Run("shell svc power stayon usb", 10);
+                    if (output.IndexOf("no devices") > 0 || output.IndexOf("daemon not") > 0)
                     {
                         return;
                     }
@@ -286,15 +284,15 @@ namespace AndroidTool.ClientBusiness
                     {
                         AndroidDevice device = new AndroidDevice();
                         device.DeviceType = EDeviceType.INI;
-                        device.VID = teampUsbDevices[0].VendorID.Replace("VID_", "");
-                        device.PID = teampUsbDevices[0].ProductID.Replace("PID_", "");
-                        device.MI = teampUsbDevices[0].MI;
-                        device.PREV = teampUsbDevices[0].DriverVersion;
+                        device.VID = knownUsbDevices[0].VendorID.Replace("VID_", "");
+                        device.PID = knownUsbDevices[0].ProductID.Replace("PID_", "");
+                        device.MI = knownUsbDevices[0].MI;
+                        device.PREV = knownUsbDevices[0].DriverVersion;
                         waitDevice = device;
                     }
 
-                    string vid = teampUsbDevices[0].VendorID.Replace("VID_", "");
-                    if (teampUsbDevices[0].IsDriverless)
+                    string vid = knownUsbDevices[0].VendorID.Replace("VID_", "");
+                    if (knownUsbDevices[0].IsDriverless)
                     {
                         if (vids.ContainsKey(vid))
                         {
@@ -340,21 +338,21 @@ namespace AndroidTool.ClientBusiness
                         {
                             if (device.IsFastboot)//如果是fastboot，先返回
                             {
-                                bool reFastFlag = false;
-                                int reFTimes = 0;
-                                while (!reFastFlag && reFTimes < 11)
+                                bool noPermission = false;
+                                int tries = 0;
+                                while (!noPermission && tries < 11)
                                 {
-                                    string restr = AdbManager.Run("devices", 3);
-                                    if (restr.IndexOf("no perim") > 0)
+                                    string devicesOutput = AdbManager.Run("devices", 3);
+                                    if (devicesOutput.IndexOf("no perim") > 0)
                                     {
-                                        reFastFlag = true;
+                                        noPermission = true;
                                         Thread.Sleep(2000);
                                         break;
                                     }
-                                    reFTimes++;
+                                    tries++;
                                     Thread.Sleep(2000);
                                 }
-                                if (reFastFlag)
+                                if (noPermission)
                                 {
                                     Thread.Sleep(4000);
                                     continue;
@@ -399,13 +397,13 @@ namespace AndroidTool.ClientBusiness
         public AndroidDevice SearchDevice()
         {
             AndroidInfomation info = AndroidInfomation.Instance();
-            string result00 = AdbManager.Run("shell svc power stayon usb", Convert.ToInt32(10));
-            if (result00.IndexOf("no devices") > 0 || result00.IndexOf("daemon not") > 0 || result00.IndexOf("device not") > 0)
+            string output = AdbManager.Run("shell svc power stayon usb", 10);
+            if (output.IndexOf("no devices") > 0 || output.IndexOf("daemon not") > 0 || output.IndexOf("device not") > 0)
             {
                 return null;
             }
-            result00 = AdbManager.Run("devices", Convert.ToInt32(10));
-            if (result00.IndexOf("no perim") > 0)
+            output = AdbManager.Run("devices", 10);
+            if (output.IndexOf("no perim") > 0)
             {
                 return null;
             }
@@ -424,55 +422,55 @@ namespace AndroidTool.ClientBusiness
 
             WizardClassHelpers.DeviceSelectionHelper.EnumerateDevices(deviceEnumerationInfo);
 
-            List<InvalidateDevice> ivdList = new List<InvalidateDevice>();
+            List<InvalidateDevice> invalidateDevices = new List<InvalidateDevice>();
             {
 
-                foreach (WizardClassHelpers.DeviceItem comparedevice in devices)
+                foreach (WizardClassHelpers.DeviceItem item in devices)
                 {
-                    string VID = comparedevice.VendorID.Replace("VID_", "");
-                    string PID = comparedevice.ProductID.Replace("PID_", "");
+                    string VID = item.VendorID.Replace("VID_", "");
+                    string PID = item.ProductID.Replace("PID_", "");
                     if (vids.ContainsKey(VID))
                     {
                         {
-                            if (comparedevice.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
+                            if (item.IsDriverless)//只要有一个是没装驱动，则设为没装驱动
                             {
-                                InvalidateDevice ivd = new InvalidateDevice();
-                                ivd.PID = PID;
-                                ivd.VID = VID;
-                                ivd.Name = comparedevice.BuildInfHardwareID();
-                                ivdList.Add(ivd);
+                                InvalidateDevice invalidateDevice = new InvalidateDevice();
+                                invalidateDevice.PID = PID;
+                                invalidateDevice.VID = VID;
+                                invalidateDevice.Name = item.BuildInfHardwareID();
+                                invalidateDevices.Add(invalidateDevice);
                             }
                             else
                             {
                                 if (DeviceData.CheckData(VID, PID))
                                 {
-                                    bool hasSrt = true;
-                                    if (comparedevice.DeviceDescription.ToLower().IndexOf("adb") >= 0)
+                                    bool hasAdbInterface = true;
+                                    if (item.DeviceDescription.ToLower().IndexOf("adb") >= 0)
                                     {
-                                        if (comparedevice.DeviceDescription.ToLower().IndexOf("composite") >= 0)
+                                        if (item.DeviceDescription.ToLower().IndexOf("composite") >= 0)
                                         {
-                                            bool Flag = false;
-                                            foreach (WizardClassHelpers.DeviceItem deiter in devices)
+                                            bool interfaceFound = false;
+                                            foreach (WizardClassHelpers.DeviceItem other in devices)
                                             {
-                                                if (deiter.ProductID.ToLower() == comparedevice.ProductID.ToLower() && deiter.VendorID.ToLower() == comparedevice.VendorID.ToLower())
+                                                if (other.ProductID.ToLower() == item.ProductID.ToLower() && other.VendorID.ToLower() == item.VendorID.ToLower())
                                                 {
-                                                    if (deiter.DeviceDescription.ToLower().IndexOf("interface") >= 0 && deiter.DeviceDescription.ToLower().IndexOf("adb") >= 0)
+                                                    if (other.DeviceDescription.ToLower().IndexOf("interface") >= 0 && other.DeviceDescription.ToLower().IndexOf("adb") >= 0)
                                                     {
-                                                        Flag = true;
+                                                        interfaceFound = true;
                                                         break;
                                                     }
                                                 }
                                             }
-                                            hasSrt = Flag;
+                                            hasAdbInterface = interfaceFound;
                                         }
                                     }
-                                    if (!hasSrt)
+                                    if (!hasAdbInterface)
                                     {
-                                        InvalidateDevice ivd = new InvalidateDevice();
-                                        ivd.PID = PID;
-                                        ivd.VID = VID;
-                                        ivd.Name = comparedevice.BuildInfHardwareID();
-                                        ivdList.Add(ivd);
+                                        InvalidateDevice invalidateDevice = new InvalidateDevice();
+                                        invalidateDevice.PID = PID;
+                                        invalidateDevice.VID = VID;
+                                        invalidateDevice.Name = item.BuildInfHardwareID();
+                                        invalidateDevices.Add(invalidateDevice);
                                     }
                                     
                                 }
@@ -483,9 +481,9 @@ namespace AndroidTool.ClientBusiness
             }
             AndroidDevice device = null;
             List<AndroidDevice> devs = new List<AndroidDevice>();
-            if (ivdList.Count > 0)
+            if (invalidateDevices.Count > 0)
             {
-                devs = LookUpInvalidateDevices(ivdList);
+                devs = LookUpInvalidateDevices(invalidateDevices);
             }
             if (devs.Count > 0)
             {
