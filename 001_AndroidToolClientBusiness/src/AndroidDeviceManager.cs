@@ -628,7 +628,7 @@ namespace AndroidTool.ClientBusiness
             AndroidInfomation info = AndroidInfomation.Instance();
             Thread.Sleep(2000);
             OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "开始安装...");
-            bool IsSuucess = false;
+            bool isSuccess = false;
             try
             {
                 string dpinst = "";
@@ -661,12 +661,11 @@ namespace AndroidTool.ClientBusiness
                 }
                 p2.Start();
                 p2.WaitForExit(120000);
-                IsSuucess = true;
+                isSuccess = true;
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string aa = err.Message;
-                IsSuucess = false;
+                isSuccess = false;
             }
             ToolManager.closeProc("adb.exe");
             ToolManager.closeProc("adb.exe");
@@ -683,12 +682,12 @@ namespace AndroidTool.ClientBusiness
             Wdi.UpdateDriver(WaitInstallDevice.ShortName);
             this.UploadAllDevice();
             Thread.Sleep(8000);
-            if (IsSuucess)
+            if (isSuccess)
             {
                 this.WaitDevice = null;
             }
             info.IsInstallDevice = false;
-            if (IsSuucess)
+            if (isSuccess)
             {
                 OnDeviceInstall(this, EDeviceInstallStatus.END, "---安装完成---");
             }
@@ -707,55 +706,52 @@ namespace AndroidTool.ClientBusiness
             ////////////////////////执行////////////////////////////////////
             Thread.Sleep(2000);
             OnDeviceInstall(this, EDeviceInstallStatus.NORMAL, "开始安装...");
-            bool issuccess = false;
+            bool isSuccess = false;
             try
             {
-                string bat = GetPathInDriverDir(this.WaitInstallDevice.StartFile);
+                string startFile = GetPathInDriverDir(this.WaitInstallDevice.StartFile);
 
-                FileInfo fi = new FileInfo(bat);
+                FileInfo fi = new FileInfo(startFile);
                 if (fi.Extension.IndexOf("exe") >= 0)
                 {
 
                     Process p = new Process();
                     p.StartInfo.FileName = "cmd";
-                    p.StartInfo.Arguments = string.Format("/c \"{0}\"", bat.Replace("\"", ""));
+                    p.StartInfo.Arguments = string.Format("/c \"{0}\"", startFile.Replace("\"", ""));
                     p.StartInfo.CreateNoWindow = true;
                     if (info.IsWin7)
                     {
                         p.StartInfo.Verb = "runas";
                     }
-                    string path1 = AndroidInfomation.Instance().CurrentDir;
-                    p.StartInfo.WorkingDirectory = path1;
+                    p.StartInfo.WorkingDirectory = AndroidInfomation.Instance().CurrentDir;
                     p.Start();
                     p.WaitForExit(120000);
-                    issuccess = true;
+                    isSuccess = true;
                     ToolManager.closeProc("adb.exe");
                     ToolManager.closeProc("adb.exe");
                 }
                 else
                 {
                     Process p = new Process();
-                    p.StartInfo.FileName = bat;
+                    p.StartInfo.FileName = startFile;
                     p.StartInfo.Arguments = "";
                     p.StartInfo.CreateNoWindow = true;
                     if (info.IsWin7)
                     {
                         p.StartInfo.Verb = "runas";
                     }
-                    string path1 = AndroidInfomation.Instance().CurrentDir;
-                    p.StartInfo.WorkingDirectory = path1;
+                    p.StartInfo.WorkingDirectory = AndroidInfomation.Instance().CurrentDir;
                     p.Start();
                     p.WaitForExit(120000);
-                    issuccess = true;
+                    isSuccess = true;
                     ToolManager.closeProc("adb.exe");
                     ToolManager.closeProc("adb.exe");
                 }
 
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                string aa = err.Message;
-                issuccess = false;
+                isSuccess = false;
             }
 
             ////////////////////////result////////////////////////////////
@@ -771,12 +767,12 @@ namespace AndroidTool.ClientBusiness
             Wdi.UpdateDriver(WaitInstallDevice.ShortName);
             this.UploadAllDevice();
             Thread.Sleep(8000);
-            if (issuccess)
+            if (isSuccess)
             {
                 this.WaitDevice = null;
             }
             info.IsInstallDevice = false;
-            if (issuccess)
+            if (isSuccess)
             {
                 OnDeviceInstall(this, EDeviceInstallStatus.END, "---安装完成---");
             }
@@ -789,45 +785,45 @@ namespace AndroidTool.ClientBusiness
         private List<AndroidDevice> LookUpInvalidateDevices(List<InvalidateDevice> devs)
         {
             /////////////判断////////////////////
-            List<AndroidDevice> ADList = new List<AndroidDevice>();
+            List<AndroidDevice> devices = new List<AndroidDevice>();
 
             Instance();
-            foreach (InvalidateDevice InvalidateDevice in devs)
+            foreach (InvalidateDevice invalidateDevice in devs)
             {
                 
 
                 bool bFlag = false;
                 if (!bFlag)
                 {
-                    AndroidDevice ad = new AndroidDevice();
+                    AndroidDevice device = new AndroidDevice();
                     PackageService service = new PackageService();
-                    DeviceRequest dr = new DeviceRequest();
-                    dr.PID = InvalidateDevice.PID;
-                    dr.VID = InvalidateDevice.VID;
+                    DeviceRequest request = new DeviceRequest();
+                    request.PID = invalidateDevice.PID;
+                    request.VID = invalidateDevice.VID;
                     if(AndroidInfomation.Instance().Is64)
                     {
-                        dr.MachineType = EMachineType.AMD64;
+                        request.MachineType = EMachineType.AMD64;
                     }else
                     {
-                        dr.MachineType = EMachineType.X86;
+                        request.MachineType = EMachineType.X86;
                     }
                     try
                     {
-                        DeviceResponse dResult = service.GetDevice(dr);
-                        if (dResult.IsSuccess)
+                        DeviceResponse response = service.GetDevice(request);
+                        if (response.IsSuccess)
                         {
 
-                            ad.DeviceType = dResult.DeviceType;
-                            ad.MD5 = dResult.MD5;
-                            ad.Url = dResult.Url;
-                            ad.MachineName = dResult.MachineName;
-                            ad.ImageUrl = dResult.ImageUrl;
-                            ad.StartFile = dResult.StartFile;
-                            ad.VID = InvalidateDevice.VID;
-                            ad.PID = InvalidateDevice.PID;
-                            ad.ShortName = InvalidateDevice.Name;
-                            ad.IsFastboot = dResult.IsFastboot;
-                            ADList.Add(ad);
+                            device.DeviceType = response.DeviceType;
+                            device.MD5 = response.MD5;
+                            device.Url = response.Url;
+                            device.MachineName = response.MachineName;
+                            device.ImageUrl = response.ImageUrl;
+                            device.StartFile = response.StartFile;
+                            device.VID = invalidateDevice.VID;
+                            device.PID = invalidateDevice.PID;
+                            device.ShortName = invalidateDevice.Name;
+                            device.IsFastboot = response.IsFastboot;
+                            devices.Add(device);
                             OnDeviceInstall(this, EDeviceInstallStatus.SERVICEFOUND, "");
                         }
                         else
@@ -842,7 +838,7 @@ namespace AndroidTool.ClientBusiness
 
                 }
             }
-            return ADList;
+            return devices;
         }
     }
     public class AndroidDeviceRoot
