@@ -27,17 +27,17 @@ namespace AndroidTool.ClientBusiness
             try
             {
                 Process p = new Process();
-                string str2 = string.Empty;
+                string arguments = string.Empty;
                 if (command.IndexOf("adb shell") >= 0)
                 {
-                    str2 = command.Replace("adb shell","shell");
-                    p.StartInfo.Arguments = str2;
+                    arguments = command.Replace("adb shell","shell");
+                    p.StartInfo.Arguments = arguments;
                     p.StartInfo.FileName = "adb.exe";
                 }
                 else
                 {
-                    str2 = command;
-                    p.StartInfo.Arguments = "/C " + str2;
+                    arguments = command;
+                    p.StartInfo.Arguments = "/C " + arguments;
                     p.StartInfo.FileName = "cmd.exe";
                 }
                 p.StartInfo.StandardOutputEncoding = Encoding.UTF8;
@@ -45,8 +45,7 @@ namespace AndroidTool.ClientBusiness
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 p.StartInfo.CreateNoWindow = true;
-                string path = AppDomain.CurrentDomain.BaseDirectory;
-                p.StartInfo.WorkingDirectory = path;
+                p.StartInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 p.StartInfo.RedirectStandardInput = true;
                 p.StartInfo.RedirectStandardError = true;
                 p.ErrorDataReceived += delegate(object sender, DataReceivedEventArgs e)
@@ -103,18 +102,17 @@ namespace AndroidTool.ClientBusiness
         #endregion
 
         #region ADB Shell，是否过root身份
-        public static string Shell(string command, bool issu)
+        public static string Shell(string command, bool asRoot)
         {
-            return Shell(command, issu, 0);
+            return Shell(command, asRoot, 0);
         }
-        public static string Shell(string command, bool issu, int timeout)
+        public static string Shell(string command, bool asRoot, int timeout)
         {
             string runString = command;
-            if (!issu)
+            if (!asRoot)
             {
                 runString = runString.Replace("\"", "\\\"");
-                string str1 = AdbManager.Run("adb shell \"" + runString + "\"", timeout);
-                return str1;
+                return AdbManager.Run("adb shell \"" + runString + "\"", timeout);
             }
 
             StringBuilder sb = new StringBuilder();
@@ -132,8 +130,7 @@ namespace AndroidTool.ClientBusiness
                 p.StartInfo.CreateNoWindow = true;
                 p.StartInfo.RedirectStandardInput = true;
                 p.StartInfo.RedirectStandardError = true;
-                string path = AppDomain.CurrentDomain.BaseDirectory;
-                p.StartInfo.WorkingDirectory = path;
+                p.StartInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 p.StartInfo.StandardOutputEncoding = System.Text.Encoding.UTF8;
                 p.ErrorDataReceived += delegate(object sender, DataReceivedEventArgs e)
                 {
@@ -199,7 +196,7 @@ namespace AndroidTool.ClientBusiness
         /// </summary>
         /// <param name="dosCommand">指令格式:cd\r\n; 或 cd\\\n</param>
         /// <param name="timeout">等待时间(毫秒)</param>
-        public static void ExectureWithoutResult(string dosCommand, int timeout)
+        public static void ExecuteWithoutResult(string dosCommand, int timeout)
         {
             if (dosCommand != null && dosCommand != string.Empty)
             {
@@ -235,7 +232,7 @@ namespace AndroidTool.ClientBusiness
         {
             return Execute(dosCommand, 0);
         }
-        public static string Execute(string dosCommand, int outtime)
+        public static string Execute(string dosCommand, int timeoutMs)
         {
             string output = string.Empty; //输出字符串
             if (dosCommand != null && dosCommand != string.Empty)
@@ -257,13 +254,13 @@ namespace AndroidTool.ClientBusiness
                         process.StandardInput.WriteLine("exit");
                         System.Threading.Tasks.Task<string> read = process.StandardOutput.ReadToEndAsync();
                         System.Threading.Tasks.Task<string> errors = process.StandardError.ReadToEndAsync();
-                        if (outtime == 0)
+                        if (timeoutMs == 0)
                         {
                             process.WaitForExit();//这里无限等待进程结束
                         }
                         else
                         {
-                            process.WaitForExit(outtime);
+                            process.WaitForExit(timeoutMs);
                         }
                         output = read.Result;
                         errors.Wait();
