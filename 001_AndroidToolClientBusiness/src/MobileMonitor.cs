@@ -156,8 +156,8 @@ namespace AndroidTool.ClientBusiness
                             if (!info.IsRuning && !info.IsPause)
                             {
                                 string buildProp = AdbManager.Run(Resource.GET_BUILD_PROP);
-                                MobileMode mode1 = AdbParse.MobileModeParseBuildProp(buildProp);
-                                OnMobileMode(this, mode1);
+                                MobileMode recoveryMode = AdbParse.MobileModeParseBuildProp(buildProp);
+                                OnMobileMode(this, recoveryMode);
                             }
                         }
                         else
@@ -199,10 +199,10 @@ namespace AndroidTool.ClientBusiness
                                 ToolManager.PushBusybox();
                                 if (mode != null)
                                 {
-                                    MobileMode mode2 = new MobileMode();
-                                    mode2.Memory = this.GetMemory();
-                                    mode2.SDCard = this.GetSDCard();
-                                    OnMobileUpdate(this, mode2);
+                                    MobileMode storageInfo = new MobileMode();
+                                    storageInfo.Memory = this.GetMemory();
+                                    storageInfo.SDCard = this.GetSDCard();
+                                    OnMobileUpdate(this, storageInfo);
                                 }
 
                             }
@@ -245,8 +245,8 @@ namespace AndroidTool.ClientBusiness
                             if (!info.IsRuning && !info.IsPause)
                             {
                                 string buildProp = AdbManager.Run(Resource.GET_BUILD_PROP);
-                                MobileMode mode1 = AdbParse.MobileModeParseBuildProp(buildProp);
-                                OnMobileMode(this, mode1);
+                                MobileMode recoveryMode = AdbParse.MobileModeParseBuildProp(buildProp);
+                                OnMobileMode(this, recoveryMode);
                             }
                         }
                         else
@@ -279,20 +279,19 @@ namespace AndroidTool.ClientBusiness
 
         private string GetUnknownSDCard()
         {
-            string ret = Resource.UNKNOW_INFO;
-            return ret;
+            return Resource.UNKNOW_INFO;
         }
 
         private string GetCPU()
         {
             string ret = string.Empty;
             string result = AdbManager.Run(Resource.SPECIALLY_GET_CPU);
-            string[] vector = result.Split("\n".ToCharArray());
-            for (int i = 0; i < vector.Length; i++)
+            string[] lines = result.Split("\n".ToCharArray());
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (vector[i].IndexOf(Resource.CPU_BOGOMIPS) >= 0)
+                if (lines[i].IndexOf(Resource.CPU_BOGOMIPS) >= 0)
                 {
-                    ret = vector[i].Split(":".ToCharArray())[1].Trim();
+                    ret = lines[i].Split(":".ToCharArray())[1].Trim();
                 }
             }
             return ret;
@@ -303,23 +302,23 @@ namespace AndroidTool.ClientBusiness
             string ret = string.Empty;
             AndroidInfomation info = AndroidInfomation.Instance();
             string result = AdbManager.Run(Resource.GET_MEMORY + info.DataLocalPath + Resource.TAIL_BIN_LOGS);
-            string[] vector = result.Split("\n".ToCharArray());
-            for (int i = 0; i < vector.Length; i++)
+            string[] lines = result.Split("\n".ToCharArray());
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (vector[i].Length > 10)
+                if (lines[i].Length > 10)
                 {
-                    string str = vector[i].Substring(vector[i].Length - 6);
-                    if (str == Resource.AVAIL)
+                    string mountSuffix = lines[i].Substring(lines[i].Length - 6);
+                    if (mountSuffix == Resource.AVAIL)
                     {
-                        string str0 = vector[i].Split("\r".ToCharArray())[0].Trim();
-                        str0 = Regex.Replace(str0, Resource.REPLACE_PATTERN, Resource.SPLIT_STR);
-                        string[] vect1 = str0.Split(Resource.SPLIT_STR.ToCharArray());
-                        if (vect1.Length >= 4)
+                        string line = lines[i].Split("\r".ToCharArray())[0].Trim();
+                        line = Regex.Replace(line, Resource.REPLACE_PATTERN, Resource.SPLIT_STR);
+                        string[] columns = line.Split(Resource.SPLIT_STR.ToCharArray());
+                        if (columns.Length >= 4)
                         {
                             try
                             {
-                                int free = int.Parse(vect1[vect1.Length - 4]);
-                                int size = int.Parse(vect1[vect1.Length - 2]);
+                                int free = int.Parse(columns[columns.Length - 4]);
+                                int size = int.Parse(columns[columns.Length - 2]);
                                 ret = free + " M/" + size;
                             }
                             catch
@@ -339,23 +338,23 @@ namespace AndroidTool.ClientBusiness
             string ret = string.Empty;
             AndroidInfomation info = AndroidInfomation.Instance();
             string result = AdbManager.Run(Resource.GET_MEMORY + info.DataLocalPath + Resource.TAIL_BIN_LOGS);
-            string[] vector = result.Split("\n".ToCharArray());
-            for (int i = 0; i < vector.Length; i++)
+            string[] lines = result.Split("\n".ToCharArray());
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (vector[i].Length > 10)
+                if (lines[i].Length > 10)
                 {
-                    string str = vector[i].Substring(vector[i].Length - 6);
-                    if (str == Resource.SDCARD)
+                    string mountSuffix = lines[i].Substring(lines[i].Length - 6);
+                    if (mountSuffix == Resource.SDCARD)
                     {
-                        string str0 = vector[i].Split("\r".ToCharArray())[0].Trim();
-                        str0 = Regex.Replace(str0, Resource.REPLACE_PATTERN, Resource.SPLIT_STR);
-                        string[] vect1 = str0.Split(Resource.SPLIT_STR.ToCharArray());
-                        if (vect1.Length >= 4)
+                        string line = lines[i].Split("\r".ToCharArray())[0].Trim();
+                        line = Regex.Replace(line, Resource.REPLACE_PATTERN, Resource.SPLIT_STR);
+                        string[] columns = line.Split(Resource.SPLIT_STR.ToCharArray());
+                        if (columns.Length >= 4)
                         {
                             try
                             {
-                                int free = int.Parse(vect1[vect1.Length - 4]);
-                                int size = int.Parse(vect1[vect1.Length - 2]);
+                                int free = int.Parse(columns[columns.Length - 4]);
+                                int size = int.Parse(columns[columns.Length - 2]);
                                 ret = free + " M/" + size;
                             }
                             catch
