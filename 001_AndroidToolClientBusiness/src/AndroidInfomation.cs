@@ -409,9 +409,9 @@ namespace AndroidTool.ClientBusiness
             }
             catch { }
     CurrentDir+="\\";
-            string Flag = null;
-            try { Flag = Detect3264(); } catch (NotImplementedException) { } // Mono has no WMI
-            if (Flag == "64")
+            string dataWidth = null;
+            try { dataWidth = Detect3264(); } catch (NotImplementedException) { } // Mono has no WMI
+            if (dataWidth == "64")
             {
                 Is64 = true;
                 ToolName = "百度手机助手64位版";
@@ -429,11 +429,11 @@ namespace AndroidTool.ClientBusiness
 
             string installPath =CurrentDir + "Install.db";
             InstallConnString = "data source=" + installPath;
-            string OldmobileDbPath = CurrentDir + "AndroidTool.db";
-            OldSqliteConnString = "data source=" + OldmobileDbPath;
+            string oldMobileDbPath = CurrentDir + "AndroidTool.db";
+            OldSqliteConnString = "data source=" + oldMobileDbPath;
 
-            string DevicemobileDbPath = AppDomain.CurrentDomain.BaseDirectory + "AndroidTool.db";
-            DeviceConnString = "data source=" + DevicemobileDbPath;
+            string deviceDbPath = AppDomain.CurrentDomain.BaseDirectory + "AndroidTool.db";
+            DeviceConnString = "data source=" + deviceDbPath;
 
             ServiceUrl =ConfigurationSettings.AppSettings["ServiceUrl"].ToString();
             UpgradeUrl = ConfigurationSettings.AppSettings["UpgradeUrl"].ToString();
@@ -448,18 +448,18 @@ namespace AndroidTool.ClientBusiness
         {
 
             ConnectionOptions options = new ConnectionOptions();
-            ManagementScope Scope = new ManagementScope("\\\\localhost\\root\\CIMV2", options);
+            ManagementScope scope = new ManagementScope("\\\\localhost\\root\\CIMV2", options);
             ObjectQuery query = new ObjectQuery("SELECT DataWidth FROM Win32_Processor");
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(Scope, query);
-            ManagementObjectCollection coll = searcher.Get();
-            string Flag = null;
-            foreach (ManagementObject m_query_info in coll)
+            ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
+            ManagementObjectCollection processors = searcher.Get();
+            string dataWidth = null;
+            foreach (ManagementObject processor in processors)
             {
-                Flag = m_query_info["DataWidth"].ToString();
+                dataWidth = processor["DataWidth"].ToString();
             }
-            coll.Dispose();
+            processors.Dispose();
             searcher.Dispose();
-            return Flag;
+            return dataWidth;
 
         }
     }
