@@ -11,7 +11,7 @@ using System.Text;
 
 		private string error;
 
-		private bool hasExisted = false;
+		private bool hasExited = false;
 
 		private object syncRoot = new object();
 
@@ -23,14 +23,14 @@ using System.Text;
 			}
 		}
 
-		public bool HasExisted
+		public bool HasExited
 		{
 			get
 			{
 				bool result;
 				lock (syncRoot)
 				{
-					result = hasExisted;
+					result = hasExited;
 				}
 				return result;
 			}
@@ -38,14 +38,14 @@ using System.Text;
 			{
 				lock (syncRoot)
 				{
-					hasExisted = value;
+					hasExited = value;
 				}
 			}
 		}
 
 		public ReadErrorThread(Process p)
 		{
-			HasExisted = false;
+			HasExited = false;
 			error = string.Empty;
 			process = p;
 			readThread = new Thread(ReadError);
@@ -61,7 +61,7 @@ using System.Text;
 			}
 			stringBuilder.Append(process.StandardError.ReadToEnd());
 			error = stringBuilder.ToString();
-			HasExisted = true;
+			HasExited = true;
 		}
 	}
 }
