@@ -21,8 +21,8 @@ namespace AndroidTool.ClientBusiness
         }
         public void Stop()
         {
-            int timeout = (int)DateTime.Now.Subtract(this.startTime).TotalSeconds;
-            if (timeout > 5 && this.ready)
+            int elapsedSeconds = (int)DateTime.Now.Subtract(this.startTime).TotalSeconds;
+            if (elapsedSeconds > 5 && this.ready)
             {
                 conn.Close();
             }
@@ -41,17 +41,17 @@ namespace AndroidTool.ClientBusiness
                 conn.Connect(ep);
                 try
                 {
-                    string str = "host:transport:" + serialno;
-                    string scmd = String.Format("{0:X4}{1}", str.Length, str);
-                    conn.Send(Encoding.Default.GetBytes(scmd), scmd.Length, SocketFlags.None);
-                    int num = conn.Receive(bytes, bytes.Length, SocketFlags.None);
-                    if (num > 0)
+                    string transport = "host:transport:" + serialno;
+                    string request = String.Format("{0:X4}{1}", transport.Length, transport);
+                    conn.Send(Encoding.Default.GetBytes(request), request.Length, SocketFlags.None);
+                    int received = conn.Receive(bytes, bytes.Length, SocketFlags.None);
+                    if (received > 0)
                     {
                         String value = Encoding.Default.GetString(bytes);
                     }
 
-                    scmd = "000cframebuffer:";
-                    conn.Send(Encoding.Default.GetBytes(scmd), scmd.Length, SocketFlags.None);
+                    request = "000cframebuffer:";
+                    conn.Send(Encoding.Default.GetBytes(request), request.Length, SocketFlags.None);
                     framebuffer.Position = 0;
                     this.startTime = DateTime.Now;
                     this.ready = true;
