@@ -23,27 +23,27 @@ namespace AndroidTool.ClientBusiness
         {
             add
             {
-                DeviceNotifyEvent handler = eventNotify;
-                DeviceNotifyEvent eventCheck;
+                DeviceNotifyEvent current = eventNotify;
+                DeviceNotifyEvent expected;
                 do
                 {
-                    eventCheck = handler;
-                    DeviceNotifyEvent handlerCheck = (DeviceNotifyEvent)Delegate.Combine(eventCheck, value);
-                    handler = Interlocked.CompareExchange(ref eventNotify, handlerCheck, eventCheck);
+                    expected = current;
+                    DeviceNotifyEvent updated = (DeviceNotifyEvent)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref eventNotify, updated, expected);
                 }
-                while (handler != eventCheck);
+                while (current != expected);
             }
             remove
             {
-                DeviceNotifyEvent handler = eventNotify;
-                DeviceNotifyEvent eventCheck;
+                DeviceNotifyEvent current = eventNotify;
+                DeviceNotifyEvent expected;
                 do
                 {
-                    eventCheck = handler;
-                    DeviceNotifyEvent handlerCheck = (DeviceNotifyEvent)Delegate.Remove(eventCheck, value);
-                    handler = Interlocked.CompareExchange(ref eventNotify, handlerCheck, eventCheck);
+                    expected = current;
+                    DeviceNotifyEvent updated = (DeviceNotifyEvent)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref eventNotify, updated, expected);
                 }
-                while (handler != eventCheck);
+                while (current != expected);
             }
         }
 
@@ -51,27 +51,27 @@ namespace AndroidTool.ClientBusiness
         {
             add
             {
-                DeviceFoundEvent handler = eventFound;
-                DeviceFoundEvent eventCheck;
+                DeviceFoundEvent current = eventFound;
+                DeviceFoundEvent expected;
                 do
                 {
-                    eventCheck = handler;
-                    DeviceFoundEvent handlerCheck = (DeviceFoundEvent)Delegate.Combine(eventCheck, value);
-                    handler = Interlocked.CompareExchange(ref eventFound, handlerCheck, eventCheck);
+                    expected = current;
+                    DeviceFoundEvent updated = (DeviceFoundEvent)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange(ref eventFound, updated, expected);
                 }
-                while (handler != eventCheck);
+                while (current != expected);
             }
             remove
             {
-                DeviceFoundEvent handler = eventFound;
-                DeviceFoundEvent eventCheck;
+                DeviceFoundEvent current = eventFound;
+                DeviceFoundEvent expected;
                 do
                 {
-                    eventCheck = handler;
-                    DeviceFoundEvent handlerCheck = (DeviceFoundEvent)Delegate.Remove(eventCheck, value);
-                    handler = Interlocked.CompareExchange(ref eventFound, handlerCheck, eventCheck);
+                    expected = current;
+                    DeviceFoundEvent updated = (DeviceFoundEvent)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange(ref eventFound, updated, expected);
                 }
-                while (handler != eventCheck);
+                while (current != expected);
             }
         }
 
