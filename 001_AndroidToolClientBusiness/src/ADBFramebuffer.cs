@@ -26,10 +26,10 @@ namespace AndroidTool.ClientBusiness
                 GCHandle handle = GCHandle.Alloc(cache, GCHandleType.Pinned);
                 IntPtr addr = handle.AddrOfPinnedObject();
                 Bitmap view = new Bitmap(fbHeader.width, fbHeader.height, fbHeader.stride, format, addr);
-                Bitmap b = new Bitmap(view);
+                Bitmap copy = new Bitmap(view);
                 view.Dispose();
                 handle.Free();
-                return b;
+                return copy;
             }
             catch (Exception rt)
             {

@@ -77,30 +77,30 @@ namespace AndroidTool.ClientBusiness
 
         public static string getBuildProp(string result)
         {
-            string strGet = string.Empty;
+            string value = string.Empty;
             try
             {
-                strGet = result.Split('=')[1].Trim();
+                value = result.Split('=')[1].Trim();
             }
             catch
             {
-                strGet = String.Empty;
+                value = String.Empty;
             }
-            return strGet;
+            return value;
         }
 
         public static string getNormalProp(string result)
         {
-            string strGet = string.Empty;
+            string value = string.Empty;
             try
             {
-               strGet = result.Split(new string[] { ": [" }, StringSplitOptions.None)[1].Replace("\t", String.Empty).Replace(@"]", String.Empty).Trim();
+               value = result.Split(new string[] { ": [" }, StringSplitOptions.None)[1].Replace("\t", String.Empty).Replace(@"]", String.Empty).Trim();
             }
             catch
             {
-                strGet = string.Empty;
+                value = string.Empty;
             }
-            return strGet;
+            return value;
         }
 
         /// <summary>
