@@ -101,13 +101,13 @@ namespace AndroidTool.ClientBusiness
 
         public void setDevice(AndroidDevice device)
         {
-            waitDevice = device;
+            enumeratedDevice = device;
         }
 
         public AndroidDevice getDevice()
         {
             ReloadDevices();
-            return waitDevice;
+            return enumeratedDevice;
         }
 
         private void OnDeviceNotifyEvent(object sender, DeviceNotifyEventArgs e)
@@ -208,7 +208,7 @@ namespace AndroidTool.ClientBusiness
                     device.PID = knownUsbDevices[0].ProductID.Replace("PID_", "");
                     device.MI = knownUsbDevices[0].MI;
                     device.PREV = knownUsbDevices[0].DriverVersion;
-                    waitDevice = device;
+                    enumeratedDevice = device;
 
                 }
         }
@@ -288,7 +288,7 @@ namespace AndroidTool.ClientBusiness
                         device.PID = knownUsbDevices[0].ProductID.Replace("PID_", "");
                         device.MI = knownUsbDevices[0].MI;
                         device.PREV = knownUsbDevices[0].DriverVersion;
-                        waitDevice = device;
+                        enumeratedDevice = device;
                     }
 
                     string vid = knownUsbDevices[0].VendorID.Replace("VID_", "");
@@ -499,7 +499,7 @@ namespace AndroidTool.ClientBusiness
             installThread = new Thread(DownloadDriver);
             installThread.Start();
         }
-        AndroidDevice waitDevice;
+        AndroidDevice enumeratedDevice;
         private void DownloadDriver()
         {
             AndroidInfomation info = AndroidInfomation.Instance();
