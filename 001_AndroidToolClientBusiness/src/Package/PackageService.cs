@@ -131,11 +131,11 @@ namespace AndroidTool.ClientBusiness.Package
 		[SoapDocumentMethod("http://tempuri.org/getPartner", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public PartnerResponse getPartner(int code)
 		{
-			object[] array = base.Invoke("getPartner", new object[]
+			object[] results = base.Invoke("getPartner", new object[]
 			{
 				code
 			});
-			return (PartnerResponse)array[0];
+			return (PartnerResponse)results[0];
 		}
 		public void getPartnerAsync(int code)
 		{
@@ -156,18 +156,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.getPartnerCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.getPartnerCompleted(this, new getPartnerCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.getPartnerCompleted(this, new getPartnerCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetMachineInfo", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetMachineInfoResponse GetMachineInfo(GetMachineInfoRequest request)
 		{
-			object[] array = base.Invoke("GetMachineInfo", new object[]
+			object[] results = base.Invoke("GetMachineInfo", new object[]
 			{
 				request
 			});
-			return (GetMachineInfoResponse)array[0];
+			return (GetMachineInfoResponse)results[0];
 		}
 		public void GetMachineInfoAsync(GetMachineInfoRequest request)
 		{
@@ -188,18 +188,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetMachineInfoCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetMachineInfoCompleted(this, new GetMachineInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetMachineInfoCompleted(this, new GetMachineInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetToolList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public MachineTool[] GetToolList(long machineId)
 		{
-			object[] array = base.Invoke("GetToolList", new object[]
+			object[] results = base.Invoke("GetToolList", new object[]
 			{
 				machineId
 			});
-			return (MachineTool[])array[0];
+			return (MachineTool[])results[0];
 		}
 		public void GetToolListAsync(long machineId)
 		{
@@ -220,18 +220,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetToolListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetToolListCompleted(this, new GetToolListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetToolListCompleted(this, new GetToolListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetPackageListByPackageTypeId", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetPackageListResponse GetPackageListByPackageTypeId(long packageTypeID)
 		{
-			object[] array = base.Invoke("GetPackageListByPackageTypeId", new object[]
+			object[] results = base.Invoke("GetPackageListByPackageTypeId", new object[]
 			{
 				packageTypeID
 			});
-			return (GetPackageListResponse)array[0];
+			return (GetPackageListResponse)results[0];
 		}
 		public void GetPackageListByPackageTypeIdAsync(long packageTypeID)
 		{
@@ -252,18 +252,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetPackageListByPackageTypeIdCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetPackageListByPackageTypeIdCompleted(this, new GetPackageListByPackageTypeIdCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetPackageListByPackageTypeIdCompleted(this, new GetPackageListByPackageTypeIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetPackageListByMachineID", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetPackageListResponse GetPackageListByMachineID(long machineID)
 		{
-			object[] array = base.Invoke("GetPackageListByMachineID", new object[]
+			object[] results = base.Invoke("GetPackageListByMachineID", new object[]
 			{
 				machineID
 			});
-			return (GetPackageListResponse)array[0];
+			return (GetPackageListResponse)results[0];
 		}
 		public void GetPackageListByMachineIDAsync(long machineID)
 		{
@@ -284,18 +284,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetPackageListByMachineIDCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetPackageListByMachineIDCompleted(this, new GetPackageListByMachineIDCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetPackageListByMachineIDCompleted(this, new GetPackageListByMachineIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetContentList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetContentListRespones GetContentList(long MachineID)
 		{
-			object[] array = base.Invoke("GetContentList", new object[]
+			object[] results = base.Invoke("GetContentList", new object[]
 			{
 				MachineID
 			});
-			return (GetContentListRespones)array[0];
+			return (GetContentListRespones)results[0];
 		}
 		public void GetContentListAsync(long MachineID)
 		{
@@ -316,15 +316,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetContentListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetContentListCompleted(this, new GetContentListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetContentListCompleted(this, new GetContentListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetVCRootShow", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public bool GetVCRootShow()
 		{
-			object[] array = base.Invoke("GetVCRootShow", new object[0]);
-			return (bool)array[0];
+			object[] results = base.Invoke("GetVCRootShow", new object[0]);
+			return (bool)results[0];
 		}
 		public void GetVCRootShowAsync()
 		{
@@ -342,15 +342,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetVCRootShowCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetVCRootShowCompleted(this, new GetVCRootShowCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetVCRootShowCompleted(this, new GetVCRootShowCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetRootManageUrl", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetRootManageRespones GetRootManageUrl()
 		{
-			object[] array = base.Invoke("GetRootManageUrl", new object[0]);
-			return (GetRootManageRespones)array[0];
+			object[] results = base.Invoke("GetRootManageUrl", new object[0]);
+			return (GetRootManageRespones)results[0];
 		}
 		public void GetRootManageUrlAsync()
 		{
@@ -368,15 +368,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetRootManageUrlCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetRootManageUrlCompleted(this, new GetRootManageUrlCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetRootManageUrlCompleted(this, new GetRootManageUrlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetMail", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetMailInfo GetMail()
 		{
-			object[] array = base.Invoke("GetMail", new object[0]);
-			return (GetMailInfo)array[0];
+			object[] results = base.Invoke("GetMail", new object[0]);
+			return (GetMailInfo)results[0];
 		}
 		public void GetMailAsync()
 		{
@@ -394,8 +394,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetMailCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetMailCompleted(this, new GetMailCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetMailCompleted(this, new GetMailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveMachineLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -425,8 +425,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveMachineLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveMachineLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveMachineLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveButtonLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -456,8 +456,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveButtonLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveButtonLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveButtonLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveButtonStatus", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -487,18 +487,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveButtonStatusCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveButtonStatusCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveButtonStatusCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveFeedback", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public int SaveFeedback(FeedbackInfrom request)
 		{
-			object[] array = base.Invoke("SaveFeedback", new object[]
+			object[] results = base.Invoke("SaveFeedback", new object[]
 			{
 				request
 			});
-			return (int)array[0];
+			return (int)results[0];
 		}
 		public void SaveFeedbackAsync(FeedbackInfrom request)
 		{
@@ -519,18 +519,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveFeedbackCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveFeedbackCompleted(this, new SaveFeedbackCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveFeedbackCompleted(this, new SaveFeedbackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveNewFeedback", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public int SaveNewFeedback(NewFeedbackInfrom request)
 		{
-			object[] array = base.Invoke("SaveNewFeedback", new object[]
+			object[] results = base.Invoke("SaveNewFeedback", new object[]
 			{
 				request
 			});
-			return (int)array[0];
+			return (int)results[0];
 		}
 		public void SaveNewFeedbackAsync(NewFeedbackInfrom request)
 		{
@@ -551,8 +551,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveNewFeedbackCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveNewFeedbackCompleted(this, new SaveNewFeedbackCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveNewFeedbackCompleted(this, new SaveNewFeedbackCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveRefreshLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -582,18 +582,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveRefreshLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveRefreshLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveRefreshLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetDevice", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public DeviceResponse GetDevice(DeviceRequest request)
 		{
-			object[] array = base.Invoke("GetDevice", new object[]
+			object[] results = base.Invoke("GetDevice", new object[]
 			{
 				request
 			});
-			return (DeviceResponse)array[0];
+			return (DeviceResponse)results[0];
 		}
 		public void GetDeviceAsync(DeviceRequest request)
 		{
@@ -614,15 +614,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetDeviceCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetDeviceCompleted(this, new GetDeviceCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetDeviceCompleted(this, new GetDeviceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetFontList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetFontListRespones GetFontList()
 		{
-			object[] array = base.Invoke("GetFontList", new object[0]);
-			return (GetFontListRespones)array[0];
+			object[] results = base.Invoke("GetFontList", new object[0]);
+			return (GetFontListRespones)results[0];
 		}
 		public void GetFontListAsync()
 		{
@@ -640,15 +640,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetFontListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetFontListCompleted(this, new GetFontListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetFontListCompleted(this, new GetFontListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetCompanyList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetCompanyListRespones GetCompanyList()
 		{
-			object[] array = base.Invoke("GetCompanyList", new object[0]);
-			return (GetCompanyListRespones)array[0];
+			object[] results = base.Invoke("GetCompanyList", new object[0]);
+			return (GetCompanyListRespones)results[0];
 		}
 		public void GetCompanyListAsync()
 		{
@@ -666,18 +666,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetCompanyListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetCompanyListCompleted(this, new GetCompanyListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetCompanyListCompleted(this, new GetCompanyListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetmachineList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetMachineListRespones GetmachineList(long CompanyID)
 		{
-			object[] array = base.Invoke("GetmachineList", new object[]
+			object[] results = base.Invoke("GetmachineList", new object[]
 			{
 				CompanyID
 			});
-			return (GetMachineListRespones)array[0];
+			return (GetMachineListRespones)results[0];
 		}
 		public void GetmachineListAsync(long CompanyID)
 		{
@@ -698,15 +698,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetmachineListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetmachineListCompleted(this, new GetmachineListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetmachineListCompleted(this, new GetmachineListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetOffcialToolList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetOffcialToolListRespones GetOffcialToolList()
 		{
-			object[] array = base.Invoke("GetOffcialToolList", new object[0]);
-			return (GetOffcialToolListRespones)array[0];
+			object[] results = base.Invoke("GetOffcialToolList", new object[0]);
+			return (GetOffcialToolListRespones)results[0];
 		}
 		public void GetOffcialToolListAsync()
 		{
@@ -724,18 +724,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetOffcialToolListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetOffcialToolListCompleted(this, new GetOffcialToolListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetOffcialToolListCompleted(this, new GetOffcialToolListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetUnlock", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public UnlockResponse GetUnlock(UnlockRequest request)
 		{
-			object[] array = base.Invoke("GetUnlock", new object[]
+			object[] results = base.Invoke("GetUnlock", new object[]
 			{
 				request
 			});
-			return (UnlockResponse)array[0];
+			return (UnlockResponse)results[0];
 		}
 		public void GetUnlockAsync(UnlockRequest request)
 		{
@@ -756,8 +756,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetUnlockCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetUnlockCompleted(this, new GetUnlockCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetUnlockCompleted(this, new GetUnlockCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveApplicationFail", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -787,8 +787,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveApplicationFailCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveApplicationFailCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveApplicationFailCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveLogReport", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -818,8 +818,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveLogReportCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveLogReportCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveLogReportCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveUnlockLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -849,18 +849,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveUnlockLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveUnlockLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveUnlockLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetRootList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetRootListRespones GetRootList(GetRootRequest request)
 		{
-			object[] array = base.Invoke("GetRootList", new object[]
+			object[] results = base.Invoke("GetRootList", new object[]
 			{
 				request
 			});
-			return (GetRootListRespones)array[0];
+			return (GetRootListRespones)results[0];
 		}
 		public void GetRootListAsync(GetRootRequest request)
 		{
@@ -881,18 +881,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetRootListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetRootListCompleted(this, new GetRootListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetRootListCompleted(this, new GetRootListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetRootListByType", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetRootListRespones GetRootListByType(int TypeID)
 		{
-			object[] array = base.Invoke("GetRootListByType", new object[]
+			object[] results = base.Invoke("GetRootListByType", new object[]
 			{
 				TypeID
 			});
-			return (GetRootListRespones)array[0];
+			return (GetRootListRespones)results[0];
 		}
 		public void GetRootListByTypeAsync(int TypeID)
 		{
@@ -913,18 +913,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetRootListByTypeCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetRootListByTypeCompleted(this, new GetRootListByTypeCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetRootListByTypeCompleted(this, new GetRootListByTypeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetDownloadInformationList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetDownloadInformationistRespones GetDownloadInformationList(int TypeID)
 		{
-			object[] array = base.Invoke("GetDownloadInformationList", new object[]
+			object[] results = base.Invoke("GetDownloadInformationList", new object[]
 			{
 				TypeID
 			});
-			return (GetDownloadInformationistRespones)array[0];
+			return (GetDownloadInformationistRespones)results[0];
 		}
 		public void GetDownloadInformationListAsync(int TypeID)
 		{
@@ -945,15 +945,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetDownloadInformationListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetDownloadInformationListCompleted(this, new GetDownloadInformationListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetDownloadInformationListCompleted(this, new GetDownloadInformationListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetunlockEmailList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetUnlockEmailRespones GetunlockEmailList()
 		{
-			object[] array = base.Invoke("GetunlockEmailList", new object[0]);
-			return (GetUnlockEmailRespones)array[0];
+			object[] results = base.Invoke("GetunlockEmailList", new object[0]);
+			return (GetUnlockEmailRespones)results[0];
 		}
 		public void GetunlockEmailListAsync()
 		{
@@ -971,15 +971,15 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetunlockEmailListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetunlockEmailListCompleted(this, new GetunlockEmailListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetunlockEmailListCompleted(this, new GetunlockEmailListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetTilteImageList", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public TitleImageData GetTilteImageList()
 		{
-			object[] array = base.Invoke("GetTilteImageList", new object[0]);
-			return (TitleImageData)array[0];
+			object[] results = base.Invoke("GetTilteImageList", new object[0]);
+			return (TitleImageData)results[0];
 		}
 		public void GetTilteImageListAsync()
 		{
@@ -997,18 +997,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetTilteImageListCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetTilteImageListCompleted(this, new GetTilteImageListCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetTilteImageListCompleted(this, new GetTilteImageListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetDeviceForC", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public DeviceResponseForC GetDeviceForC(DeviceRequest request)
 		{
-			object[] array = base.Invoke("GetDeviceForC", new object[]
+			object[] results = base.Invoke("GetDeviceForC", new object[]
 			{
 				request
 			});
-			return (DeviceResponseForC)array[0];
+			return (DeviceResponseForC)results[0];
 		}
 		public void GetDeviceForCAsync(DeviceRequest request)
 		{
@@ -1029,18 +1029,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetDeviceForCCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetDeviceForCCompleted(this, new GetDeviceForCCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetDeviceForCCompleted(this, new GetDeviceForCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetMachineInfoForC", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public GetMachineInfoResponse GetMachineInfoForC(GetMachineInfoRequest request)
 		{
-			object[] array = base.Invoke("GetMachineInfoForC", new object[]
+			object[] results = base.Invoke("GetMachineInfoForC", new object[]
 			{
 				request
 			});
-			return (GetMachineInfoResponse)array[0];
+			return (GetMachineInfoResponse)results[0];
 		}
 		public void GetMachineInfoForCAsync(GetMachineInfoRequest request)
 		{
@@ -1061,8 +1061,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetMachineInfoForCCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetMachineInfoForCCompleted(this, new GetMachineInfoForCCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetMachineInfoForCCompleted(this, new GetMachineInfoForCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveVCButtonLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -1092,8 +1092,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveVCButtonLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveVCButtonLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveVCButtonLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveVCMachineLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -1123,8 +1123,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveVCMachineLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveVCMachineLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveVCMachineLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveVCApkLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -1154,8 +1154,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveVCApkLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveVCApkLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveVCApkLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveVCMachineInfoLog", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -1185,21 +1185,21 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveVCMachineInfoLogCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveVCMachineInfoLogCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveVCMachineInfoLogCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveMachineUserInfo", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public MachineUserInfoResult SaveMachineUserInfo(string QQ, string Imei, string PhoneNum, string Email)
 		{
-			object[] array = base.Invoke("SaveMachineUserInfo", new object[]
+			object[] results = base.Invoke("SaveMachineUserInfo", new object[]
 			{
 				QQ,
 				Imei,
 				PhoneNum,
 				Email
 			});
-			return (MachineUserInfoResult)array[0];
+			return (MachineUserInfoResult)results[0];
 		}
 		public void SaveMachineUserInfoAsync(string QQ, string Imei, string PhoneNum, string Email)
 		{
@@ -1223,8 +1223,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveMachineUserInfoCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveMachineUserInfoCompleted(this, new SaveMachineUserInfoCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveMachineUserInfoCompleted(this, new SaveMachineUserInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/SaveRootLogForC", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
@@ -1254,18 +1254,18 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.SaveRootLogForCCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.SaveRootLogForCCompleted(this, new AsyncCompletedEventArgs(invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.SaveRootLogForCCompleted(this, new AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		[SoapDocumentMethod("http://tempuri.org/GetRootInfoForC", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 		public RootForCRequest GetRootInfoForC(RootForCResponse response)
 		{
-			object[] array = base.Invoke("GetRootInfoForC", new object[]
+			object[] results = base.Invoke("GetRootInfoForC", new object[]
 			{
 				response
 			});
-			return (RootForCRequest)array[0];
+			return (RootForCRequest)results[0];
 		}
 		public void GetRootInfoForCAsync(RootForCResponse response)
 		{
@@ -1286,8 +1286,8 @@ namespace AndroidTool.ClientBusiness.Package
 		{
 			if (this.GetRootInfoForCCompleted != null)
 			{
-				InvokeCompletedEventArgs invokeCompletedEventArgs = (InvokeCompletedEventArgs)arg;
-				this.GetRootInfoForCCompleted(this, new GetRootInfoForCCompletedEventArgs(invokeCompletedEventArgs.Results, invokeCompletedEventArgs.Error, invokeCompletedEventArgs.Cancelled, invokeCompletedEventArgs.UserState));
+				InvokeCompletedEventArgs invokeArgs = (InvokeCompletedEventArgs)arg;
+				this.GetRootInfoForCCompleted(this, new GetRootInfoForCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
 			}
 		}
 		public new void CancelAsync(object userState)
