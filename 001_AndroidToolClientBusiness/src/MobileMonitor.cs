@@ -108,9 +108,9 @@ namespace AndroidTool.ClientBusiness
         private void RunMonitor()
         {
             string retStr = AdbManager.Run(Resource.DEVICES);
-            if (retStr.IndexOf(Resource.DEVICE_NOT_PERMISSIONS_LINUX) <= 0 
-                && retStr.IndexOf(Resource.DEVICE_NOT_PERMISSIONS_WIN) <= 0
-                && retStr.IndexOf(Resource.DEVICE_NOT_FOUND) <= 0)
+            if (retStr.IndexOf(Resource.DEVICE_ONLINE) <= 0 
+                && retStr.IndexOf(Resource.DEVICE_RECOVERY) <= 0
+                && retStr.IndexOf(Resource.DEVICES_HEADER) <= 0)
             {
                 AdbManager.Run(Resource.KILL_SERVER, 10);
                 ToolManager.closeProc(Resource.DEVICE_PROC);
@@ -132,9 +132,9 @@ namespace AndroidTool.ClientBusiness
                         continue;
                     }
                     retStr = AdbManager.Run(Resource.DEVICES, 20);
-                    if (retStr.IndexOf(Resource.RECOVERY) > 0)
+                    if (retStr.IndexOf(Resource.DEVICE_UNAUTHORIZED) > 0)
                     {
-                        if (!info.IsRuning && retStr.IndexOf(Resource.DEVICE_NOT_PERMISSIONS_LINUX) > 0)
+                        if (!info.IsRuning && retStr.IndexOf(Resource.DEVICE_ONLINE) > 0)
                         {
                             Thread.Sleep(10000);
                             AdbManager.Run(Resource.KILL_SERVER, 10);
@@ -145,7 +145,7 @@ namespace AndroidTool.ClientBusiness
                         }
                         OnMonitor(this, EMonitorStatus.OFFLINE, retStr);
                     }
-                    else if (retStr.IndexOf(Resource.DEVICE_NOT_PERMISSIONS_LINUX) > 0)
+                    else if (retStr.IndexOf(Resource.DEVICE_ONLINE) > 0)
                     {
                         retStr = "error";
                         if (retStr.IndexOf("error") < 0 && retStr.IndexOf("invalid") < 0)
@@ -238,7 +238,7 @@ namespace AndroidTool.ClientBusiness
                     {
                         info.IsConnect = false;
 
-                        if (retStr.IndexOf(Resource.DEVICE_NOT_PERMISSIONS_WIN) > 0)
+                        if (retStr.IndexOf(Resource.DEVICE_RECOVERY) > 0)
                         {
                             info.IsRecovery = true;
                             OnMonitor(this, EMonitorStatus.Recovery, retStr);
@@ -301,14 +301,14 @@ namespace AndroidTool.ClientBusiness
         {
             string ret = string.Empty;
             AndroidInfomation info = AndroidInfomation.Instance();
-            string result = AdbManager.Run(Resource.GET_MEMORY + info.DataLocalPath + Resource.TAIL_BIN_LOGS);
+            string result = AdbManager.Run(Resource.GET_MEMORY + info.DataLocalPath + Resource.DF_MOUNTS);
             string[] lines = result.Split("\n".ToCharArray());
             for (int i = 0; i < lines.Length; i++)
             {
                 if (lines[i].Length > 10)
                 {
                     string mountSuffix = lines[i].Substring(lines[i].Length - 6);
-                    if (mountSuffix == Resource.AVAIL)
+                    if (mountSuffix == Resource.DATA_MOUNT)
                     {
                         string line = lines[i].Split("\r".ToCharArray())[0].Trim();
                         line = Regex.Replace(line, Resource.REPLACE_PATTERN, Resource.SPLIT_STR);
@@ -337,7 +337,7 @@ namespace AndroidTool.ClientBusiness
         {
             string ret = string.Empty;
             AndroidInfomation info = AndroidInfomation.Instance();
-            string result = AdbManager.Run(Resource.GET_MEMORY + info.DataLocalPath + Resource.TAIL_BIN_LOGS);
+            string result = AdbManager.Run(Resource.GET_MEMORY + info.DataLocalPath + Resource.DF_MOUNTS);
             string[] lines = result.Split("\n".ToCharArray());
             for (int i = 0; i < lines.Length; i++)
             {
