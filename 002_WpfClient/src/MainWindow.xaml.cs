@@ -36,12 +36,12 @@ namespace WpfClient
     public sealed partial class MainWindow : Window
     {
         /// <summary>
-        /// Monitor whose OnMonitor and OnMobileMode events feed autoMachine_OnAutoMachine2 and
-        /// autoMachine_OnMobileMode2; it is stopped in Window_Closed.
+        /// Monitor whose OnMonitor and OnMobileMode events feed mobileMonitor_OnMonitor2 and
+        /// mobileMonitor_OnMobileMode2; it is stopped in Window_Closed.
         /// </summary>
-        private MobileMonitor autoMachine = null;
+        private MobileMonitor mobileMonitor = null;
         //安卓刷入管理
-        private AndroidDeviceManager AndroidDevice = null;
+        private AndroidDeviceManager deviceManager = null;
 
         /// <summary>
         /// Time of the last percent update; AndroidRefresher_OnDownload2 uses it to redraw the
@@ -133,23 +133,23 @@ namespace WpfClient
             // Raises the per-host HTTP connection cap above the .NET Framework default of 2 for
             // client apps, so parallel downloads and service calls don't queue behind one another.
             ServicePointManager.DefaultConnectionLimit = 1024;
-            AndroidDevice = AndroidDeviceManager.Instance();
+            deviceManager = AndroidDeviceManager.Instance();
             // Handlers are attached before Start, so events raised once the manager runs reach
             // this window.
-            AndroidDevice.OnDeviceInstall += new DeviceInstallEvent(AndroidDeviceManager_OnDeviceInstall);
-            AndroidDevice.OnDeviceDownload += new DeviceDownloadEvent(AndroidDeviceManager_OnDeviceDownload);
-            AndroidDevice.OnDeviceFound += new DeviceFoundEvent(AndroidDeviceManager_OnDeviceFound);
+            deviceManager.OnDeviceInstall += new DeviceInstallEvent(AndroidDeviceManager_OnDeviceInstall);
+            deviceManager.OnDeviceDownload += new DeviceDownloadEvent(AndroidDeviceManager_OnDeviceDownload);
+            deviceManager.OnDeviceFound += new DeviceFoundEvent(AndroidDeviceManager_OnDeviceFound);
 
             // The device manager receives this window's Win32 handle through WindowInteropHelper,
             // created here since the window is not shown yet.
-            AndroidDevice.Start(new WindowInteropHelper(this).EnsureHandle());
+            deviceManager.Start(new WindowInteropHelper(this).EnsureHandle());
 
             // The shared instance, which AndroidDeviceManager also tells when a USB device comes or goes.
-            autoMachine = MobileMonitor.Instance();
-            autoMachine.OnMonitor += new MonitorEvent(autoMachine_OnAutoMachine);
-            autoMachine.OnMobileMode += new MobileModeEvent(autoMachine_OnMobileMode);
-            autoMachine.OnMobileUpdate += new MobileModeEvent(autoMachine_OnMobileUpdate);
-            autoMachine.Start();
+            mobileMonitor = MobileMonitor.Instance();
+            mobileMonitor.OnMonitor += new MonitorEvent(mobileMonitor_OnMonitor);
+            mobileMonitor.OnMobileMode += new MobileModeEvent(mobileMonitor_OnMobileMode);
+            mobileMonitor.OnMobileUpdate += new MobileModeEvent(mobileMonitor_OnMobileUpdate);
+            mobileMonitor.Start();
 
             AndroidRefresher refresher = AndroidRefresher.Instance();
             refresher.OnDownload += new RefreshDownloadEvent(AndroidRefresher_OnDownload);
@@ -573,13 +573,13 @@ namespace WpfClient
         }
 
         //手机mode发送过来的通知
-        void autoMachine_OnMobileMode(object sender, MobileMode mode)
+        void mobileMonitor_OnMobileMode(object sender, MobileMode mode)
         {
-            Dispatcher.Invoke(new MobileModeEvent(autoMachine_OnMobileMode2), sender, mode);
+            Dispatcher.Invoke(new MobileModeEvent(mobileMonitor_OnMobileMode2), sender, mode);
         }
 
         //手机mode发送过来的通知
-        void autoMachine_OnMobileMode2(object sender, MobileMode mode)
+        void mobileMonitor_OnMobileMode2(object sender, MobileMode mode)
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             // Mode reports are ignored while a flash runs, so MachineInfo and the ROM tabs are not
@@ -611,13 +611,13 @@ namespace WpfClient
         }
 
         //手机内存和SD卡信息
-        void autoMachine_OnMobileUpdate(object sender, MobileMode mode)
+        void mobileMonitor_OnMobileUpdate(object sender, MobileMode mode)
         {
-            Dispatcher.Invoke(new MobileModeEvent(autoMachine_OnMobileUpdate2), sender, mode);
+            Dispatcher.Invoke(new MobileModeEvent(mobileMonitor_OnMobileUpdate2), sender, mode);
         }
 
         //手机内存和SD卡信息: the monitor reads them after the mode, and they join the stored mode.
-        void autoMachine_OnMobileUpdate2(object sender, MobileMode mode)
+        void mobileMonitor_OnMobileUpdate2(object sender, MobileMode mode)
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             if (info.mobileMode != null)
@@ -629,12 +629,12 @@ namespace WpfClient
         }
 
         //手机情况发生变化
-        void autoMachine_OnAutoMachine(object sender, EMonitorStatus status, string message)
+        void mobileMonitor_OnMonitor(object sender, EMonitorStatus status, string message)
         {
-            Dispatcher.Invoke(new MonitorEvent(autoMachine_OnAutoMachine2), sender, status, message);
+            Dispatcher.Invoke(new MonitorEvent(mobileMonitor_OnMonitor2), sender, status, message);
         }
 
-        private void autoMachine_OnAutoMachine2(object sender, EMonitorStatus status, string message)
+        private void mobileMonitor_OnMonitor2(object sender, EMonitorStatus status, string message)
         {
             // In IsFirst mode, Error and NoPhone both reset the device status text and hide
             // MonitorErrorGrid, and IsPhone also switches to ConnectedTab. In the other mode
@@ -915,7 +915,7 @@ namespace WpfClient
         }
 
         //设置设备图片
-        private void SetDeviceImage(Image image, AndroidTool.ClientBusiness.AndroidDevice device)
+        private void SetDeviceImage(Image image, AndroidDevice device)
         {
             try
             {
@@ -1603,8 +1603,8 @@ namespace WpfClient
             }
             // Stops the device manager and the monitor, runs CMDBuffer.CMD_KILL through
             // AdbManager, then marks the shared info as closed.
-            AndroidDevice.Stop();
-            autoMachine.Stop();
+            deviceManager.Stop();
+            mobileMonitor.Stop();
             AdbManager.Run(CMDBuffer.CMD_KILL);
             info.IsClose = true;
             // Environment.Exit ends the process outright, including any log-upload thread still
