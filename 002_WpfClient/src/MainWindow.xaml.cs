@@ -63,7 +63,7 @@ namespace WpfClient
         /// closes, and SaveRefreshLog joins them into the log; the Begin status clears the first
         /// three.
         /// </summary>
-        private string notifyBeginTime = string.Empty;
+        private string notifyLastStep = string.Empty;
         private string notifyAllStatus = string.Empty;
         private string notifyAllProcess = string.Empty;
         /// <summary>
@@ -75,7 +75,7 @@ namespace WpfClient
         /// Number parsed from the last "HME-" ErrorCode message and sent as RefreshLog.Errorcode;
         /// it is 0 when the suffix isn't a number.
         /// </summary>
-        private int notifyStatus = 0;
+        private int notifyErrorCode = 0;
         private DeviceNotifyManager notifyManager = null;
 
         public MainWindow()
@@ -215,7 +215,7 @@ namespace WpfClient
                 case ERefreshStatus.Begin:
                     {
                         // Clearing these keeps text from an earlier flash out of this run's log.
-                        notifyBeginTime = string.Empty;
+                        notifyLastStep = string.Empty;
                         notifyAllStatus = string.Empty;
                         notifyAllProcess = string.Empty;
                         // Shows CurrentPackage, as chosen in onselectClick, in the footer; nothing
@@ -317,9 +317,9 @@ namespace WpfClient
 
                         // The labels are read after RomNameLabel is set and before the thread
                         // starts, so the log holds the last step, the last stage text and the
-                        // final message. Example: after Step "x" and LineNo "y", notifyBeginTime
+                        // final message. Example: after Step "x" and LineNo "y", notifyLastStep
                         // is "x" and notifyAllStatus is "y".
-                        notifyBeginTime = ProgressDetailLabel.Content.ToString();
+                        notifyLastStep = ProgressDetailLabel.Content.ToString();
                         notifyAllStatus = ProgressStageLabel.Content.ToString();
                         notifyAllProcess = RomNameLabel.Content.ToString();
 
@@ -390,7 +390,7 @@ namespace WpfClient
                         ShowRomDetailsButton.Visibility = Visibility.Visible;
                         ProgressGrid.Visibility = Visibility.Hidden;
 
-                        notifyBeginTime = ProgressDetailLabel.Content.ToString();
+                        notifyLastStep = ProgressDetailLabel.Content.ToString();
                         notifyAllStatus = ProgressStageLabel.Content.ToString();
                         notifyAllProcess = RomNameLabel.Content.ToString();
 
@@ -430,8 +430,8 @@ namespace WpfClient
                                     {
                                         // Example: "HME-17" gives 17, while "HME-x1" fails to
                                         // parse and sets 0. Only the latest value is kept.
-                                        try { this.notifyStatus = int.Parse(message.Substring(4, message.Length - 4)); }
-                                        catch { this.notifyStatus = 0; }
+                                        try { this.notifyErrorCode = int.Parse(message.Substring(4, message.Length - 4)); }
+                                        catch { this.notifyErrorCode = 0; }
                                         break;
                                     }
                             }
@@ -1341,11 +1341,11 @@ namespace WpfClient
                 PackageClient client = new PackageClient();
                 RefreshLog log = new RefreshLog();
                 log.Model = info.mobileMode.Model;
-                log.Errorcode = notifyStatus;
+                log.Errorcode = notifyErrorCode;
                 // Parts are joined with "||||" in this order: mode XML, last step, stage text,
                 // final message, HMI- request. For example "<xml>||||x||||y||||msg||||" when no
                 // HMI- message came.
-                log.MachineInformation = xmlResult + "||||" + notifyBeginTime + "||||" + notifyAllStatus + "||||" + notifyAllProcess + "||||" + notifySuperRequest;
+                log.MachineInformation = xmlResult + "||||" + notifyLastStep + "||||" + notifyAllStatus + "||||" + notifyAllProcess + "||||" + notifySuperRequest;
                 log.Status = status;
                 try
                 {
@@ -1595,7 +1595,7 @@ namespace WpfClient
             // closed-by-user suffix added to its stage text.
             if (info.IsRuning)
             {
-                notifyBeginTime = ProgressDetailLabel.Content.ToString();
+                notifyLastStep = ProgressDetailLabel.Content.ToString();
                 notifyAllStatus = ProgressStageLabel.Content.ToString();
                 notifyAllProcess = RomNameLabel.Content.ToString();
                 notifyAllStatus += "...被关闭";
