@@ -159,9 +159,8 @@ namespace WpfClient
             RomVersionTabs.SelectionChanged += new SelectionChangedEventHandler(Capfirm_Selected_Char);
 
             VersionManager clientVersion = new VersionManager();
-            String _version = clientVersion.getVersionString();
             // For example, a version string "1.2.3" is shown as "V1.2.3".
-            VersionLabel.Content = "V" + _version;
+            VersionLabel.Content = "V" + clientVersion.getVersionString();
 
             notifyManager = DeviceNotifyManager.Instance();
             notifyManager.OnDeviceNotify += new DeviceNotifyEvent(notifyManager_OnDeviceNotify);
@@ -403,10 +402,10 @@ namespace WpfClient
                     {
                         // Each ';'-separated part becomes one item, empty parts included: "a;b;"
                         // gives the items "a", "b" and "".
-                        List<string> list2 = message.Split(";".ToCharArray()).ToList();
-                        foreach(string txt in list2)
+                        List<string> stepNames = message.Split(";".ToCharArray()).ToList();
+                        foreach(string stepName in stepNames)
                         {
-                            RefreshListBoxItem item = new RefreshListBoxItem(txt);
+                            RefreshListBoxItem item = new RefreshListBoxItem(stepName);
                             RomItemsListBox.Items.Add(item);
                         }
                     }
@@ -417,8 +416,8 @@ namespace WpfClient
                         // by their first four characters, and other prefixes do nothing.
                         if (message.Length > 4)
                         {
-                            string guid = message.Substring(0, 4);
-                            switch (guid)
+                            string prefix = message.Substring(0, 4);
+                            switch (prefix)
                             {
                                 case "HMI-":
                                     {
@@ -871,19 +870,19 @@ namespace WpfClient
         {
             // The progress tab is selected even when the checks below stop the flash.
             RomTabs.SelectedItem = ProgressTab;
-            AndroidInfomation aif = AndroidInfomation.Instance();
-            if (aif.IsConnect == false)
+            AndroidInfomation info = AndroidInfomation.Instance();
+            if (info.IsConnect == false)
             {
                 MessageBox.Show("当前手机助手离线");
                 return;
             }
-            if (aif.IsRuning)
+            if (info.IsRuning)
             {
                 MessageBox.Show("请等待机顶盒刷机完成");
                 return;
             }
             //当前设备存在ROM版本
-            if (aif.MachineInfo != null && aif.MachineInfo.UpgradePackage != null)
+            if (info.MachineInfo != null && info.MachineInfo.UpgradePackage != null)
             {
                 //弹出提示框
                 MessageBoxResult result = MessageBox.Show("继续刷机会清空机顶盒数据，递归会自动重启请耐心等待，确定继续？", string.Empty, MessageBoxButton.YesNo);
@@ -893,8 +892,8 @@ namespace WpfClient
                     // Start receives the machine's UpgradePackage, which becomes the CurrentPackage
                     // that the footer and the refresh log show; without a machine or an
                     // UpgradePackage the click does nothing after the checks.
-                    aif.CurrentPackage = aif.MachineInfo.UpgradePackage;
-                    refresher.Start(aif.MachineInfo.UpgradePackage);
+                    info.CurrentPackage = info.MachineInfo.UpgradePackage;
+                    refresher.Start(info.MachineInfo.UpgradePackage);
                 }
             }
         }
@@ -1011,9 +1010,9 @@ namespace WpfClient
                 // up from a package list inside a tab.
                 if (e.AddedItems[0].GetType() == typeof(TabItem))
                 {
-                    TabItem selectItem = (TabItem)e.AddedItems[0];
-                    RomViewItem view = (RomViewItem)selectItem.Content;
-                    Int64 id = (Int64)selectItem.Tag;
+                    TabItem selectedTab = (TabItem)e.AddedItems[0];
+                    RomViewItem view = (RomViewItem)selectedTab.Content;
+                    Int64 id = (Int64)selectedTab.Tag;
                     // A view that already holds packages is reused: its first package is selected
                     // and shown without a new request.
                     if (view.HasPackageData())
@@ -1092,15 +1091,15 @@ namespace WpfClient
                 ImagesTab.Visibility = Visibility.Visible;
                 try
                 {
-                    Image img_n = null;
+                    Image screenshot = null;
                     ImagesPanel.Children.Clear();
                     foreach (string url in data.ImageList)
                     {
-                        img_n = new Image();
-                        img_n.Source = new BitmapImage(new Uri(url, UriKind.RelativeOrAbsolute));
-                        img_n.Margin = new Thickness(2, 2, 2, 2);
-                        img_n.Width = 195;
-                        ImagesPanel.Children.Add(img_n);
+                        screenshot = new Image();
+                        screenshot.Source = new BitmapImage(new Uri(url, UriKind.RelativeOrAbsolute));
+                        screenshot.Margin = new Thickness(2, 2, 2, 2);
+                        screenshot.Width = 195;
+                        ImagesPanel.Children.Add(screenshot);
                     }
                 }
                 catch
@@ -1246,15 +1245,14 @@ namespace WpfClient
 
         private void i_scroll_view(object sender, MouseEventArgs e)
         {
-            double relative_x = 0.0;
-            relative_x = e.GetPosition((IInputElement)sender).X;
-            ScrollViewer sc = (ScrollViewer)sender;
+            double mouseX = e.GetPosition((IInputElement)sender).X;
+            ScrollViewer viewer = (ScrollViewer)sender;
             // Maps the mouse x to a horizontal offset, reserving 15 px at each side plus 10 px
             // when the scrollbar isn't disabled. With Width 400, no padding and a non-disabled
             // bar, x = 195 gives (195 - 15) / (400 - 30 - 10) = 0.5 of ScrollableWidth.
-            double doffset = (relative_x - sc.Padding.Left - 15) /
-                (sc.Width - sc.Padding.Left - sc.Padding.Right - 30 - (sc.HorizontalScrollBarVisibility == ScrollBarVisibility.Disabled ? 0 : 10)) * sc.ScrollableWidth;
-            ((ScrollViewer)sender).ScrollToHorizontalOffset(doffset);
+            double offset = (mouseX - viewer.Padding.Left - 15) /
+                (viewer.Width - viewer.Padding.Left - viewer.Padding.Right - 30 - (viewer.HorizontalScrollBarVisibility == ScrollBarVisibility.Disabled ? 0 : 10)) * viewer.ScrollableWidth;
+            viewer.ScrollToHorizontalOffset(offset);
         }
 
         //拖动
@@ -1329,14 +1327,15 @@ namespace WpfClient
             {
                 AndroidInfomation info = AndroidInfomation.Instance();
                 //客户端
-                MobileMode notify = info.mobileMode;
+                MobileMode mode = info.mobileMode;
                 // The whole MobileMode is serialized to XML and placed first in
                 // MachineInformation.
                 System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(MobileMode));
-                System.IO.StringWriter write = new System.IO.StringWriter();
-                serializer.Serialize(write, notify);
-                string xmlResult = write.ToString();
-                write.Close();
+                System.IO.StringWriter writer = new System.IO.StringWriter();
+                serializer.Serialize(writer, mode);
+                string xmlResult = writer.ToString();
+                writer.Close();
+
                 //服务器
                 PackageClient client = new PackageClient();
                 RefreshLog log = new RefreshLog();
