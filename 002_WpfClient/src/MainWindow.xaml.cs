@@ -50,7 +50,7 @@ namespace WpfClient
         private DateTime notifyTime = DateTime.Now;
 
         /// <summary>
-        /// Reset together with itm_desc each time onselectClick shows a package.
+        /// Reset together with itm_desc each time ShowPackage shows a package.
         /// </summary>
         private bool isItm_desc = false;
         private string notifyDownloadList = string.Empty;
@@ -156,7 +156,7 @@ namespace WpfClient
             refresher.OnRefreshStatus += new RefreshStatusEvent(AndroidRefresher_OnRefreshStatus);
             // Wired in code; this handler also receives SelectionChanged events that bubble up
             // from selectors inside the tabs, such as a PackageData list.
-            RomVersionTabs.SelectionChanged += new SelectionChangedEventHandler(Capfirm_Selected_Char);
+            RomVersionTabs.SelectionChanged += new SelectionChangedEventHandler(RomVersionTabs_SelectionChanged);
 
             VersionManager clientVersion = new VersionManager();
             // For example, a version string "1.2.3" is shown as "V1.2.3".
@@ -217,7 +217,7 @@ namespace WpfClient
                         notifyLastStep = string.Empty;
                         notifyAllStatus = string.Empty;
                         notifyAllProcess = string.Empty;
-                        // Shows CurrentPackage, as chosen in onselectClick, in the footer; nothing
+                        // Shows CurrentPackage, as chosen in ShowPackage, in the footer; nothing
                         // changes if it is null.
                         CurrentDownload();
                         WebPageImage.Visibility = Visibility.Visible;
@@ -835,7 +835,7 @@ namespace WpfClient
                         if (info.MachineInfo.TypeList.Length > 0)
                         {
                             // Adds one tab per package type; their package lists load later, in
-                            // Capfirm_Selected_Char.
+                            // RomVersionTabs_SelectionChanged.
                             FillPackageTypeTab();
                         }
                     }
@@ -967,9 +967,9 @@ namespace WpfClient
             TabItem item = new TabItem();
             item.Header = "本地包";
             item.Height = 26;
-            // Tag (Int64)0 marks the local tab: Capfirm_Selected_Char loads disk packages for id
-            // 0, and DeletePackage_Click finds the tab by this tag. It must be a boxed Int64,
-            // because the selection handler unboxes Tag as Int64.
+            // Tag (Int64)0 marks the local tab: RomVersionTabs_SelectionChanged loads disk
+            // packages for id 0, and DeletePackage_Click finds the tab by this tag. It must be a
+            // boxed Int64, because the selection handler unboxes Tag as Int64.
             item.Tag = (Int64)0;
             // FindResource throws when "aadh" is not found in the resources in scope.
             item.Style = (Style)this.FindResource("aadh");
@@ -1001,7 +1001,7 @@ namespace WpfClient
             }
         }
 
-        private void Capfirm_Selected_Char(object sender, SelectionChangedEventArgs e)
+        private void RomVersionTabs_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (e.AddedItems.Count > 0)
             {
@@ -1021,7 +1021,7 @@ namespace WpfClient
                         PackageData data = view.GetSelectedPackage();
                         if (data != null)
                         {
-                            onselectClick(data);
+                            ShowPackage(data);
                         }
                         return;
                     }
@@ -1058,13 +1058,13 @@ namespace WpfClient
                 else if (e.AddedItems[0].GetType() == typeof(PackageData))
                 {
                     PackageData data = (PackageData)e.AddedItems[0];
-                    onselectClick(data);
+                    ShowPackage(data);
                 }
             }
         }
 
         //选择某个具体包
-        private void onselectClick(PackageData data)
+        private void ShowPackage(PackageData data)
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             // The CurrentPackage set here is what CurrentDownload shows, DeletePackage_Click
@@ -1335,7 +1335,6 @@ namespace WpfClient
                 serializer.Serialize(writer, mode);
                 string xmlResult = writer.ToString();
                 writer.Close();
-
                 //服务器
                 PackageClient client = new PackageClient();
                 RefreshLog log = new RefreshLog();
