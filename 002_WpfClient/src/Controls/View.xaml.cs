@@ -26,26 +26,26 @@ namespace WpfClient.Controls
 {
   public partial class RefreshListBoxItem : UserControl
   {
-    private string textMsg;
+    private string itemText;
     public RefreshListBoxItem(string text)
     {
       this.InitializeComponent();
-      textMsg = text;
-      textLabel.Content = textMsg;
+      itemText = text;
+      textLabel.Content = itemText;
     }
 
     public string GetItemText()
     {
-      return textMsg;
+      return itemText;
     }
 
     /// <summary>
     /// The waiting panel and the icon sit in the same column, so each state shows one and hides the
     /// other; NoStatus only clears the icon and leaves visibility as it was.
     /// </summary>
-    public void SetState(ItemState pg)
+    public void SetState(ItemState state)
     {
-      switch (pg)
+      switch (state)
       {
         case ItemState.NoStatus:
           statusImage.Source = null;
@@ -88,8 +88,8 @@ namespace WpfClient.Controls
       PackageList.AddRange(list);
 
       //显示技术成本部分
-      foreach (var info in list)
-        info.Rate = AndroidTool.ClientBusiness.Language.Instance.Text(195) + info.Rate + "$";
+      foreach (var package in list)
+        package.Rate = AndroidTool.ClientBusiness.Language.Instance.Text(195) + package.Rate + "$";
 
       // The ListView's ItemsSource binds to its DataContext, so assigning the list here is what
       // fills it.
@@ -118,8 +118,7 @@ namespace WpfClient.Controls
       // SelectedIndex is -1 when nothing is selected, which yields null.
       if (packageListView.SelectedIndex >= 0)
       {
-        PackageData pd = (PackageData)packageListView.Items[packageListView.SelectedIndex];
-        return pd;
+        return (PackageData)packageListView.Items[packageListView.SelectedIndex];
       }
       else
       {
@@ -148,8 +147,8 @@ namespace WpfClient.Controls
       }
       if (null != info.CurrentPackage)
       {
-        MessageBoxResult re = MessageBox.Show(AndroidTool.ClientBusiness.Language.Instance.Text(155), "",     MessageBoxButton.YesNo);
-        if (MessageBoxResult.Yes == re)
+        MessageBoxResult result = MessageBox.Show(AndroidTool.ClientBusiness.Language.Instance.Text(155), "",     MessageBoxButton.YesNo);
+        if (MessageBoxResult.Yes == result)
         {
           AndroidRefresher refresher = AndroidRefresher.Instance();
           refresher.Start(info.CurrentPackage);
@@ -157,11 +156,11 @@ namespace WpfClient.Controls
       }
     }
 
-    private void imgDownload_Loaded(object sender, RoutedEventArgs e)
+    private void RateLabel_Loaded(object sender, RoutedEventArgs e)
     {
-      Label imgDelete = (Label)sender;
+      Label rateLabel = (Label)sender;
       // Shortens the price label to 30 with an ellipsis.
-      imgDelete.Content =     AndroidTool.Common.Utils.GetUnicodeSubString(imgDelete.Content.ToString(),30, "...");
+      rateLabel.Content =     AndroidTool.Common.Utils.GetUnicodeSubString(rateLabel.Content.ToString(),30, "...");
     }
 
     private void TextBlock_Loaded(object sender, RoutedEventArgs e)
