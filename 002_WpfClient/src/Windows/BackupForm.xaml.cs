@@ -25,18 +25,18 @@ namespace WpfClient.Windows
         /// <summary>
         /// The caller's backup description; its BackupName is overwritten when a backup starts.
         /// </summary>
-        AndroidBackup ab;
+        AndroidBackup backup;
         /// <summary>
         /// Null until StartBackup runs, which is why close_MouseUp checks it before calling Stop.
         /// </summary>
         NormalBackupManager backupManager;
 
         #region 构造函数
-        public BackupForm(AndroidBackup ab)
+        public BackupForm(AndroidBackup backup)
         {
-            this.ab = ab;
+            this.backup = backup;
             InitializeComponent();
-            this.BackupNameBox.Text = ab.BackupName;
+            this.BackupNameBox.Text = backup.BackupName;
             this.BackupNameBox.KeyUp += new KeyEventHandler(BackupNameBox_KeyUp);
         }
 
@@ -47,16 +47,16 @@ namespace WpfClient.Windows
         /// </summary>
         void BackupNameBox_KeyUp(object sender, KeyEventArgs e)
         {
-            TextBox txt = (TextBox)sender;
-            string val = txt.Text;
-            if (!Regex.IsMatch(val, @"^[0-9a-zA-Z]+$"))
+            TextBox box = (TextBox)sender;
+            string name = box.Text;
+            if (!Regex.IsMatch(name, @"^[0-9a-zA-Z]+$"))
             {
                 Regex regex = new Regex(@"[^0-9a-zA-Z]");
-                val = regex.Replace(val, string.Empty);
-                txt.Text = val;
+                name = regex.Replace(name, string.Empty);
+                box.Text = name;
                 // Assigning Text resets the caret, so it is moved back to the end and typing can
                 // continue.
-                txt.Select(val.Length, 0);
+                box.Select(name.Length, 0);
             }
         }
         #endregion
@@ -73,8 +73,8 @@ namespace WpfClient.Windows
             backupManager.OnBackupDownload += new BackupDownloadEvent(backupManager_OnBackupDownload);
             // Appends a hyphen and a 14-digit local timestamp in yyyyMMddHHmmss form, giving
             // repeated backups with the same name distinct names.
-            ab.BackupName = ab.BackupName + "-" + DateTime.Now.ToString("yyyyMMddHHmmss");
-            backupManager.Backup(ab);
+            backup.BackupName = backup.BackupName + "-" + DateTime.Now.ToString("yyyyMMddHHmmss");
+            backupManager.Backup(backup);
         }
 
         void backupManager_OnBackupDownload(object sender, int preCount, int finishCount, string msg)
@@ -152,12 +152,12 @@ namespace WpfClient.Windows
         #endregion
 
         /// <summary>
-        /// The typed name replaces ab.BackupName before StartBackup appends the timestamp to it.
+        /// The typed name replaces backup.BackupName before StartBackup appends the timestamp to it.
         /// </summary>
         private void nextbtn_Click(object sender, MouseButtonEventArgs e)
         {
             MainTabs.SelectedIndex = 1;
-            ab.BackupName = BackupNameBox.Text;
+            backup.BackupName = BackupNameBox.Text;
             StartBackup();
         }
 

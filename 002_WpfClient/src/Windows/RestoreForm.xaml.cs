@@ -17,23 +17,23 @@ namespace WpfClient.Windows
     /// </summary>
     public sealed partial class RestoreForm : Window
     {
-        AndroidBackup ab;
+        AndroidBackup backup;
         /// <summary>
         /// Assigned only in the constructor, so it is non-null for the window's whole life.
         /// </summary>
         NormalBackupManager backupManager;
 
         #region 构造函数
-        public RestoreForm(AndroidBackup ab)
+        public RestoreForm(AndroidBackup backup)
         {
-            this.ab = ab;
+            this.backup = backup;
             InitializeComponent();
             backupManager = new NormalBackupManager();
             backupManager.OnBackup += new BackupStatusEvent(BackupManager_OnBackup);
             backupManager.OnBackupDownload += new BackupDownloadEvent(backupManager_OnBackupDownload);
             // Events raised before the window is shown still reach its controls, because the
             // window object already exists.
-            backupManager.Restore(ab);
+            backupManager.Restore(backup);
         }
 
         void backupManager_OnBackupDownload(object sender, int preCount, int finishCount, string msg)
