@@ -21,9 +21,8 @@ namespace WpfClient
       base.OnStartup(e);
       //添加启动参数
       // 为了开发估计，启动参数的是跳过从网上更新的过程
-      string[] args = e.Args;
       // "-skip" anywhere among the arguments sets SkipUpdate; with no arguments it is never set.
-      foreach (string arg in args)
+      foreach (string arg in e.Args)
       {
         var info = AndroidInfomation.Instance();
         if ("-skip" == arg)

@@ -23,29 +23,29 @@ namespace WpfClient {
         private void ExportButton_Click(object sender, System.Windows.RoutedEventArgs e) {
 
              // Every field gets a literal so the serialized output shows each member.
-             PackageData pd=new PackageData();
-             pd.Author = "11";
-             pd.Description = "22";
+             PackageData package=new PackageData();
+             package.Author = "11";
+             package.Description = "22";
              // By default XmlSerializer writes no element for a null member, so ImageList is left
              // out of the output.
-             pd.ImageList = null;
-             pd.MD5 ="4";
-             pd.PackageID =1;
-             pd.PackageName ="33";
-             pd.PackageStatus =EPackageStatus.Disable;
-             pd.ShortDesc="55";
-             pd.ShortVersion="66";
-             pd.Size =1;
-             pd.Url = "b";
-             pd.Version =1;
-             pd.VersionName ="1";
+             package.ImageList = null;
+             package.MD5 ="4";
+             package.PackageID =1;
+             package.PackageName ="33";
+             package.PackageStatus =EPackageStatus.Disable;
+             package.ShortDesc="55";
+             package.ShortVersion="66";
+             package.Size =1;
+             package.Url = "b";
+             package.Version =1;
+             package.VersionName ="1";
 
 
-                XmlSerializer xs = new XmlSerializer(typeof(PackageData));
+                XmlSerializer serializer = new XmlSerializer(typeof(PackageData));
                 Stream stream = new FileStream(@"E:\svn\Android_NEW\Android\Android_NEW\Resource\json\00e13d5a9b17e13e06cc21b07ea74574", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                 // The stream must be closed before the file can be opened for exclusive writing
                 // elsewhere.
-                xs.Serialize(stream, pd);
+                serializer.Serialize(stream, package);
                 stream.Close();
            
 
