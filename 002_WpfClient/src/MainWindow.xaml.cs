@@ -1441,7 +1441,7 @@ namespace WpfClient
                                 for (int i = 0; i < root.BackupList.Count; i++)
                                 {
                                     // This reload keeps only the date part of each CreateDate; the
-                                    // list shows dates only, through lbl_PhoneModeValue_Loaded.
+                                    // list shows dates only, through BackupDateLabel_Loaded.
                                     root.BackupList[i].CreateDate = new DateTime(root.BackupList[i].CreateDate.Year, root.BackupList[i].CreateDate.Month, root.BackupList[i].CreateDate.Day);
                                 }
                                 BackupListView.DataContext = root.BackupList;
@@ -1653,12 +1653,12 @@ namespace WpfClient
             FillCanvasInfo();
         }
 
-        private void lbl_PhoneModeValue_Loaded(object sender, RoutedEventArgs e)
+        private void BackupDateLabel_Loaded(object sender, RoutedEventArgs e)
         {
-            Label lbl = (Label)sender;
+            Label dateLabel = (Label)sender;
             // Runs once per backup row and reformats the bound CreateDate as "yyyy-MM-dd"; null
             // content converts to DateTime.MinValue and shows "0001-01-01".
-            lbl.Content = Convert.ToDateTime(lbl.Content).ToString("yyyy-MM-dd");
+            dateLabel.Content = Convert.ToDateTime(dateLabel.Content).ToString("yyyy-MM-dd");
         }
 
         private void load_help3(object sender, RoutedEventArgs e)
