@@ -1154,11 +1154,11 @@ namespace WpfClient
                     // The name is the model plus local time as "yyyyMMddhhmmss", with spaces then
                     // removed. hh is the 12-hour hour, so model "Box A" at 3:04:05 pm gives
                     // "BoxA", the date digits, then "030405".
-                    backup.BackupName = AndroidInfomation.Instance().mobileMode.Model + DateTime.Now.ToString("yyyyMMddhhmmss");
+                    backup.BackupName = info.mobileMode.Model + DateTime.Now.ToString("yyyyMMddhhmmss");
                     backup.BackupName = backup.BackupName.Replace(" ", string.Empty);
                     backup.CreateDate = DateTime.Now;
                     
-                    backup.Model = AndroidInfomation.Instance().mobileMode.Model;
+                    backup.Model = info.mobileMode.Model;
                     BackupForm form = new BackupForm(backup);
                     form.Owner = this;
                     form.ShowInTaskbar = false;
