@@ -1631,18 +1631,18 @@ namespace WpfClient
             Process.Start("AndroidToolUpdate.exe");
         }
 
-        private void btn_sdupdate1_MouseDown(object sender, MouseButtonEventArgs e)
+        private void SdCardLink_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // Passing a web address to Process.Start opens it in the default browser.
             Process.Start("http://sd.example/MachineSD/index.aspx?markno=");
         }
 
-        private void btn_sdupdate2_MouseDown(object sender, MouseButtonEventArgs e)
+        private void ForumLink_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Process.Start("http://bbs.example/forum-103-2.html");
         }
 
-        private void btn_sdupdate3_MouseDown(object sender, MouseButtonEventArgs e)
+        private void UpdateLink_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Process.Start("AndroidToolUpdate.exe");
         }
