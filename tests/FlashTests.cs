@@ -54,25 +54,25 @@ namespace Tests
         {
         }
 
-        /// <summary>The statuses up to the end of the run: IpNo (success) or All (failure).</summary>
+        /// <summary>The statuses up to the end of the run: SUCCESS or FAIL.</summary>
         private List<ERefreshStatus> WaitForEnd()
         {
-            if (!Wait.For(delegate { lock (statuses) return statuses.Any(s => s.Key == ERefreshStatus.IpNo || s.Key == ERefreshStatus.All); }, 120))
+            if (!Wait.For(delegate { lock (statuses) return statuses.Any(s => s.Key == ERefreshStatus.SUCCESS || s.Key == ERefreshStatus.FAIL); }, 120))
                 throw new TimeoutException("the flash did not end");
             lock (statuses)
                 return statuses.Select(s => s.Key).ToList();
         }
 
-        /// <summary>Begin first, the step list, then each listed step in its order, and IpNo last.</summary>
+        /// <summary>BEGIN first, the step list, then each listed step in its order, and SUCCESS last.</summary>
         private void AssertFlashedInOrder(List<ERefreshStatus> order)
         {
-            Assert.Equal(ERefreshStatus.Begin, order.First(s => s != ERefreshStatus.Web));
-            Assert.Equal(ERefreshStatus.IpNo, order.Last());
-            Assert.DoesNotContain(ERefreshStatus.All, order);
-            int list = order.IndexOf(ERefreshStatus.DownloadList);
-            Assert.True(order.IndexOf(ERefreshStatus.LineNo) < list);
+            Assert.Equal(ERefreshStatus.BEGIN, order.First(s => s != ERefreshStatus.HTML));
+            Assert.Equal(ERefreshStatus.SUCCESS, order.Last());
+            Assert.DoesNotContain(ERefreshStatus.FAIL, order);
+            int list = order.IndexOf(ERefreshStatus.FILLPROCESS);
+            Assert.True(order.IndexOf(ERefreshStatus.INFOMATION) < list);
             string[] steps = statuses[list].Value.Split(';');
-            List<string> marked = statuses.Skip(list).Where(s => s.Key == ERefreshStatus.Step).Select(s => s.Value).ToList();
+            List<string> marked = statuses.Skip(list).Where(s => s.Key == ERefreshStatus.STARTPROCESS).Select(s => s.Value).ToList();
             Assert.Equal(steps, marked);
         }
 
@@ -99,12 +99,12 @@ namespace Tests
             Assert.Equal(rom, Partition("system"));
             Assert.Equal("device", File.ReadAllText(Path.Combine(Phone.Dir, "mode")).Trim());
 
-            // MainWindow's SaveRefreshLog(1) on IpNo
+            // MainWindow's SaveRefreshLog(1) on SUCCESS
             RefreshLog log = new RefreshLog();
             log.Model = info.mobileMode.Model;
             log.Status = 1;
             log.PackageID = package.PackageID;
-            log.MachineInformation = statuses.Last(s => s.Key == ERefreshStatus.LineNo).Value;
+            log.MachineInformation = statuses.Last(s => s.Key == ERefreshStatus.INFOMATION).Value;
             new PackageClient().SaveRefreshLog(log);
             string received = Path.Combine(Environment.GetEnvironmentVariable("STUB_DATA"), "received");
             string stored = Directory.GetFiles(received, "RefreshLog-*.xml").OrderBy(f => f).Last();
@@ -122,8 +122,8 @@ namespace Tests
             package.MD5 = new string('0', 32);
             refresher.Start(package);
             List<ERefreshStatus> order = WaitForEnd();
-            Assert.Equal(ERefreshStatus.All, order.Last());
-            Assert.DoesNotContain(ERefreshStatus.DownloadList, order);
+            Assert.Equal(ERefreshStatus.FAIL, order.Last());
+            Assert.DoesNotContain(ERefreshStatus.FILLPROCESS, order);
             Assert.Empty(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions"), "*.img"));
         }
 
@@ -133,9 +133,9 @@ namespace Tests
             Phone.Reset("none");
             refresher.Start(info.MachineInfo.UpgradePackage);
             List<ERefreshStatus> order = WaitForEnd();
-            Assert.Equal(ERefreshStatus.All, order.Last());
-            string first = statuses[order.IndexOf(ERefreshStatus.DownloadList)].Value.Split(';')[0];
-            Assert.Equal(first, statuses[order.LastIndexOf(ERefreshStatus.StepFail)].Value);
+            Assert.Equal(ERefreshStatus.FAIL, order.Last());
+            string first = statuses[order.IndexOf(ERefreshStatus.FILLPROCESS)].Value.Split(';')[0];
+            Assert.Equal(first, statuses[order.LastIndexOf(ERefreshStatus.ENDPROCESS)].Value);
             Assert.Empty(Directory.GetFiles(Path.Combine(Phone.Dir, "partitions"), "*.img"));
         }
 

@@ -82,14 +82,14 @@ namespace Tests
         }
 
 
-        // StartInstall shows the waiting device; its click (InstallDevice_MouseDown) installs it. Returns the
+        // FOUND shows the waiting device; its click (InstallDevice_MouseDown) installs it. Returns the
         // install's statuses once it ends.
         List<KeyValuePair<EDeviceInstallStatus, string>> Install(string md5)
         {
             bool clicked = false;
             DeviceInstallEvent click = (s, status, message) =>
             {
-                if (status == EDeviceInstallStatus.StartInstall && manager.WaitDevice != null && !clicked)
+                if (status == EDeviceInstallStatus.FOUND && manager.WaitDevice != null && !clicked)
                 {
                     clicked = true;
                     if (md5 != null)
@@ -103,9 +103,9 @@ namespace Tests
             manager.OnDeviceInstall += click;
             try
             {
-                EDeviceInstallStatus[] install = { EDeviceInstallStatus.InstallApkText, EDeviceInstallStatus.InstallApkError, EDeviceInstallStatus.InstallApkEnd };
+                EDeviceInstallStatus[] install = { EDeviceInstallStatus.NORMAL, EDeviceInstallStatus.ERROR, EDeviceInstallStatus.END };
                 Func<List<KeyValuePair<EDeviceInstallStatus, string>>> seen = () => { lock (Statuses) return Statuses.Where(p => install.Contains(p.Key)).ToList(); };
-                Assert.True(Wait.For(() => seen().Any(p => p.Key != EDeviceInstallStatus.InstallApkText), 90), "install did not end");
+                Assert.True(Wait.For(() => seen().Any(p => p.Key != EDeviceInstallStatus.NORMAL), 90), "install did not end");
                 return seen();
             }
             finally
@@ -123,7 +123,7 @@ namespace Tests
             List<KeyValuePair<EDeviceInstallStatus, string>> statuses = Install(null);
             Assert.Equal(new[] { "开始安装驱动", "发现驱动版本，并开始下载", "请确保您的网络通畅...", "下载驱动完成...", "下载完成，开始安装...", "开始安装...", "---安装完成---" },
                 statuses.Select(p => p.Value).ToArray());
-            Assert.Equal(EDeviceInstallStatus.InstallApkEnd, statuses.Last().Key);
+            Assert.Equal(EDeviceInstallStatus.END, statuses.Last().Key);
             Assert.True(bench.Downloads > 0);
             Assert.Contains("05C6 9025 installed", File.ReadAllText(BusFile));
             Assert.Null(manager.WaitDevice);
@@ -134,7 +134,7 @@ namespace Tests
         {
             Bus("8087 0024 installed Generic USB Hub\n18D1 4EE2 none Nexus 4\n");
             List<KeyValuePair<EDeviceInstallStatus, string>> statuses = Install("00000000000000000000000000000000");
-            Assert.Equal(EDeviceInstallStatus.InstallApkError, statuses.Last().Key);
+            Assert.Equal(EDeviceInstallStatus.ERROR, statuses.Last().Key);
             Assert.Equal("MD5校验失败，请重来试试", statuses.Last().Value);
             Assert.Contains("18D1 4EE2 none", File.ReadAllText(BusFile));
         }

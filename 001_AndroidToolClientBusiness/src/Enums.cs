@@ -1,22 +1,21 @@
 namespace AndroidTool.ClientBusiness
 {
     /// <summary>
-    /// 刷机状态. AndroidRefresher raises the upper-case names, MainWindow handles the others;
-    /// each pair shares one value.
+    /// 刷机状态
     /// </summary>
     public enum ERefreshStatus
     {
-        BEGIN, Begin = BEGIN,
-        STARTDOWNLOAD, FileInfo = STARTDOWNLOAD,
-        ENDDOWNLOAD, FileMd5 = ENDDOWNLOAD,
-        STARTPROCESS, Step = STARTPROCESS,
-        ENDPROCESS, StepFail = ENDPROCESS,
-        FAIL, All = FAIL,
-        HTML, Web = HTML,
-        INFOMATION, LineNo = INFOMATION,
-        SUCCESS, IpNo = SUCCESS,
-        FILLPROCESS, DownloadList = FILLPROCESS,
-        TRACE, ErrorCode = TRACE
+        BEGIN,
+        STARTDOWNLOAD,
+        ENDDOWNLOAD,
+        STARTPROCESS,
+        ENDPROCESS,
+        FAIL,
+        HTML,
+        INFOMATION,
+        SUCCESS,
+        FILLPROCESS,
+        TRACE
     }
 
     public enum ERefreshType
@@ -53,19 +52,18 @@ namespace AndroidTool.ClientBusiness
     }
 
     /// <summary>
-    /// 驱动安装状态. AndroidDeviceManager raises the upper-case names, MainWindow handles the
-    /// others.
+    /// 驱动安装状态. AndroidDeviceManager raises BEGIN, BEGINDOWNLOAD and ENDDOWNLOAD as NORMAL.
     /// </summary>
     public enum EDeviceInstallStatus
     {
-        FOUND, StartInstall = FOUND,
-        NORMAL, InstallApkText = NORMAL, BEGIN = NORMAL, BEGINDOWNLOAD = NORMAL, ENDDOWNLOAD = NORMAL,
-        ERROR, InstallApkError = ERROR,
-        END, InstallApkEnd = END,
-        SUCCESS, OpenAnroid = SUCCESS,
-        WAITING, Tishi = WAITING,
+        FOUND,
+        NORMAL, BEGIN = NORMAL, BEGINDOWNLOAD = NORMAL, ENDDOWNLOAD = NORMAL,
+        ERROR,
+        END,
+        SUCCESS,
+        WAITING,
         WAITINGEND,
-        SERVICEFOUND, Web = SERVICEFOUND,
+        SERVICEFOUND,
         SERVICENOT
     }
 

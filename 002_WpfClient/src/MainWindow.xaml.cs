@@ -60,19 +60,19 @@ namespace WpfClient
         private string itm_desc = string.Empty;
         /// <summary>
         /// The notify* strings are copied from the progress labels when a flash ends or the window
-        /// closes, and SaveRefreshLog joins them into the log; the Begin status clears the first
+        /// closes, and SaveRefreshLog joins them into the log; the BEGIN status clears the first
         /// three.
         /// </summary>
         private string notifyLastStep = string.Empty;
         private string notifyAllStatus = string.Empty;
         private string notifyAllProcess = string.Empty;
         /// <summary>
-        /// Whole text of the last ErrorCode message starting with "HMI-"; it goes last in the log's
+        /// Whole text of the last TRACE message starting with "HMI-"; it goes last in the log's
         /// MachineInformation.
         /// </summary>
         private string notifySuperRequest = string.Empty;
         /// <summary>
-        /// Number parsed from the last "HME-" ErrorCode message and sent as RefreshLog.Errorcode;
+        /// Number parsed from the last "HME-" TRACE message and sent as RefreshLog.Errorcode;
         /// it is 0 when the suffix isn't a number.
         /// </summary>
         private int notifyErrorCode = 0;
@@ -206,12 +206,13 @@ namespace WpfClient
         //刷新状态事件
         void AndroidRefresher_OnRefreshStatus2(object sender, ERefreshStatus status, string message)
         {
-            // The refresher drives the progress tab through this switch. Begin resets it,
-            // DownloadList fills the step list, and Step and StepFail mark items. All ends the run
-            // as a failure and IpNo as a success, and each of those two starts a log upload.
+            // The refresher drives the progress tab through this switch. BEGIN resets it,
+            // FILLPROCESS fills the step list, and STARTPROCESS and ENDPROCESS mark items. FAIL
+            // ends the run as a failure and SUCCESS as a success, and each of those two starts a
+            // log upload.
             switch (status)
             {
-                case ERefreshStatus.Begin:
+                case ERefreshStatus.BEGIN:
                     {
                         // Clearing these keeps text from an earlier flash out of this run's log.
                         notifyLastStep = string.Empty;
@@ -227,7 +228,7 @@ namespace WpfClient
                         ProgressStageLabel.Visibility = Visibility.Visible;
                         ProgressStageLabel.Content = string.Empty;
                         ErrorPanel.Visibility = Visibility.Collapsed;
-                        // Old step items are dropped; the DownloadList status adds the new ones.
+                        // Old step items are dropped; the FILLPROCESS status adds the new ones.
                         RomItemsListBox.Items.Clear();
                         // Both tab levels are switched, so the progress page appears whatever page
                         // the user was on.
@@ -239,10 +240,10 @@ namespace WpfClient
                         ProgressDetailLabel.Visibility = Visibility.Visible;
                     }
                     break;
-                case ERefreshStatus.FileInfo:
+                case ERefreshStatus.STARTDOWNLOAD:
                     {
-                        // FileInfo swaps the stage label for the error panel carrying message and
-                        // blanks the three download labels; FileMd5 below reverses this.
+                        // STARTDOWNLOAD swaps the stage label for the error panel carrying message and
+                        // blanks the three download labels; ENDDOWNLOAD below reverses this.
                         ProgressStageLabel.Visibility = Visibility.Collapsed;
                         ProgressDetailLabel.Content = message;
                         ErrorPanel.Visibility = Visibility.Visible;
@@ -251,7 +252,7 @@ namespace WpfClient
                         DownloadProgressLabel.Content = string.Empty;
                     }
                     break;
-                case ERefreshStatus.FileMd5:
+                case ERefreshStatus.ENDDOWNLOAD:
                     {
                         ProgressStageLabel.Visibility = Visibility.Visible;
                         ProgressDetailLabel.Content = string.Empty;
@@ -261,7 +262,7 @@ namespace WpfClient
                         DownloadProgressLabel.Content = string.Empty;
                     }
                     break;
-                case ERefreshStatus.Step:
+                case ERefreshStatus.STARTPROCESS:
                     {
                         ProgressDetailLabel.Content = message;
                         try
@@ -272,7 +273,7 @@ namespace WpfClient
                             foreach (RefreshListBoxItem item in RomItemsListBox.Items)
                             {
                                 // Items match by exact text, so message must equal the name given
-                                // in DownloadList; every equal item is marked, not just the first.
+                                // in FILLPROCESS; every equal item is marked, not just the first.
                                 if (item.GetItemText() == message)
                                 {
                                     item.SetState(ItemState.Loading);
@@ -285,9 +286,9 @@ namespace WpfClient
                         }
                     }
                     break;
-                case ERefreshStatus.StepFail:
+                case ERefreshStatus.ENDPROCESS:
                     {
-                        // Same exact-text match as Step, but the matching items get the Error
+                        // Same exact-text match as STARTPROCESS, but the matching items get the Error
                         // state.
                         try
                         {
@@ -302,9 +303,9 @@ namespace WpfClient
                         }
                     }
                     break;
-                case ERefreshStatus.All:
+                case ERefreshStatus.FAIL:
                     {
-                        // All ends the run as a failure: the progress widgets give way to the hint
+                        // FAIL ends the run as a failure: the progress widgets give way to the hint
                         // and the details button, and RomNameLabel takes message.
                         ProgressStageLabel.Visibility = Visibility.Collapsed;
                         ErrorPanel.Visibility = Visibility.Collapsed;
@@ -316,8 +317,8 @@ namespace WpfClient
 
                         // The labels are read after RomNameLabel is set and before the thread
                         // starts, so the log holds the last step, the last stage text and the
-                        // final message. Example: after Step "x" and LineNo "y", notifyLastStep
-                        // is "x" and notifyAllStatus is "y".
+                        // final message. Example: after STARTPROCESS "x" and INFOMATION "y",
+                        // notifyLastStep is "x" and notifyAllStatus is "y".
                         notifyLastStep = ProgressDetailLabel.Content.ToString();
                         notifyAllStatus = ProgressStageLabel.Content.ToString();
                         notifyAllProcess = RomNameLabel.Content.ToString();
@@ -345,7 +346,7 @@ namespace WpfClient
                         }
                     }
                     break;
-                case ERefreshStatus.Web:
+                case ERefreshStatus.HTML:
                     {
                         try
                         {
@@ -368,16 +369,16 @@ namespace WpfClient
                         catch { }
                     }
                     break;
-                case ERefreshStatus.LineNo:
+                case ERefreshStatus.INFOMATION:
                     {
-                        // LineNo only replaces the stage text, which All and IpNo later copy into
-                        // notifyAllStatus.
+                        // INFOMATION only replaces the stage text, which FAIL and SUCCESS later copy
+                        // into notifyAllStatus.
                         ProgressStageLabel.Content = message;
                     }
                     break;
-                case ERefreshStatus.IpNo:
+                case ERefreshStatus.SUCCESS:
                     {
-                        // IpNo ends the run as a success: fixed completion text goes into
+                        // SUCCESS ends the run as a success: fixed completion text goes into
                         // RomNameLabel, the step label is hidden, and the log is uploaded with
                         // status 1.
                         ProgressStageLabel.Visibility = Visibility.Collapsed;
@@ -398,7 +399,7 @@ namespace WpfClient
                         saveRefreshLogThread.Start();
                     }
                     break;
-                case ERefreshStatus.DownloadList:
+                case ERefreshStatus.FILLPROCESS:
                     {
                         // Each ';'-separated part becomes one item, empty parts included: "a;b;"
                         // gives the items "a", "b" and "".
@@ -410,7 +411,7 @@ namespace WpfClient
                         }
                     }
                     break;
-                case ERefreshStatus.ErrorCode:
+                case ERefreshStatus.TRACE:
                     {
                         // Messages of four characters or fewer are ignored; longer ones are routed
                         // by their first four characters, and other prefixes do nothing.
@@ -501,7 +502,7 @@ namespace WpfClient
                 return;
             switch (status)
             {
-                case EDeviceInstallStatus.StartInstall:
+                case EDeviceInstallStatus.FOUND:
                     {
                         AndroidDeviceManager manager = AndroidDeviceManager.Instance();
                         // The waiting device is shown only when no flash is running,
@@ -529,7 +530,7 @@ namespace WpfClient
                         }
                         break;
                     }
-                case EDeviceInstallStatus.InstallApkText:
+                case EDeviceInstallStatus.NORMAL:
                     {
                         InstallStatusText.Text = message;
                         ErrorPanel.Visibility = Visibility.Visible;
@@ -538,33 +539,33 @@ namespace WpfClient
                     }
                 // The error hides the progress panel and brings back InstallIcon, whose click runs
                 // InstallDevice_MouseDown again.
-                case EDeviceInstallStatus.InstallApkError:
+                case EDeviceInstallStatus.ERROR:
                     {
                         InstallStatusText.Text = message;
                         InstallProgressPanel.Visibility = Visibility.Hidden;
                         InstallIcon.Visibility = Visibility.Visible;
                         break;
                     }
-                case EDeviceInstallStatus.InstallApkEnd:
+                case EDeviceInstallStatus.END:
                     {
                         InstallIcon.Visibility = Visibility.Hidden;
                         ErrorPanel.Visibility = Visibility.Visible;
                         InstallStatusText.Text = message;
                         break;
                     }
-                case EDeviceInstallStatus.OpenAnroid:
+                case EDeviceInstallStatus.SUCCESS:
                     {
                         InstallStatusText.Text = message;
                         InstallIcon.Visibility = Visibility.Visible;
                         InstallInfoGrid.Visibility = Visibility.Hidden;
                         break;
                     }
-                // Web and Tishi are accepted and ignored.
-                case EDeviceInstallStatus.Web:
+                // SERVICEFOUND and WAITING are accepted and ignored.
+                case EDeviceInstallStatus.SERVICEFOUND:
                     {
                         break;
                     }
-                case EDeviceInstallStatus.Tishi:
+                case EDeviceInstallStatus.WAITING:
                     {
                         break;
                     }
@@ -1305,7 +1306,7 @@ namespace WpfClient
         }
 
         /// <summary>
-        /// Status codes passed to SaveRefreshLog: 1 after IpNo, 2 after All, and 0 from
+        /// Status codes passed to SaveRefreshLog: 1 after SUCCESS, 2 after FAIL, and 0 from
         /// Window_Closed while a flash runs.
         /// </summary>
         private void SaveFinishedRefreshLog()
@@ -1321,7 +1322,7 @@ namespace WpfClient
         //提交刷新日志给服务器
         private void SaveRefreshLog(int status)
         {
-            // Runs on a worker thread after All or IpNo, and on the UI thread from Window_Closed;
+            // Runs on a worker thread after FAIL or SUCCESS, and on the UI thread from Window_Closed;
             // it reads only shared state and fields, never controls.
             try
             {
