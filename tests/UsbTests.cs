@@ -97,7 +97,7 @@ namespace Tests
                         manager.IsPause = true;
                         manager.WaitDevice.MD5 = md5;
                     }
-                    manager.InstallAnroidDevice();
+                    manager.InstallAndroidDevice();
                 }
             };
             manager.OnDeviceInstall += click;

@@ -14,7 +14,6 @@ using InfWizard;
 using System.Data.SQLite;
 using AndroidInterface;
 using AndroidTool.ClientBusiness.Package;
-using AndroidTool.ClientBusiness.Handle;
 using Newtonsoft.Json;
 using WinApiNet;
 
@@ -492,7 +491,7 @@ namespace AndroidTool.ClientBusiness
             return device;
         }
 
-        public void InstallAnroidDevice()
+        public void InstallAndroidDevice()
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             info.IsInstallDevice = true;

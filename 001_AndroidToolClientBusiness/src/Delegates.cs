@@ -11,8 +11,3 @@ namespace AndroidTool.ClientBusiness
     public delegate void DeviceFoundEvent(object sender, bool found, string message);
     public delegate void DeviceNotifyEvent(object sender, EDeviceComeType type, string machineName);
 }
-
-// AndroidDeviceManager's "using AndroidTool.ClientBusiness.Handle;" names this namespace; it calls nothing in it.
-namespace AndroidTool.ClientBusiness.Handle
-{
-}

@@ -958,7 +958,7 @@ namespace WpfClient
                 // events that follow have visible targets.
                 InstallProgressPanel.Visibility = Visibility.Visible;
                 InstallInfoGrid.Visibility = Visibility.Visible;
-                manager.InstallAnroidDevice();
+                manager.InstallAndroidDevice();
             }
         }
 
