@@ -25,7 +25,7 @@ namespace AndroidTool.ClientBusiness
     /// </summary>
     public class AndroidRefresher : MarshalByRefObject
     {
-        private static AndroidRefresher ___instance;
+        private static AndroidRefresher instance;
         public event RefreshStatusEvent OnRefreshStatus;//刷新程序事件
         public event RefreshDownloadEvent OnDownload;//下载进度事件
         private Thread thread_Refresh;//异步线程
@@ -52,17 +52,17 @@ namespace AndroidTool.ClientBusiness
         /// </summary>
         public static AndroidRefresher Instance()
         {
-            if (___instance == null)
-                ___instance = new AndroidRefresher();
-            ___instance.RefreshType = ERefreshType.REFRESH;
-            ___instance.IsWipe = true;
-            ___instance.IsBackup = false;
-            ___instance.HaveAttach = false;
-            ___instance.AttachDone = false;
-            ___instance.ProcessDone = false;
-            ___instance.RecoveryPath = string.Empty;
-            ___instance.OnlyFastboot = false;
-            return ___instance;
+            if (instance == null)
+                instance = new AndroidRefresher();
+            instance.RefreshType = ERefreshType.REFRESH;
+            instance.IsWipe = true;
+            instance.IsBackup = false;
+            instance.HaveAttach = false;
+            instance.AttachDone = false;
+            instance.ProcessDone = false;
+            instance.RecoveryPath = string.Empty;
+            instance.OnlyFastboot = false;
+            return instance;
         }
 
         public void SetFastboot()
@@ -128,7 +128,7 @@ namespace AndroidTool.ClientBusiness
                 string CurrentDir = AndroidInfomation.Instance().CurrentDir;
                 partnerAttach = null;
                 this.type = null;
-                switch (___instance.RefreshType)
+                switch (instance.RefreshType)
                 {
                     case ERefreshType.REFRESH:
                         _refreshTypeTip = Utils.GetMessage(997571336);
