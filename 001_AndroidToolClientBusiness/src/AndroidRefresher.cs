@@ -36,7 +36,7 @@ namespace AndroidTool.ClientBusiness
         private string versionFile = string.Empty;//刷机版本
         private string toolFile = string.Empty;//刷机工具
         private string toolPath = string.Empty;//刷机工具路径
-        private string procdllpath = string.Empty;//刷机版本文件
+        private string processDllPath = string.Empty;//刷机版本文件
         private string moreFile = string.Empty;//刷机扩展文件
         public string RecoveryPath = string.Empty;
         private string _refreshTypeTip = Utils.GetMessage(997571336);
@@ -125,7 +125,7 @@ namespace AndroidTool.ClientBusiness
             {
                 ServicePointManager.DefaultConnectionLimit = int.MaxValue;
                 OnRefreshStatus(this, ERefreshStatus.HTML, string.Empty);
-                string CurrentDir = AndroidInfomation.Instance().CurrentDir;
+                string currentDir = AndroidInfomation.Instance().CurrentDir;
                 partnerAttach = null;
                 this.type = null;
                 switch (instance.RefreshType)
@@ -164,7 +164,7 @@ namespace AndroidTool.ClientBusiness
                 canBackup = info.RefreshMachineInfo.CanBackup;
                 info.IsRuning = true;//锁定资源正式开始刷机
                 this.package = package;
-                packagePath = CurrentDir + Utils.GetMessage(997573064) + info.RefreshMachineInfo.MachineID;
+                packagePath = currentDir + Utils.GetMessage(997573064) + info.RefreshMachineInfo.MachineID;
 
                 packageFile = packagePath + Utils.GetMessage(997577727) + this.package.PackageID.ToString();
                 if (this.package.PackageStatus == EPackageStatus.Custom)//自定义刷机包已由MoveCustomPackage移入
@@ -173,8 +173,8 @@ namespace AndroidTool.ClientBusiness
                 versionFile = packageFile + Utils.GetMessage(997577703);
                 
                 //取得当前刷机工具和版本
-                toolPath = CurrentDir + Utils.GetMessage(997565568) + info.RefreshMachineInfo.Process.ProcessID;
-                procdllpath = toolPath + Utils.GetMessage(997565623);
+                toolPath = currentDir + Utils.GetMessage(997565568) + info.RefreshMachineInfo.Process.ProcessID;
+                processDllPath = toolPath + Utils.GetMessage(997565623);
                 toolFile = toolPath + Utils.GetMessage(997577481);
 
                 _downloadingUrl = string.Empty;
@@ -231,24 +231,24 @@ namespace AndroidTool.ClientBusiness
                 MachineProcess mp = info.RefreshMachineInfo.Process;
 
 
-                bool haveToolPath = false;//是否下载刷机工具
-                if (File.Exists(procdllpath))
+                bool toolUpToDate = false;//是否下载刷机工具
+                if (File.Exists(processDllPath))
                 {
                     int oldVersion = GetVersion();
                     if (mp.Version > oldVersion)//自己重新获取工具
                     {
-                        haveToolPath = false;
+                        toolUpToDate = false;
                     }
                     else//重用工具吧
                     {
-                        haveToolPath = true;
+                        toolUpToDate = true;
                     }
                 }
                 else
                 {
-                    haveToolPath = false;
+                    toolUpToDate = false;
                 }
-                if (haveToolPath)
+                if (toolUpToDate)
                 {
                     RefreshTool();
                 }
@@ -275,28 +275,28 @@ namespace AndroidTool.ClientBusiness
         }
 
 
-        private void DownloadTool(bool close)
+        private void DownloadTool(bool useTempUrl)
         {
             AndroidInfomation info = AndroidInfomation.Instance();
             try
             {
                 OnRefreshStatus(this, ERefreshStatus.STARTDOWNLOAD, string.Format(Utils.GetMessage(997565521), _refreshTypeTip));
 
-                ProcessrmstartinfoName = string.Format(Utils.GetMessage(997565521), _refreshTypeTip);
+                _downloadTip = string.Format(Utils.GetMessage(997565521), _refreshTypeTip);
                 Uri uri = null;
-                _downingTempFile = false;
+                _downloadingTempFile = false;
                 MachineProcess pro = info.RefreshMachineInfo.Process;
                 try
                 {
-                    if (close == true && !string.IsNullOrEmpty(pro.TempUrl))
+                    if (useTempUrl == true && !string.IsNullOrEmpty(pro.TempUrl))
                     {
                         uri = new Uri(pro.TempUrl);
-                        _downingTempFile = true;
+                        _downloadingTempFile = true;
                     }
                     else
                     {
                         uri = new Uri(pro.DownloadUrl);
-                        _downingTempFile = false;
+                        _downloadingTempFile = false;
                     }
                 }
                 catch (Exception ex)
@@ -307,7 +307,7 @@ namespace AndroidTool.ClientBusiness
                     info.IsRuning = false;
                     return;
                 }
-                if (_downingTempFile)
+                if (_downloadingTempFile)
                     OnRefreshStatus(this, ERefreshStatus.INFOMATION, string.Format(Utils.GetMessage(997565840), _refreshTypeTip));
                 else
                     OnRefreshStatus(this, ERefreshStatus.INFOMATION, string.Format(Utils.GetMessage(997565861), _refreshTypeTip));
@@ -353,8 +353,7 @@ namespace AndroidTool.ClientBusiness
         private void swc_DownloadProgressChanged(object sender, CSMultiThreadedWebDownloader.DownloadProgressChangedEventArgs e)
         {
             int dspeed = e.DownloadSpeed / 1024;//KB/秒
-            int dProgress = (int)(Convert.ToDouble(e.ReceivedSize) / Convert.ToDouble(e.TotalSize) * 100.0);
-            int progress = dProgress;
+            int progress = (int)(Convert.ToDouble(e.ReceivedSize) / Convert.ToDouble(e.TotalSize) * 100.0);
             OnDownload(this, progress, dspeed, Utils.GetMessage(997572997));
         }
 
@@ -641,7 +640,7 @@ namespace AndroidTool.ClientBusiness
             }
             OnRefreshStatus(this, ERefreshStatus.STARTDOWNLOAD, string.Format(Utils.GetMessage(997566049), _refreshTypeTip));
 
-            ProcessrmstartinfoName = string.Format(Utils.GetMessage(997566049), _refreshTypeTip);
+            _downloadTip = string.Format(Utils.GetMessage(997566049), _refreshTypeTip);
             OnRefreshStatus(this, ERefreshStatus.INFOMATION, Utils.GetMessage(997572699));//开始下载附加包
 
             Uri uri = new Uri(partnerAttach.DownloadUrl);
@@ -735,30 +734,30 @@ namespace AndroidTool.ClientBusiness
         {
             if (status == 1)
             {
-                OnRefreshStatus(this, ERefreshStatus.ENDDOWNLOAD, ProcessrmstartinfoName);
+                OnRefreshStatus(this, ERefreshStatus.ENDDOWNLOAD, _downloadTip);
                 OnRefreshStatus(this, ERefreshStatus.INFOMATION, message);
                 return;
             }
-            OnRefreshStatus(this, ERefreshStatus.STARTDOWNLOAD, ProcessrmstartinfoName);
+            OnRefreshStatus(this, ERefreshStatus.STARTDOWNLOAD, _downloadTip);
         }
 
         //下载进度变化
         private void superDownloader_DownloadProgressChanged(object sender, int progress, long received, long total)
         {
             AndroidInfomation info = AndroidInfomation.Instance();
-            if (info.IsThunder && !_downingTempFile)
+            if (info.IsThunder && !_downloadingTempFile)
             {
                 try
                 {
                     DateTime time = DateTime.Now;
                     double ms = (int)time.Subtract(LastDownload).TotalMilliseconds;
-                    int Speed = 0;//KByte/秒
+                    int speed = 0;//KByte/秒
                     if (ms > 0)//防止出现零
-                        Speed = (int)((received - counter) / 1024 / ms * 1000);
+                        speed = (int)((received - counter) / 1024 / ms * 1000);
                     LastDownload = time;
                     counter = received;
-                    if (Speed >= 0)
-                        OnDownload(this, progress, Speed, Utils.GetMessage(997572997));
+                    if (speed >= 0)
+                        OnDownload(this, progress, speed, Utils.GetMessage(997572997));
                 }
                 catch (Exception ex)
                 {
@@ -771,14 +770,14 @@ namespace AndroidTool.ClientBusiness
                 {
                     DateTime time = DateTime.Now;
                     double ms = (int)time.Subtract(LastDownload).TotalMilliseconds;
-                    int Speed = 0;//KByte/秒
+                    int speed = 0;//KByte/秒
                     if (ms > 0)//防止出现零
-                        Speed = (int)((received - counter) / 1024 / ms * 1000);
+                        speed = (int)((received - counter) / 1024 / ms * 1000);
                     LastDownload = time;
                     counter = received;
-                    if (Speed < 0)
-                        Speed = 0;
-                    OnDownload(this, progress, Speed, Utils.GetMessage(997572997));
+                    if (speed < 0)
+                        speed = 0;
+                    OnDownload(this, progress, speed, Utils.GetMessage(997572997));
                 }
                 catch (Exception ex)
                 {
@@ -841,7 +840,7 @@ namespace AndroidTool.ClientBusiness
                         string currentDir = info.CurrentDir;
                         string attachFile = currentDir + Utils.GetMessage(997573261) + info.RefreshMachineInfo.MachineID + Utils.GetMessage(997577727) + partnerAttach.AttachID + Utils.GetMessage(997579886);
                         string attachDir = currentDir + Utils.GetMessage(997566329);
-                        string attachDir2 = currentDir + Utils.GetMessage(997566317);
+                        string apkDir = currentDir + Utils.GetMessage(997566317);
                         if (File.Exists(attachFile))
                         {
                             if (Directory.Exists(attachDir))
@@ -854,16 +853,16 @@ namespace AndroidTool.ClientBusiness
                             Thread.Sleep(2000);//解压需要等待
                             FastZip fastZip = new FastZip();
                             fastZip.ExtractZip(attachFile, attachDir, string.Empty);
-                            DirectoryInfo attachDir3 = new DirectoryInfo(attachDir2);
+                            DirectoryInfo apkDirInfo = new DirectoryInfo(apkDir);
                             List<string> apklist = new List<string>();
-                            foreach (FileInfo folder in attachDir3.GetFiles())
+                            foreach (FileInfo apk in apkDirInfo.GetFiles())
                             {
-                                apklist.Add(folder.FullName);
+                                apklist.Add(apk.FullName);
                             }
                             if (apklist.Count > 0)
                             {
-                                bool addies = ApkManager.AddApks(apklist, packageFile + Utils.GetMessage(997577703));
-                                if (addies)
+                                bool apksAdded = ApkManager.AddApks(apklist, packageFile + Utils.GetMessage(997577703));
+                                if (apksAdded)
                                     LogManager.SaveLogReport(info.MachineGuiD, Utils.GetMessage(997564570), 4);
                                 else
                                     LogManager.SaveLogReport(info.MachineGuiD, Utils.GetMessage(997564552), 4);
@@ -987,13 +986,13 @@ namespace AndroidTool.ClientBusiness
                     }
                     else
                     {
-                        string dllname = Path.GetFileNameWithoutExtension(procdllpath);
+                        string dllname = Path.GetFileNameWithoutExtension(processDllPath);
 
                         OnRefreshStatus(this, ERefreshStatus.INFOMATION, Utils.GetMessage(997564663));
                         appdomain = AppDomain.CreateDomain(Utils.GetMessage(997564640) + DateTime.Now.Ticks.ToString());
 
                         OnRefreshStatus(this, ERefreshStatus.INFOMATION, Utils.GetMessage(997564650));
-                        handle = (IRefreshProcess)appdomain.CreateInstanceFromAndUnwrap(procdllpath, Utils.GetMessage(997564421));
+                        handle = (IRefreshProcess)appdomain.CreateInstanceFromAndUnwrap(processDllPath, Utils.GetMessage(997564421));
                     }
 
                     //配置刷机工具参数
@@ -1036,11 +1035,11 @@ namespace AndroidTool.ClientBusiness
                             handle.SetAttribute(Utils.GetMessage(997575542), package.ShortDesc);
                             break;
                         case ERefreshType.REFRESH:
-                            string pasas = AndroidInfomation.Instance().RefreshMachineInfo.ShowName + Utils.GetMessage(997581894) + DateTime.Now.ToString(Utils.GetMessage(997581854));
+                            string backupName = AndroidInfomation.Instance().RefreshMachineInfo.ShowName + Utils.GetMessage(997581894) + DateTime.Now.ToString(Utils.GetMessage(997581854));
                         #region 去掉无用字符
-                            pasas = pasas.Replace(Utils.GetMessage(997573874), string.Empty);
+                            backupName = backupName.Replace(Utils.GetMessage(997573874), string.Empty);
                         #endregion
-                            handle.SetAttribute(Utils.GetMessage(997575542), pasas);
+                            handle.SetAttribute(Utils.GetMessage(997575542), backupName);
                             break;
                         case ERefreshType.RECOVERY:
                             handle.SetAttribute(Utils.GetMessage(997575515), Utils.GetMessage(997575891));
@@ -1076,9 +1075,9 @@ namespace AndroidTool.ClientBusiness
         }
 
         //刷机管理进度
-        private void Refresher_OnMobileManager(object sender, int i, int j, string s)
+        private void Refresher_OnMobileManager(object sender, int progress, int speed, string message)
         {
-            OnDownload(sender, i, j, s);
+            OnDownload(sender, progress, speed, message);
         }
 
         //刷机事件响应
@@ -1163,10 +1162,10 @@ namespace AndroidTool.ClientBusiness
             DateTime time = DateTime.Now;
             double ms = (int)time.Subtract(LastDownload).TotalMilliseconds;
 
-            int Speed = 0;//KByte/秒
+            int speed = 0;//KByte/秒
             if (ms > 0)//防止出现零
-                Speed = (int)((e.BytesReceived / 1024) / ms * 1000);
-            OnDownload(this, e.ProgressPercentage, Speed, Utils.GetMessage(997572997));
+                speed = (int)((e.BytesReceived / 1024) / ms * 1000);
+            OnDownload(this, e.ProgressPercentage, speed, Utils.GetMessage(997572997));
         }
 
         //下载刷机包完成
@@ -1614,8 +1613,8 @@ namespace AndroidTool.ClientBusiness
             catch { return false; }
         }
 
-        private bool _downingTempFile = false;
-        private string ProcessrmstartinfoName = string.Empty;
+        private bool _downloadingTempFile = false;
+        private string _downloadTip = string.Empty;
 
         int packageOldVersion;
         string packageFileName = string.Empty;
