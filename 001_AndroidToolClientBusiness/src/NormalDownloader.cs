@@ -78,18 +78,18 @@ namespace AndroidTool.ClientBusiness
 
         private void DownloadThreadStart()
         {
-            ServicePointManager.DefaultConnectionLimit = 0x7fffffff;
+            ServicePointManager.DefaultConnectionLimit = int.MaxValue;
             this.DownloadFile();
         }
 
         private void DownloadFile()
         {
-            ServicePointManager.DefaultConnectionLimit = 0x7fffffff;
+            ServicePointManager.DefaultConnectionLimit = int.MaxValue;
             this.isCanceled = false;
-            AndroidInfomation instance = AndroidInfomation.Instance();
+            AndroidInfomation info = AndroidInfomation.Instance();
             string currentDir = AndroidInfomation.Instance().CurrentDir;
-            long num = 0L;
-            string str = this.filePath + ".tempdownload";
+            long received = 0L;
+            string tempPath = this.filePath + ".tempdownload";
             try
             {
                 File.Delete(this.filePath);
@@ -99,7 +99,7 @@ namespace AndroidTool.ClientBusiness
             }
             try
             {
-                File.Delete(str);
+                File.Delete(tempPath);
             }
             catch
             {
@@ -107,22 +107,22 @@ namespace AndroidTool.ClientBusiness
             FileStream stream = null;
             try
             {
-                stream = new FileStream(str, FileMode.Create);
+                stream = new FileStream(tempPath, FileMode.Create);
                 HttpWebRequest request = (HttpWebRequest) WebRequest.Create(this.downloadUri);
-                request.Timeout = 0xea60;
+                request.Timeout = 60000;
                 request.Proxy = null;
                 Stream responseStream = request.GetResponse().GetResponseStream();
-                responseStream.ReadTimeout = 0x7530;
+                responseStream.ReadTimeout = 30000;
                 long contentLength = request.GetResponse().ContentLength;
-                byte[] buffer = new byte[0x800];
-                long num4 = 0L;
-                long num5 = num + contentLength;
-                num4 = responseStream.Read(buffer, 0, 0x800);
-                num += num4;
-                int num6 = 0;
-                while (num4 > 0L)
+                byte[] buffer = new byte[2048];
+                long read = 0L;
+                long total = received + contentLength;
+                read = responseStream.Read(buffer, 0, 2048);
+                received += read;
+                int readsSinceReport = 0;
+                while (read > 0L)
                 {
-                    if (instance.IsClose)
+                    if (info.IsClose)
                     {
                         responseStream.Close();
                         stream.Close();
@@ -137,25 +137,25 @@ namespace AndroidTool.ClientBusiness
                         this.downloadCompleteHandler(null, false, string.Empty);
                         return;
                     }
-                    stream.Write(buffer, 0, (int) num4);
-                    num4 = responseStream.Read(buffer, 0, 0x800);
-                    num += num4;
-                    decimal num8 = ((long) num) * 100L;
-                    num8 /= num5;
-                    int num2 = (int) num8;
-                    if (num6 > 50)
+                    stream.Write(buffer, 0, (int) read);
+                    read = responseStream.Read(buffer, 0, 2048);
+                    received += read;
+                    decimal percent = received * 100L;
+                    percent /= total;
+                    int progress = (int) percent;
+                    if (readsSinceReport > 50)
                     {
-                        num6 = 0;
-                        this.downloadProgressHandler(null, num2, num - this.startPosition, num5);
+                        readsSinceReport = 0;
+                        this.downloadProgressHandler(null, progress, received - this.startPosition, total);
                     }
-                    num6++;
+                    readsSinceReport++;
                 }
                 stream.Close();
                 responseStream.Close();
-                File.Copy(str, this.filePath, true);
+                File.Copy(tempPath, this.filePath, true);
                 try
                 {
-                    File.Delete(str);
+                    File.Delete(tempPath);
                 }
                 catch
                 {
@@ -184,7 +184,7 @@ namespace AndroidTool.ClientBusiness
                 else
                 {
                     this.retryCount++;
-                    Thread.Sleep(0x3e8);
+                    Thread.Sleep(1000);
                     if (stream != null)
                     {
                         stream.Close();
@@ -200,9 +200,9 @@ namespace AndroidTool.ClientBusiness
             return this.Download(uri, filePath, false);
         }
 
-        public bool Download(Uri uri, string filePath, bool iscontitue)
+        public bool Download(Uri uri, string filePath, bool isContinue)
         {
-            this.isContinue = iscontitue;
+            this.isContinue = isContinue;
             this.filePath = filePath;
             this.downloadUri = uri;
             if (this.downloadThread == null || !this.downloadThread.IsAlive)
