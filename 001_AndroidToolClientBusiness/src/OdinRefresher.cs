@@ -75,7 +75,7 @@ namespace AndroidTool.ClientBusiness
         void Work()
         {
             AndroidInfomation androidInfomation = AndroidInfomation.Instance();
-            string odinfileConfig = string.Empty;
+            string product = string.Empty;
             _refreshStatusEvent(this, ERefreshStatus.STARTPROCESS, "ready");
 
             _refreshStatusEvent(this, ERefreshStatus.INFOMATION, "Unzip file");
@@ -123,15 +123,15 @@ namespace AndroidTool.ClientBusiness
 
             if (File.Exists(odinConfig))
             {
-                StreamReader odinSr = new StreamReader(odinConfig);
-                string szfileConfigStr = odinSr.ReadToEnd();
-                odinSr.Close();
-                string[] odinLines = szfileConfigStr.Split("\r\n".ToCharArray());
+                StreamReader md5Reader = new StreamReader(odinConfig);
+                string md5Text = md5Reader.ReadToEnd();
+                md5Reader.Close();
+                string[] odinLines = md5Text.Split("\r\n".ToCharArray());
                 for (int i = 0; i < odinLines.Length; i++)
                 {
                     if (odinLines[i].IndexOf("Product") == 0)
                     {
-                        odinfileConfig = odinLines[i].Split("\"".ToCharArray())[1];
+                        product = odinLines[i].Split("\"".ToCharArray())[1];
                     }
                 }
 
@@ -153,7 +153,7 @@ namespace AndroidTool.ClientBusiness
                     string fileName = deviceCmds[1];
                     string md5Value = deviceCmds[2];
 
-                    if (!odinfileConfig.Contains(machineName))
+                    if (!product.Contains(machineName))
                     {
                         _refreshStatusEvent(this, ERefreshStatus.TRACE, "=/=/=/=/TRACE=/=/=/=/");
                         _refreshStatusEvent(this, ERefreshStatus.TRACE, "ex.StackTrace:");
@@ -187,7 +187,7 @@ namespace AndroidTool.ClientBusiness
                 AdbManager.Run(@"adb.exe reboot download");
                 _refreshStatusEvent(this, ERefreshStatus.INFOMATION, "Waiting.");
                 bool isReboot = false;
-                string airingOutput = string.Empty;
+                string output = string.Empty;
                 int waitCount = 0;
                 while (!isReboot)
                 {
@@ -198,17 +198,17 @@ namespace AndroidTool.ClientBusiness
                         return;
                     }
 
-                    airingOutput = NewAdbManager.Run("adb.exe devices", folderPath, 10);
-                    if (airingOutput.IndexOf("download_mode") >= 0)
+                    output = NewAdbManager.Run("adb.exe devices", folderPath, 10);
+                    if (output.IndexOf("download_mode") >= 0)
                     {
                         isReboot = true;
                     }
                     System.Threading.Thread.Sleep(2000);
                 }
                 _refreshStatusEvent(this, ERefreshStatus.INFOMATION, "Download mode now.");
-                airingOutput = NewAdbManager.Run(cmds, folderPath, 600);
+                output = NewAdbManager.Run(cmds, folderPath, 600);
                 androidInfomation.IsRuning = false;
-                if (airingOutput.IndexOf("boot.img boot") >= 0)
+                if (output.IndexOf("boot.img boot") >= 0)
                 {
                     _refreshStatusEvent(this, ERefreshStatus.SUCCESS, "Successful!");
                 }
