@@ -46,7 +46,7 @@ namespace ExtractSBF
 			preplain = readBuf[1];
 			int dataLen = decBuf.Length;
 			int temp2 = dataLen + 11;
-			temp2 ^= (int)(preplain + 7);
+			temp2 ^= preplain + 7;
 			preencrypt = (byte)(temp2);
 			uint key = (uint)readBuf[0] | (uint)((readBuf[2]) << 8);
 			uint rng = key + ((uint)(preencrypt) << 3);

@@ -39,7 +39,7 @@ namespace ExtractSBF
 		{}
 		public SBFZipFile(FileStream e):base(e)
 		{}
-		public SBFZipFile(FileInfo e):base(e.FullName.ToString())
+		public SBFZipFile(FileInfo e):base(e.FullName)
 		{
 
 		}
