@@ -43,26 +43,26 @@ namespace AndroidTool.ClientBusiness
             }
             return instance;
         }
-        AndroidTool.ClientBusiness.Package.PackageData CurrentFileData = null;
-        List<AndroidTool.ClientBusiness.Package.PackageData> downloadList = new List<PackageData>();
+        PackageData CurrentFileData = null;
+        List<PackageData> downloadList = new List<PackageData>();
         private static AndroidDownloader instance = null;
         public AndroidDownloader()
         {
 
         }
 
-        Thread thr = null;
+        Thread downloadThread = null;
         bool stop = false;
         bool isDownloading = false;
         private static object exlock = new object();
         public bool Start()
         {
-            if (thr == null || !thr.IsAlive)
+            if (downloadThread == null || !downloadThread.IsAlive)
             {
-                thr = new Thread(Do);
+                downloadThread = new Thread(Do);
             }
             stop = false;
-            thr.Start();
+            downloadThread.Start();
             return true;
         }
         private void Do()
