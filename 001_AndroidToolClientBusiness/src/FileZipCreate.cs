@@ -127,9 +127,9 @@ namespace AndroidTool.ClientBusiness
             return hashtableFileList;
         }
 
-        private void DirectoryFind(DirectoryInfo[] dir, Hashtable hashTable)
+        private void DirectoryFind(DirectoryInfo[] dirs, Hashtable hashTable)
         {
-            foreach (DirectoryInfo directoryInfo in dir)
+            foreach (DirectoryInfo directoryInfo in dirs)
             {
                 foreach (FileInfo fileInfo in directoryInfo.GetFiles("*"))
                 {
